@@ -13,7 +13,8 @@ namespace SmartAIGuards
         public SmartGuards()
         {
             Tick += OnTick;
-            UI.Notification.Show(StartCustomColor(ConvertRGBColortoHex(new Vector3(0, 1, 210))) + "Smart Guards" + EndCustomColor() + " Version ~y~10.0.0", false);
+            Aborted += OnShutdown;
+            GTA.UI.Notification.Show(StartCustomColor(ConvertRGBColortoHex(new Vector3(0, 1, 210))) + "Smart Guards" + EndCustomColor() + " Version ~y~10.0.0", false);
         }
 
         public static string ConvertRGBColortoHex(Vector3 RGB)
@@ -161,6 +162,7 @@ namespace SmartAIGuards
             {
                 Ai.AIPed.Task.ClearAllImmediately();
                 Ai.AIPed.Task.Combat(Game.Player.Character, TaskCombatFlags.None, (TaskThreatResponseFlags)16);
+                Ai.IsinCombatAgainstTarget = true;
             }
 
             #region Verify Can See Target
@@ -410,6 +412,15 @@ namespace SmartAIGuards
                 AIProp_.MarkAsNoLongerNeeded();
                 return AIProp_;
             }
+        }
+
+        //SmartAiV2.PedHash holds a string, uint, int or PedHash
+        public static Model RequestModel(object Prop)
+        {
+            if (Prop is string) return RequestModel((string)Prop);
+            if (Prop is uint) return RequestModel((uint)Prop);
+            if (Prop is PedHash) return RequestModel((PedHash)Prop);
+            return RequestModel((int)Prop);
         }
 
         public static float GetPercentageModDiff() { return (float)Mod_Difficulty / 100; }

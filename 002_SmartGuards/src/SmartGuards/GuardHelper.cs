@@ -197,6 +197,18 @@ namespace SmartAIGuards
             Aborted += OnShutdown;
         }
 
+        //true when the ray from From to To hits something of the kinds asked for
+        public static bool DoRayCast(Vector3 From, Vector3 To, bool Peds, bool Map, bool Vehicles, bool Objects, bool Vegetation)
+        {
+            IntersectFlags Flags = 0;
+            if (Peds) Flags |= IntersectFlags.Peds;
+            if (Map) Flags |= IntersectFlags.Map;
+            if (Vehicles) Flags |= IntersectFlags.Vehicles;
+            if (Objects) Flags |= IntersectFlags.Objects;
+            if (Vegetation) Flags |= IntersectFlags.Vegetation;
+            return World.Raycast(From, To, Flags).DidHit;
+        }
+
         /// <summary>
         ///     Creates a camera on a position.
         /// </summary>

@@ -310,6 +310,7 @@ namespace SmartAIGuards
 			public EnemyGroupData(SmartGuards.EnemyGroup G, List<SmartAiV2> List)
 			{
 				SmartGuards.EnemyGroupData.Group = G;
+				this.Settings = SmartGuards.CreateSettingsForGroup(G);
 				this.GroupList = List;
 			}
 		}

@@ -353,6 +353,14 @@ namespace SmartAIGuards
         {
             public bool IsinCombatAgainstTarget { get; set; }
 
+            public int InjeredHasLOSFLags { get; set; } = 17;
+
+            public bool SetAiToSearch { get; set; }
+
+            public bool SearchSetup { get; set; }
+
+            public bool SearchTimerStart { get; set; }
+
             public int SpawnSafeTimer { get; set; }
 
             public bool WasDriver { get; set; }

@@ -252,6 +252,62 @@ namespace SmartAIGuards
             return G.ToString().Replace("_", " ");
         }
 
+        //the settings every guard of a group gets: stats, senses and the weapons of the group
+        public static SmartAI_Settings CreateSettingsForGroup(EnemyGroup Group)
+        {
+            SmartAI_Settings S = new SmartAI_Settings();
+            S.Health = 200;
+            S.Armor = 100;
+            S.Accuracy = 30;
+            S.Radius = 60f;
+            S.HearingRange = 30f;
+            S.SeeingAngle = 60f;
+            S.ShowBlipRadius = 60f;
+            S.HitRadius = 2f;
+            S.ShowBlipHeightAdd = 5f;
+            S.ShowBlipHeightMinus = 5f;
+            S.AllowInvestigate = true;
+            S.InvestigateDist = 20f;
+            S.RunPatrolRoute = true;
+            S.CanAttackPlayerInCar = true;
+            S.CanAttackPlayerInHeli = true;
+            S.CanAttackPlayerInPlane = true;
+            S.CanAttackPlayerInBoat = true;
+            S.ArrestInsteadOfShoot = Group == EnemyGroup.LSPD;
+
+            if (Group >= EnemyGroup.Marabaunte_Grande && Group <= EnemyGroup.Armenian_Mob && Group != EnemyGroup.Hired_Gunmen && Group != EnemyGroup.FIB && Group != EnemyGroup.Security)
+            {
+                S.Health = 150;
+                S.Armor = 0;
+                S.WeaponsForGroup = new List<WeaponHash>() { WeaponHash.Pistol, WeaponHash.PistolMk2, WeaponHash.SMG, WeaponHash.CompactRifle };
+            }
+            else
+            {
+                S.WeaponsForGroup = new List<WeaponHash>() { WeaponHash.CarbineRifle, WeaponHash.AssaultRifle, WeaponHash.SpecialCarbine, WeaponHash.AdvancedRifle };
+            }
+            return S;
+        }
+
+        public static void GiveRandomWeaponToPed(Ped P, EnemyGroup Group)
+        {
+            List<WeaponHash> Weapons = GuardGroup[(int)Group].Settings.WeaponsForGroup;
+            if (P != null && Weapons.Count > 0)
+            {
+                P.Weapons.Give(Weapons[Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, Weapons.Count)], 9999, true, true);
+            }
+        }
+
+        public static void ClearGenericGuards()
+        {
+            foreach (EnemyGroup Group in Enum.GetValues(typeof(EnemyGroup)))
+            {
+                if (Group != EnemyGroup.None)
+                {
+                    RemoveGenericGuardsGroup(Group);
+                }
+            }
+        }
+
         public static void RemoveGenericGuardsGroup(EnemyGroup Group)
         {
             List<SmartAiV2> AIList = GuardGroup[(int)Group].GroupList;

@@ -1,0 +1,314 @@
+// Stand-in for GTA V + ScriptHookVDotNet v3 (not the real one): models, entities, blips, cameras, kept in World.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GTA.Math;
+using GTA.Native;
+
+namespace GTA
+{
+    public struct Model
+    {
+        public int Hash { get; }
+
+        public Model(int hash) { Hash = hash; }
+        public Model(string name) { Hash = (int)Game.GenerateHash(name); World.ModelNames[Hash] = name; }
+        public Model(PedHash hash) : this((int)hash) { }
+        public Model(VehicleHash hash) : this((int)hash) { }
+
+        public static implicit operator Model(int hash) => new Model(hash);
+        public static implicit operator Model(string name) => new Model(name);
+        public static implicit operator Model(PedHash hash) => new Model(hash);
+        public static implicit operator Model(VehicleHash hash) => new Model(hash);
+
+        public string Name => World.ModelNames.TryGetValue(Hash, out var n) ? n : "0x" + Hash.ToString("X8");
+        public bool IsValid => Hash != 0;
+        public bool IsInCdImage => Hash != 0;
+        public bool IsLoaded => Function.Call<bool>(GTA.Native.Hash.HAS_MODEL_LOADED, Hash);
+        public bool IsPed => Enum.IsDefined(typeof(PedHash), (uint)Hash) || Name.StartsWith("mp_") || Name.Contains("_m_") || Name.Contains("_f_");
+        public bool IsVehicle => Enum.IsDefined(typeof(VehicleHash), (uint)Hash) || World.VehicleKinds.ContainsKey(Name);
+        public bool IsCar => IsVehicle && Kind == "car";
+        public bool IsBoat => Kind == "boat";
+        public bool IsHelicopter => Kind == "heli";
+        public bool IsPlane => Kind == "plane";
+        string Kind => World.VehicleKinds.TryGetValue(Name, out var k) ? k : IsVehicleEnum ? "car" : "";
+        bool IsVehicleEnum => Enum.IsDefined(typeof(VehicleHash), (uint)Hash);
+
+        public void Request() { Function.Call(GTA.Native.Hash.REQUEST_MODEL, Hash); }
+        public bool Request(int timeout) { Request(); return IsLoaded; }
+        public void MarkAsNoLongerNeeded() { Function.Call(GTA.Native.Hash.SET_MODEL_AS_NO_LONGER_NEEDED, Hash); }
+
+        public static bool operator ==(Model a, Model b) => a.Hash == b.Hash;
+        public static bool operator !=(Model a, Model b) => a.Hash != b.Hash;
+        public override bool Equals(object obj) => obj is Model m && m.Hash == Hash;
+        public override int GetHashCode() => Hash;
+        public override string ToString() => Name;
+    }
+
+    public abstract class PoolObject
+    {
+        public int Handle { get; internal set; }
+        internal bool deleted;
+        public virtual bool Exists() => !deleted;
+        public virtual void Delete()
+        {
+            if (deleted) return;
+            deleted = true;
+            World.Log("deleted " + this);
+        }
+    }
+
+    public class EntityBone
+    {
+        public Entity Owner; public int Index;
+        public Vector3 Position => Owner.Position;
+    }
+
+    public class EntityBoneCollection
+    {
+        readonly Entity owner;
+        internal EntityBoneCollection(Entity e) { owner = e; }
+        public EntityBone this[Bone bone] => new EntityBone { Owner = owner, Index = (int)bone };
+        public EntityBone this[string name] => new EntityBone { Owner = owner, Index = 0 };
+        public EntityBone this[int index] => new EntityBone { Owner = owner, Index = index };
+    }
+
+    public abstract class Entity : PoolObject
+    {
+        Vector3 position, rotation;
+        public Model Model { get; internal set; }
+        public virtual Vector3 Position
+        {
+            get => AttachedTo != null ? AttachedTo.Position : position;
+            set => position = value;
+        }
+        public Vector3 PositionNoOffset { get => Position; set => Position = value; }
+        public Vector3 Rotation { get => rotation; set => rotation = value; }
+        public float Heading { get => rotation.Z; set => rotation.Z = value; }
+        public Vector3 Velocity { get; set; }
+        public int Health { get; set; } = 200;
+        public int MaxHealth { get; set; } = 200;
+        public bool IsDead => Health <= 0 && Exists();
+        public bool IsAlive => !IsDead;
+        public bool IsPositionFrozen { get; set; }
+        public bool IsVisible { get; set; } = true;
+        public int Opacity { get; set; } = 255;
+        public bool IsInvincible { get; set; }
+        public bool IsPersistent { get; set; }
+        public bool IsCollisionEnabled { get; set; } = true;
+        public bool HasGravity { get; set; } = true;
+        public int LodDistance { get; set; }
+        public Entity AttachedTo { get; private set; }
+        public bool IsAttached() => AttachedTo != null;
+        public Blip AttachedBlip => World.Blips.FirstOrDefault(b => b.Entity == this && b.Exists());
+        public Blip[] AttachedBlips => World.Blips.Where(b => b.Entity == this && b.Exists()).ToArray();
+        public EntityBoneCollection Bones => new EntityBoneCollection(this);
+
+        public Vector3 ForwardVector
+        {
+            get { double h = Heading * System.Math.PI / 180.0; return new Vector3((float)-System.Math.Sin(h), (float)System.Math.Cos(h), 0f); }
+        }
+        public Vector3 RightVector => Vector3.Cross(ForwardVector, Vector3.RelativeTop);
+        public Vector3 UpVector => Vector3.RelativeTop;
+
+        public Vector3 GetOffsetPosition(Vector3 offset) => Position + RightVector * offset.X + ForwardVector * offset.Y + new Vector3(0f, 0f, offset.Z);
+        public Vector3 GetPositionOffset(Vector3 worldCoords)
+        {
+            var d = worldCoords - Position;
+            return new Vector3(Vector3.Dot(d, RightVector), Vector3.Dot(d, ForwardVector), d.Z);
+        }
+        public bool IsInRangeOf(Vector3 position, float range) => Position.DistanceToSquared(position) < range * range;
+        public bool IsNearEntity(Entity entity, Vector3 bounds) => entity != null && System.Math.Abs(entity.Position.X - Position.X) < bounds.X
+            && System.Math.Abs(entity.Position.Y - Position.Y) < bounds.Y && System.Math.Abs(entity.Position.Z - Position.Z) < bounds.Z;
+
+        public void AttachTo(Entity entity, Vector3 position = default, Vector3 rotation = default) { AttachedTo = entity; }
+        public void AttachTo(EntityBone bone, Vector3 position = default, Vector3 rotation = default) { AttachedTo = bone.Owner; }
+        public void Detach() { if (AttachedTo != null) position = AttachedTo.Position; AttachedTo = null; }
+
+        public Blip AddBlip()
+        {
+            var b = new Blip { Entity = this };
+            World.Add(b);
+            return b;
+        }
+
+        public void MarkAsNoLongerNeeded() { IsPersistent = false; }
+        public void ApplyDamage(int amount) { Health -= amount; }
+        public void Kill() { Health = 0; }
+        public bool HasBeenDamagedBy(Entity entity) => false;
+        public bool IsTouching(Entity entity) => entity != null && Position.DistanceTo(entity.Position) < 1f;
+
+        public override bool Exists() => base.Exists();
+        public override string ToString() => GetType().Name + "#" + Handle + " " + Model.Name + " at " + Position;
+    }
+
+    public class Prop : Entity { }
+
+    public class Ped : Entity
+    {
+        public Ped() { Task = new TaskInvoker(this); Weapons = new WeaponCollection(this); }
+        public TaskInvoker Task { get; }
+        public WeaponCollection Weapons { get; }
+        public int Armor { get; set; }
+        public int Accuracy { get; set; }
+        public bool CanRagdoll { get; set; } = true;
+        public bool CanSufferCriticalHits { get; set; } = true;
+        public bool CanWrithe { get; set; } = true;
+        public bool CanSwitchWeapons { get; set; } = true;
+        public bool BlockPermanentEvents { get; set; }
+        public bool IsEnemy { get; set; }
+        public bool IsRagdoll { get; set; }
+        public bool IsSneaking { get; set; }
+        public bool IsShooting { get; set; }
+        public bool IsWalking { get; set; }
+        public bool IsRunning { get; set; }
+        public bool IsInCombat { get; set; }
+        public bool IsAiming { get; set; }
+        public bool IsReloading { get; set; }
+        public bool IsInjured => Health < 100;
+        public FiringPattern FiringPattern { get; set; }
+        public Vector3 LastWeaponImpactPosition { get; set; }
+        public PedGroup PedGroup { get; internal set; }
+        public Vehicle CurrentVehicle { get; internal set; }
+        public Vehicle LastVehicle { get; internal set; }
+        public bool IsInVehicle() => CurrentVehicle != null;
+        public bool IsInVehicle(Vehicle v) => CurrentVehicle == v && v != null;
+        public RelationshipGroup RelationshipGroup { get; set; }
+        public CombatRange CombatRange { get; set; }
+        public CombatAbility CombatAbility { get; set; }
+        public VehicleWeaponHash VehicleWeapon { get; set; }
+        public bool AlwaysKeepTask { get; set; }
+        public bool IsSwimmingUnderWater { get; set; }
+        public int TaskSequenceProgress => Function.Call<int>(Hash.GET_SEQUENCE_PROGRESS, this);
+        public bool IsInCombatAgainst(Ped target) => IsInCombat && target != null;
+
+        public bool HasClearLineOfSight(Entity target, int flags) => target != null && !World.Blocked(Position, target.Position);
+
+        public void SetIntoVehicle(Vehicle vehicle, VehicleSeat seat)
+        {
+            CurrentVehicle = LastVehicle = vehicle;
+            vehicle.Seats[seat] = this;
+            Position = vehicle.Position;
+        }
+
+        public override Vector3 Position { get => CurrentVehicle != null && CurrentVehicle.Exists() ? CurrentVehicle.Position : base.Position; set => base.Position = value; }
+    }
+
+    public class Vehicle : Entity
+    {
+        internal readonly Dictionary<VehicleSeat, Ped> Seats = new Dictionary<VehicleSeat, Ped>();
+        public VehicleModCollection Mods { get; } = new VehicleModCollection();
+        public float Speed { get; set; }
+        public float ForwardSpeed { get => Speed; set => Speed = value; }
+        public VehicleLandingGearState LandingGearState { get; set; }
+        public string LocalizedName => Model.Name;
+        public bool IsEngineRunning { get; set; }
+        public Ped Driver => GetPedOnSeat(VehicleSeat.Driver);
+        public Ped[] Occupants => Seats.Values.Where(p => p.Exists() && p.CurrentVehicle == this).ToArray();
+        public Ped[] Passengers => Occupants.Where(p => p != Driver).ToArray();
+        public int PassengerCapacity { get; set; } = 3;
+
+        public Ped GetPedOnSeat(VehicleSeat seat) => Seats.TryGetValue(seat, out var p) && p.Exists() && p.CurrentVehicle == this ? p : null;
+        public bool IsSeatFree(VehicleSeat seat) => GetPedOnSeat(seat) == null;
+
+        public Ped CreatePedOnSeat(VehicleSeat seat, Model model)
+        {
+            var p = World.CreatePed(model, Position);
+            p.SetIntoVehicle(this, seat);
+            return p;
+        }
+        public Ped CreateRandomPedOnSeat(VehicleSeat seat) => CreatePedOnSeat(seat, new Model("a_m_y_business_01"));
+    }
+
+    public class VehicleMod
+    {
+        public int Index { get; set; } = -1;
+    }
+
+    public class VehicleModCollection
+    {
+        readonly Dictionary<VehicleModType, VehicleMod> mods = new Dictionary<VehicleModType, VehicleMod>();
+        public VehicleMod this[VehicleModType type] => mods.TryGetValue(type, out var m) ? m : (mods[type] = new VehicleMod());
+        public VehicleColor PrimaryColor { get; set; }
+        public VehicleColor SecondaryColor { get; set; }
+        public VehicleColor PearlescentColor { get; set; }
+    }
+
+    public class Blip : PoolObject
+    {
+        Vector3 position;
+        public Entity Entity { get; internal set; }
+        public Vector3 Position { get => Entity != null ? Entity.Position : position; set => position = value; }
+        public float Radius { get; internal set; }
+        public BlipColor Color { get; set; }
+        public BlipSprite Sprite { get; set; }
+        public int Alpha { get; set; } = 255;
+        public float Scale { get; set; } = 1f;
+        public string Name { get; set; }
+        public bool IsShortRange { get; set; }
+        public bool IsFlashing { get; set; }
+        public bool ShowRoute { get; set; }
+        public int Priority { get; set; }
+        public bool IsFriendly { get; set; }
+        public override string ToString() => "Blip#" + Handle + (Name != null ? " \"" + Name + "\"" : "") + " " + Sprite + " " + Color + " at " + Position;
+    }
+
+    public class Camera : PoolObject
+    {
+        public Vector3 Position { get; set; }
+        public Vector3 Rotation { get; set; }
+        public float FieldOfView { get; set; }
+        public bool IsActive { get; set; }
+        public Entity PointedAt { get; private set; }
+
+        public static Camera Create(ScriptedCameraNameHash name, bool active = false)
+        {
+            var c = World.CreateCamera(Vector3.Zero, Vector3.Zero, 50f);
+            c.IsActive = active;
+            return c;
+        }
+
+        public void PointAt(Entity target, Vector3 offset = default) { PointedAt = target; }
+        public void PointAt(Vector3 target) { }
+        public void StopPointing() { PointedAt = null; }
+        public void AttachTo(Entity entity, Vector3 offset) { Position = entity.Position + offset; }
+        public void Shake(CameraShake shake, float amplitude) { }
+        public void StopShaking() { }
+        public override string ToString() => "Camera#" + Handle + " at " + Position;
+    }
+
+    public enum ScriptedCameraNameHash : uint { DefaultScriptedCamera = 0x19286A9, DefaultAnimatedCamera = 0x464AC2E8 }
+    public enum CameraShake { Hand, SmallExplosion, MediumExplosion, LargeExplosion, Jolt, Vibrate, RoadVibration, Drunk, SkyDiving, FamilyDrugTrip, DeathFail }
+
+    public static class GameplayCamera
+    {
+        public static float FieldOfView { get; set; } = 50f;
+        public static float RelativeHeading { get; set; }
+        public static float RelativePitch { get; set; }
+        public static Vector3 Position => Game.Player.Character.Position;
+    }
+
+    public class PedGroup : PoolObject
+    {
+        static readonly Dictionary<int, PedGroup> groups = new Dictionary<int, PedGroup>();
+        static int next = 1;
+        readonly List<Ped> members = new List<Ped>();
+
+        public PedGroup() { Handle = next++; groups[Handle] = this; }
+        internal static PedGroup FromHandle(int handle) => groups.TryGetValue(handle, out var g) ? g : null;
+
+        public Ped Leader { get; private set; }
+        public int MemberCount => members.Count(m => m.Exists());
+        public void Add(Ped ped, bool leader)
+        {
+            if (ped.PedGroup != null && ped.PedGroup != this) ped.PedGroup.Remove(ped);
+            ped.PedGroup = this;
+            if (leader) Leader = ped; else if (!members.Contains(ped)) members.Add(ped);
+        }
+        public void Remove(Ped ped) { members.Remove(ped); if (ped.PedGroup == this && ped != Leader) ped.PedGroup = null; }
+        public bool Contains(Ped ped) => members.Contains(ped);
+        public Ped GetMember(int index) => index < members.Count ? members[index] : null;
+        public List<Ped> ToList(bool includingLeader) => (includingLeader && Leader != null ? new[] { Leader } : new Ped[0]).Concat(members.Where(m => m.Exists())).ToList();
+        public Ped[] ToArray(bool includingLeader) => ToList(includingLeader).ToArray();
+    }
+}

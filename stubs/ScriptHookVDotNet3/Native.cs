@@ -1,0 +1,243 @@
+// Stand-in for GTA V + ScriptHookVDotNet v3 (not the real one): Function.Call records every native call and
+// answers, from the stand-in's world and clock, the natives whose result the mods use; any other returns default.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GTA.Math;
+
+namespace GTA.Native
+{
+    public class InputArgument
+    {
+        public object Value;
+
+        public InputArgument(object value) { Value = value; }
+
+        public static implicit operator InputArgument(bool v) => new InputArgument(v);
+        public static implicit operator InputArgument(int v) => new InputArgument(v);
+        public static implicit operator InputArgument(uint v) => new InputArgument((int)v);
+        public static implicit operator InputArgument(long v) => new InputArgument((int)v);
+        public static implicit operator InputArgument(ulong v) => new InputArgument((int)v);
+        public static implicit operator InputArgument(float v) => new InputArgument(v);
+        public static implicit operator InputArgument(double v) => new InputArgument((float)v);
+        public static implicit operator InputArgument(string v) => new InputArgument(v);
+        public static implicit operator InputArgument(Enum v) => new InputArgument(unchecked((int)Convert.ToInt64(v)));
+        public static implicit operator InputArgument(Entity v) => new InputArgument(v);
+        public static implicit operator InputArgument(Player v) => new InputArgument(v);
+        public static implicit operator InputArgument(Blip v) => new InputArgument(v);
+        public static implicit operator InputArgument(Camera v) => new InputArgument(v);
+        public static implicit operator InputArgument(Model v) => new InputArgument(v.Hash);
+        public static implicit operator InputArgument(RelationshipGroup v) => new InputArgument(v.Hash);
+        public static implicit operator InputArgument(Vector3 v) => new InputArgument(v);
+        public static implicit operator InputArgument(OutputArgument v) => new InputArgument(v);
+        public static unsafe implicit operator InputArgument(int* v) => new InputArgument(new IntPtr(v));
+
+        public override string ToString() =>
+            Value is float f ? f.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) :
+            Value is string s ? "\"" + s + "\"" : Value is Entity e ? e.GetType().Name + "#" + e.Handle : Value?.ToString() ?? "null";
+    }
+
+    public class OutputArgument
+    {
+        public object Result;
+
+        public T GetResult<T>() => Result is T t ? t : Natives.Convert<T>(Result);
+    }
+
+    /// <summary>One recorded native call.</summary>
+    public class NativeCall
+    {
+        public Hash Hash;
+        public object[] Args;
+        public int GameTime;
+
+        public string Name => Enum.IsDefined(typeof(Hash), Hash) ? Hash.ToString() : "0x" + ((ulong)Hash).ToString("X16");
+        public override string ToString() => Name + "(" + string.Join(", ", Args.Select(a => new InputArgument(a).ToString())) + ")";
+    }
+
+    public static class Function
+    {
+        /// <summary>Every native called, in order, for the host and the tests to read.</summary>
+        public static readonly List<NativeCall> Calls = new List<NativeCall>();
+
+        public static void Call(Hash hash, params InputArgument[] arguments) { Natives.Run(hash, arguments); }
+
+        public static T Call<T>(Hash hash, params InputArgument[] arguments) => Natives.Convert<T>(Natives.Run(hash, arguments));
+    }
+
+    /// <summary>The stand-in's answers to natives.</summary>
+    public static class Natives
+    {
+        static readonly HashSet<string> Loaded = new HashSet<string>();
+        static readonly Dictionary<int, Scene> Scenes = new Dictionary<int, Scene>();
+        static readonly Dictionary<int, int> Sequences = new Dictionary<int, int>();
+        static readonly Dictionary<int, int> PedSequence = new Dictionary<int, int>();
+        static readonly Dictionary<int, string> PedAnims = new Dictionary<int, string>();
+        static readonly HashSet<int> Ptfx = new HashSet<int>();
+        static int nextId = 1;
+        public static readonly Random Random = new Random(1);
+
+        /// <summary>How long a synchronized scene runs at rate 1, in game milliseconds.</summary>
+        public static int SceneLength = 3000;
+
+        class Scene { public int Start; public float Rate = 1f; public float StartPhase; }
+
+        public static void Reset()
+        {
+            Loaded.Clear(); Scenes.Clear(); Sequences.Clear(); PedSequence.Clear(); PedAnims.Clear(); Ptfx.Clear();
+            Function.Calls.Clear();
+        }
+
+        static object A(InputArgument[] a, int i) => i < a.Length ? a[i].Value : null;
+        static int I(InputArgument[] a, int i) => System.Convert.ToInt32(A(a, i) is Entity e ? e.Handle : A(a, i) is Player ? 0 : A(a, i) ?? 0);
+        static float F(InputArgument[] a, int i) => System.Convert.ToSingle(A(a, i) ?? 0f);
+        static bool B(InputArgument[] a, int i) => A(a, i) is bool b ? b : I(a, i) != 0;
+        static string S(InputArgument[] a, int i) => A(a, i) as string ?? "";
+        static Entity E(InputArgument[] a, int i) => A(a, i) is Entity e ? e : A(a, i) is Player p ? p.Character : World.FromHandle(I(a, i)) as Entity;
+        static Vector3 V(InputArgument[] a, int i) => new Vector3(F(a, i), F(a, i + 1), F(a, i + 2));
+
+        static float Phase(int id)
+        {
+            if (!Scenes.TryGetValue(id, out var s)) return 0f;
+            float p = s.StartPhase + (Game.GameTime - s.Start) * s.Rate / SceneLength;
+            return p >= 1f ? 1f : p;
+        }
+
+        internal static object Run(Hash hash, InputArgument[] a)
+        {
+            Function.Calls.Add(new NativeCall { Hash = hash, Args = a.Select(x => x?.Value).ToArray(), GameTime = Game.GameTime });
+            switch (hash.ToString())
+            {
+                case "GET_HASH_KEY": return (int)Game.GenerateHash(S(a, 0));
+                case "GET_GAME_TIMER": return Game.GameTime;
+                case "GET_RANDOM_INT_IN_RANGE": { int lo = I(a, 0), hi = I(a, 1); return hi > lo ? Random.Next(lo, hi) : lo; }
+                case "GET_RANDOM_FLOAT_IN_RANGE": return F(a, 0) + (float)Random.NextDouble() * (F(a, 1) - F(a, 0));
+                case "VDIST2": return V(a, 0).DistanceToSquared(V(a, 3));
+                case "VDIST": return V(a, 0).DistanceTo(V(a, 3));
+
+                case "REQUEST_ANIM_DICT": case "REQUEST_NAMED_PTFX_ASSET": case "REQUEST_PTFX_ASSET":
+                case "REQUEST_STREAMED_TEXTURE_DICT": case "REQUEST_SCRIPT_AUDIO_BANK": case "REQUEST_MODEL":
+                    Loaded.Add(hash.ToString().Replace("REQUEST_", "") + ":" + (A(a, 0) is string n ? n.ToLowerInvariant() : A(a, 0)?.ToString())); return true;
+                case "HAS_ANIM_DICT_LOADED": case "HAS_NAMED_PTFX_ASSET_LOADED": case "HAS_STREAMED_TEXTURE_DICT_LOADED": case "HAS_MODEL_LOADED":
+                    return Loaded.Contains(hash.ToString().Replace("HAS_", "").Replace("_LOADED", "") + ":" + (A(a, 0) is string m ? m.ToLowerInvariant() : A(a, 0)?.ToString()));
+                case "REQUEST_SCALEFORM_MOVIE": { int id = nextId++; Loaded.Add("SCALEFORM:" + id); return id; }
+                case "HAS_SCALEFORM_MOVIE_LOADED": return Loaded.Contains("SCALEFORM:" + I(a, 0));
+                case "REGISTER_NAMED_RENDERTARGET": Loaded.Add("RT:" + S(a, 0)); return true;
+                case "IS_NAMED_RENDERTARGET_REGISTERED": return Loaded.Contains("RT:" + S(a, 0));
+                case "RELEASE_NAMED_RENDERTARGET": return Loaded.Remove("RT:" + S(a, 0));
+                case "LINK_NAMED_RENDERTARGET": Loaded.Add("RTLINK:" + I(a, 0)); return null;
+                case "IS_NAMED_RENDERTARGET_LINKED": return Loaded.Contains("RTLINK:" + I(a, 0));
+                case "GET_NAMED_RENDERTARGET_RENDER_ID": return Loaded.Contains("RT:" + S(a, 0)) ? 1 : 0;
+                case "GET_SOUND_ID": return nextId++;
+
+                case "CREATE_SYNCHRONIZED_SCENE": { int id = nextId++; Scenes[id] = new Scene { Start = Game.GameTime }; return id; }
+                case "GET_SYNCHRONIZED_SCENE_PHASE": return Phase(I(a, 0));
+                case "IS_SYNCHRONIZED_SCENE_RUNNING": return Scenes.ContainsKey(I(a, 0)) && Phase(I(a, 0)) < 1f;
+                case "SET_SYNCHRONIZED_SCENE_RATE":
+                    if (Scenes.TryGetValue(I(a, 0), out var sc)) { sc.StartPhase = Phase(I(a, 0)); sc.Start = Game.GameTime; sc.Rate = F(a, 1); }
+                    return null;
+                case "GET_SYNCHRONIZED_SCENE_RATE": return Scenes.TryGetValue(I(a, 0), out var sr) ? sr.Rate : 0f;
+                case "SET_SYNCHRONIZED_SCENE_PHASE":
+                    if (Scenes.TryGetValue(I(a, 0), out var sp)) { sp.StartPhase = F(a, 1); sp.Start = Game.GameTime; }
+                    return null;
+                case "GET_ANIM_INITIAL_OFFSET_POSITION": return V(a, 2);
+                case "GET_ANIM_INITIAL_OFFSET_ROTATION": return V(a, 5);
+
+                case "TASK_PLAY_ANIM": PedAnims[I(a, 0)] = S(a, 1) + "/" + S(a, 2) + "@" + Game.GameTime; return null;
+                case "IS_ENTITY_PLAYING_ANIM":
+                    return PedAnims.TryGetValue(I(a, 0), out var an) && an.StartsWith(S(a, 1) + "/" + S(a, 2) + "@")
+                        && Game.GameTime - int.Parse(an.Substring(an.LastIndexOf('@') + 1)) < SceneLength;
+                case "OPEN_SEQUENCE_TASK": unsafe { int id = nextId++; *(int*)((IntPtr)A(a, 0)).ToPointer() = id; Sequences[id] = 0; } return null;
+                case "TASK_PERFORM_SEQUENCE": PedSequence[I(a, 0)] = Game.GameTime; return null;
+                case "GET_SEQUENCE_PROGRESS": return PedSequence.TryGetValue(I(a, 0), out var st) ? (Game.GameTime - st) / 1000 : -1;
+
+                case "START_PARTICLE_FX_LOOPED_AT_COORD": case "START_PARTICLE_FX_LOOPED_ON_ENTITY": case "START_PARTICLE_FX_LOOPED_ON_ENTITY_BONE":
+                    { int id = nextId++; Ptfx.Add(id); return id; }
+                case "DOES_PARTICLE_FX_LOOPED_EXIST": return Ptfx.Contains(I(a, 0));
+                case "STOP_PARTICLE_FX_LOOPED": case "REMOVE_PARTICLE_FX": return Ptfx.Remove(I(a, 0));
+
+                case "DOES_ENTITY_EXIST": return E(a, 0)?.Exists() == true;
+                case "GET_ENTITY_COORDS": return E(a, 0)?.Position ?? Vector3.Zero;
+                case "GET_ENTITY_MODEL": return E(a, 0)?.Model.Hash ?? 0;
+                case "SET_ENTITY_COORDS": case "SET_ENTITY_COORDS_NO_OFFSET": { var e = E(a, 0); if (e != null) e.Position = V(a, 1); return null; }
+                case "SET_ENTITY_ROTATION": { var e = E(a, 0); if (e != null) e.Rotation = V(a, 1); return null; }
+                case "SET_ENTITY_HEADING": { var e = E(a, 0); if (e != null) e.Heading = F(a, 1); return null; }
+                case "SET_ENTITY_VISIBLE": { var e = E(a, 0); if (e != null) e.IsVisible = B(a, 1); return null; }
+                case "FREEZE_ENTITY_POSITION": { var e = E(a, 0); if (e != null) e.IsPositionFrozen = B(a, 1); return null; }
+                case "DELETE_OBJECT": case "DELETE_ENTITY": case "DELETE_PED": case "DELETE_VEHICLE": E(a, 0)?.Delete(); return null;
+                case "SET_ENTITY_AS_NO_LONGER_NEEDED": case "SET_OBJECT_AS_NO_LONGER_NEEDED": return null;
+                case "IS_PED_WALKING": return E(a, 0) is Ped pw && pw.IsWalking;
+                case "GET_CLOSEST_OBJECT_OF_TYPE":
+                    return World.Entities.OfType<Prop>().Where(p => p.Exists() && p.Model.Hash == I(a, 4) && p.Position.DistanceTo(V(a, 0)) <= F(a, 3))
+                        .OrderBy(p => p.Position.DistanceTo(V(a, 0))).FirstOrDefault();
+                case "CREATE_OBJECT": case "CREATE_OBJECT_NO_OFFSET": return World.CreateProp(new Model(I(a, 0)), V(a, 1), false, false);
+                case "CREATE_CAM": case "CREATE_CAM_WITH_PARAMS": return World.CreateCamera(Vector3.Zero, Vector3.Zero, 50f);
+                case "DESTROY_CAM": { if (A(a, 0) is Camera c) c.Delete(); return null; }
+                case "SET_CAM_ACTIVE": { if (A(a, 0) is Camera c) c.IsActive = B(a, 1); return null; }
+                case "RENDER_SCRIPT_CAMS": World.ScriptCamsRendering = B(a, 0); return null;
+
+                case "PLAYER_PED_ID": return Game.Player.Character;
+                case "PLAYER_ID": return 0;
+                case "GET_PLAYER_GROUP": return Game.Player.Character.PedGroup.Handle;
+                case "IS_PED_GROUP_MEMBER": return E(a, 0) is Ped gp && gp.PedGroup?.Handle == I(a, 1);
+                case "SET_PED_AS_GROUP_MEMBER": { if (E(a, 0) is Ped gp2) PedGroup.FromHandle(I(a, 1))?.Add(gp2, false); return null; }
+                case "REMOVE_PED_FROM_GROUP": { if (E(a, 0) is Ped gp3) gp3.PedGroup?.Remove(gp3); return null; }
+                case "GET_PLAYER_CURRENT_STEALTH_NOISE": return Game.Player.Character.IsSneaking ? 2f : Game.Player.Character.IsWalking ? 6f : 4f;
+
+                case "IS_CONTROL_PRESSED": case "IS_DISABLED_CONTROL_PRESSED": return Game.IsControlPressed((Control)I(a, 1));
+                case "IS_CONTROL_JUST_PRESSED": case "IS_DISABLED_CONTROL_JUST_PRESSED": return Game.IsControlJustPressed((Control)I(a, 1));
+                case "IS_CONTROL_JUST_RELEASED": case "IS_DISABLED_CONTROL_JUST_RELEASED": return Game.IsControlJustReleased((Control)I(a, 1));
+                case "DISABLE_CONTROL_ACTION": Game.DisabledControls.Add(I(a, 1)); return null;
+                case "ENABLE_CONTROL_ACTION": Game.DisabledControls.Remove(I(a, 1)); return null;
+                case "GET_CONTROL_INSTRUCTIONAL_BUTTONS_STRING": return "~" + (Control)I(a, 1) + "~";
+
+                case "BEGIN_TEXT_COMMAND_DISPLAY_HELP": case "_SET_TEXT_COMPONENT_FORMAT": UI.Screen.PendingText.Clear(); UI.Screen.PendingKind = "help"; return null;
+                case "BEGIN_TEXT_COMMAND_PRINT": UI.Screen.PendingText.Clear(); UI.Screen.PendingKind = "subtitle"; return null;
+                case "_SET_TEXT_ENTRY": case "BEGIN_TEXT_COMMAND_DISPLAY_TEXT": UI.Screen.PendingText.Clear(); UI.Screen.PendingKind = "text"; return null;
+                case "ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME": case "_ADD_TEXT_COMPONENT_STRING": case "ADD_TEXT_COMPONENT_STRING":
+                    UI.Screen.PendingText.Add(S(a, 0)); return null;
+                case "END_TEXT_COMMAND_DISPLAY_HELP": case "_DISPLAY_HELP_TEXT_FROM_STRING_LABEL": UI.Screen.ShowHelpText(string.Concat(UI.Screen.PendingText)); return null;
+                case "END_TEXT_COMMAND_PRINT": UI.Screen.ShowSubtitle(string.Concat(UI.Screen.PendingText)); return null;
+                case "_DRAW_TEXT": case "END_TEXT_COMMAND_DISPLAY_TEXT": UI.Screen.DrawnText.Add(string.Concat(UI.Screen.PendingText)); return null;
+
+                case "GET_NTH_CLOSEST_VEHICLE_NODE_ID": return I(a, 3);
+                case "GET_VEHICLE_NODE_IS_SWITCHED_OFF": return false;
+                case "GET_VEHICLE_NODE_POSITION": { if (A(a, 1) is OutputArgument o) o.Result = Game.Player.Character.Position + new Vector3(40f + 5f * I(a, 0), 0f, 0f); return null; }
+                case "GET_SCREEN_COORD_FROM_WORLD_COORD": case "WORLD3D_TO_SCREEN2D":
+                    {
+                        var p = V(a, 0); var cam = Game.Player.Character.Position;
+                        float sx = 0.5f + (p.X - cam.X) / 100f, sy = 0.5f - (p.Y - cam.Y) / 100f;
+                        if (A(a, 3) is OutputArgument ox) ox.Result = sx;
+                        if (A(a, 4) is OutputArgument oy) oy.Result = sy;
+                        return hash.ToString() == "WORLD3D_TO_SCREEN2D" ? (object)new Vector2(sx, sy) : p.DistanceTo(cam) < 100f;
+                    }
+                case "GET_VEHICLE_ESTIMATED_MAX_SPEED": return 40f;
+                case "GET_VEHICLE_NUMBER_OF_PASSENGERS": return E(a, 0) is Vehicle vp ? vp.Occupants.Count(o => o != vp.Driver) : 0;
+                case "HAS_ENTITY_BEEN_DAMAGED_BY_WEAPON": return false;
+            }
+            return null;
+        }
+
+        public static T Convert<T>(object value)
+        {
+            if (value is T t) return t;
+            var type = typeof(T);
+            if (value == null)
+            {
+                if (type == typeof(string)) return (T)(object)"";
+                return default;
+            }
+            if (typeof(Entity).IsAssignableFrom(type) || type == typeof(Camera) || type == typeof(Blip))
+            {
+                int h = value is Entity en ? en.Handle : System.Convert.ToInt32(value);
+                return World.FromHandle(h) is T found ? found : default;
+            }
+            if (value is Entity ent) value = ent.Handle;
+            if (value is bool b) value = b ? 1 : 0;
+            if (type == typeof(bool)) return (T)(object)(System.Convert.ToDouble(value) != 0);
+            if (type.IsEnum) return (T)Enum.ToObject(type, System.Convert.ToInt64(value));
+            if (type == typeof(int) && value is float fl) return (T)(object)(int)fl;
+            return (T)System.Convert.ChangeType(value, type);
+        }
+    }
+}

@@ -1,0 +1,101 @@
+// Stand-in for GTA V + ScriptHookVDotNet v3 (not the real one): scripts, the game clock, the player and controls.
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace GTA
+{
+    public abstract class Script
+    {
+        public event EventHandler Tick;
+        public event EventHandler Aborted;
+        public event KeyEventHandler KeyDown;
+        public event KeyEventHandler KeyUp;
+
+        public int Interval { get; set; }
+
+        /// <summary>Milliseconds of game time that one frame of the host lasts.</summary>
+        public static int FrameTime = 33;
+
+        /// <summary>Waits: the game clock moves on by the time asked (at least one frame).</summary>
+        public static void Wait(int ms) { Game.Advance(System.Math.Max(ms, FrameTime)); }
+        public static void Yield() { Wait(0); }
+
+        // The host's part: what ScriptHookVDotNet does to each script it loads.
+        public void RaiseTick() { Tick?.Invoke(this, EventArgs.Empty); }
+        public void RaiseAborted() { Aborted?.Invoke(this, EventArgs.Empty); }
+        public void RaiseKeyDown(KeyEventArgs e) { KeyDown?.Invoke(this, e); }
+        public void RaiseKeyUp(KeyEventArgs e) { KeyUp?.Invoke(this, e); }
+    }
+
+    public enum InputMethod { MouseAndKeyboard = 0, GamePad = 2 }
+
+    public static class Game
+    {
+        public static int GameTime { get; private set; }
+        public static int FrameCount { get; private set; }
+        public static Player Player { get; private set; } = new Player();
+        public static InputMethod LastInputMethod => InputMethod.MouseAndKeyboard;
+
+        static readonly HashSet<Control> held = new HashSet<Control>(), pressed = new HashSet<Control>(), released = new HashSet<Control>();
+        internal static readonly HashSet<int> DisabledControls = new HashSet<int>();
+
+        /// <summary>The host's part: one frame has passed.</summary>
+        public static void NextFrame()
+        {
+            pressed.Clear(); released.Clear(); DisabledControls.Clear();
+            FrameCount++;
+            Advance(Script.FrameTime);
+        }
+
+        internal static void Advance(int ms) { GameTime += ms; }
+
+        /// <summary>The host's part: a control goes down (and stays held) or comes up.</summary>
+        public static void SetControl(Control control, bool down)
+        {
+            if (down && held.Add(control)) pressed.Add(control);
+            if (!down && held.Remove(control)) released.Add(control);
+        }
+
+        public static bool IsControlPressed(Control control) => held.Contains(control) || pressed.Contains(control);
+        public static bool IsControlJustPressed(Control control) => pressed.Contains(control);
+        public static bool IsControlJustReleased(Control control) => released.Contains(control);
+        public static bool IsControlEnabled(Control control) => !DisabledControls.Contains((int)control);
+
+        /// <summary>The game's hash of a name (Jenkins one-at-a-time over the lower-case name).</summary>
+        public static uint GenerateHash(string input)
+        {
+            uint h = 0;
+            foreach (char c in (input ?? "").ToLowerInvariant())
+            {
+                h += c; h += h << 10; h ^= h >> 6;
+            }
+            h += h << 3; h ^= h >> 11; h += h << 15;
+            return h;
+        }
+
+        /// <summary>A new game: empty world, clock at zero, a fresh player.</summary>
+        public static void Reset()
+        {
+            World.Clear();
+            Native.Natives.Reset();
+            UI.Screen.Reset();
+            held.Clear(); pressed.Clear(); released.Clear(); DisabledControls.Clear();
+            GameTime = 0; FrameCount = 0;
+            Player = new Player();
+        }
+    }
+
+    public class Player
+    {
+        Ped character;
+        public Ped Character => character != null && character.Exists() ? character : (character = World.CreatePed(new Model("mp_m_freemode_01"), Math.Vector3.Zero));
+        public int Money { get; set; }
+        public bool CanControlCharacter { get; set; } = true;
+        /// <summary>What the player aims at, set by the host or a test.</summary>
+        public Entity TargetedEntity { get; set; }
+        public bool IsTargeting(Entity entity) => entity != null && TargetedEntity == entity;
+        public int WantedLevel { get; set; }
+        public override string ToString() => "Player";
+    }
+}

@@ -1,0 +1,138 @@
+// The host's part (stand-in for ScriptHookVDotNet's loader, not the real one): loads the mods' DLLs, creates every
+// Script as ScriptHookVDotNet does, runs frames and reads commands, and prints what a player would see.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GTA;
+using GTA.Math;
+
+namespace ScriptHost
+{
+    public class Host
+    {
+        public readonly List<Script> Scripts = new List<Script>();
+        public readonly List<string> Errors = new List<string>();
+        readonly TextWriter output;
+        int seen, events, money;
+        readonly HashSet<Control> tapped = new HashSet<Control>();
+
+        public Host(TextWriter output = null)
+        {
+            this.output = output ?? TextWriter.Null;
+            Game.Reset();
+        }
+
+        /// <summary>Every mod DLL in a folder: each .dll there but the stand-in's.</summary>
+        public static IEnumerable<Assembly> ModsIn(string folder) =>
+            Directory.GetFiles(folder, "*.dll").Where(f => !Path.GetFileName(f).StartsWith("ScriptHookVDotNet")).OrderBy(f => f)
+                .Select(Assembly.LoadFrom);
+
+        /// <summary>Creates one instance of every non-abstract Script with a public parameterless constructor.</summary>
+        public void Load(IEnumerable<Assembly> mods)
+        {
+            foreach (var type in mods.SelectMany(a => a.GetTypes()))
+            {
+                if (!typeof(Script).IsAssignableFrom(type) || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) continue;
+                try
+                {
+                    Scripts.Add((Script)Activator.CreateInstance(type));
+                    Say("loaded " + type.FullName);
+                }
+                catch (TargetInvocationException e) { Fail(type.FullName + " constructor", e.InnerException); }
+            }
+            Report();
+        }
+
+        public T Get<T>() where T : Script => Scripts.OfType<T>().FirstOrDefault();
+
+        /// <summary>Runs frames: every script's Tick, then the clock moves on.</summary>
+        public void RunFrames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                foreach (var s in Scripts.ToList())
+                {
+                    try { s.RaiseTick(); }
+                    catch (Exception e) { Fail(s.GetType().FullName + " tick", e); Scripts.Remove(s); }
+                }
+                Game.NextFrame();
+                foreach (var c in tapped) Game.SetControl(c, false);
+                tapped.Clear();
+                Report();
+            }
+        }
+
+        /// <summary>Raises Aborted on every script, as when scripts are unloaded.</summary>
+        public void Quit()
+        {
+            foreach (var s in Scripts.ToList())
+            {
+                try { s.RaiseAborted(); }
+                catch (Exception e) { Fail(s.GetType().FullName + " abort", e); }
+            }
+            Report();
+        }
+
+        /// <summary>One command line; false on quit.</summary>
+        public bool Execute(string line)
+        {
+            var w = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0 || w[0].StartsWith("#")) return true;
+            Say("> " + line.Trim());
+            float F(int i) => float.Parse(w[i], System.Globalization.CultureInfo.InvariantCulture);
+            switch (w[0].ToLowerInvariant())
+            {
+                case "run": RunFrames(w.Length > 1 ? int.Parse(w[1]) : 1); break;
+                case "place": Game.Player.Character.Position = new Vector3(F(1), F(2), F(3)); if (w.Length > 4) Game.Player.Character.Heading = F(4); break;
+                case "press": Game.SetControl(ParseControl(w[1]), true); tapped.Add(ParseControl(w[1])); RunFrames(1); break;
+                case "hold": Game.SetControl(ParseControl(w[1]), true); break;
+                case "release": Game.SetControl(ParseControl(w[1]), false); break;
+                case "follower":
+                    {
+                        var player = Game.Player.Character;
+                        var ped = World.CreatePed(new Model(w.Length > 1 ? w[1] : "g_m_m_chicold_01"), player.Position + new Vector3(1f, 0f, 0f));
+                        if (player.PedGroup == null) new PedGroup().Add(player, true);
+                        player.PedGroup.Add(ped, false);
+                        Say("follower " + ped);
+                        break;
+                    }
+                case "quit": Quit(); return false;
+                default: Say("unknown command: " + w[0]); break;
+            }
+            Report();
+            return true;
+        }
+
+        static Control ParseControl(string name) => (Control)Enum.Parse(typeof(Control), name, true);
+
+        /// <summary>Prints what changed since the last report: screen text, world events, money.</summary>
+        void Report()
+        {
+            for (; seen < GTA.UI.Screen.Seen.Count; seen++) Say(GTA.UI.Screen.Seen[seen]);
+            for (; events < World.Events.Count; events++) Say(World.Events[events]);
+            if (Game.Player.Money != money) { Say("money: $" + Game.Player.Money); money = Game.Player.Money; }
+        }
+
+        void Fail(string where, Exception e)
+        {
+            Errors.Add(where + ": " + e);
+            Say("exception in " + where + ": " + e);
+        }
+
+        void Say(string s) { output.WriteLine("[" + Game.GameTime + "] " + s); }
+
+        public static int Main(string[] args)
+        {
+            var host = new Host(Console.Out);
+            host.Load(ModsIn(AppDomain.CurrentDomain.BaseDirectory));
+            var input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+            string line;
+            while ((line = input.ReadLine()) != null)
+                if (!host.Execute(line)) return host.Errors.Count == 0 ? 0 : 1;
+            host.Quit();
+            return host.Errors.Count == 0 ? 0 : 1;
+        }
+    }
+}
