@@ -21,7 +21,7 @@ namespace GTAO_GeraldsStashHouses
                     }
                     else
                     {
-                        Entity = World.CreatePed(ManageRobberyAnims.RequestModel(Inputtedhash, ManageRobberyAnims.ObjectType.Ped), Position, Rotation.Z);
+                        Entity = World.CreatePed(RequestModel(Inputtedhash, ManageRobberyAnims.ObjectType.Ped), Position, Rotation.Z);
                     }
 
                     if (Entity != null)
@@ -62,7 +62,7 @@ namespace GTAO_GeraldsStashHouses
                     }
                     else
                     {
-                        Entity = World.CreateVehicle(ManageRobberyAnims.RequestModel(Inputtedhash, ManageRobberyAnims.ObjectType.Vehicle), Position, Rotation.Z);
+                        Entity = World.CreateVehicle(RequestModel(Inputtedhash, ManageRobberyAnims.ObjectType.Vehicle), Position, Rotation.Z);
                     }
 
                     if (Entity != null)
@@ -106,7 +106,7 @@ namespace GTAO_GeraldsStashHouses
                     }
                     else
                     {
-                        Entity = World.CreateProp(ManageRobberyAnims.RequestModel(Inputtedhash, ManageRobberyAnims.ObjectType.Prop), Position, Rotation, true, false);
+                        Entity = World.CreateProp(RequestModel(Inputtedhash, ManageRobberyAnims.ObjectType.Prop), Position, Rotation, true, false);
                     }
 
                     try

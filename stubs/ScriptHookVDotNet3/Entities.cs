@@ -12,7 +12,7 @@ namespace GTA
         public int Hash { get; }
 
         public Model(int hash) { Hash = hash; }
-        public Model(string name) { Hash = (int)Game.GenerateHash(name); World.ModelNames[Hash] = name; }
+        public Model(string name) { Hash = Game.GenerateHash(name); World.ModelNames[Hash] = name; }
         public Model(PedHash hash) : this((int)hash) { }
         public Model(VehicleHash hash) : this((int)hash) { }
 
@@ -161,6 +161,7 @@ namespace GTA
         public bool IsSneaking { get; set; }
         public bool IsShooting { get; set; }
         public bool IsWalking { get; set; }
+        public bool IsSprinting { get; set; }
         public bool IsRunning { get; set; }
         public bool IsInCombat { get; set; }
         public bool IsAiming { get; set; }
@@ -261,9 +262,9 @@ namespace GTA
         public bool IsActive { get; set; }
         public Entity PointedAt { get; private set; }
 
-        public static Camera Create(ScriptedCameraNameHash name, bool active = false)
+        public static Camera Create(string name, Vector3 position, Vector3 rotation, float fieldOfView, bool active, EulerRotationOrder order)
         {
-            var c = World.CreateCamera(Vector3.Zero, Vector3.Zero, 50f);
+            var c = World.CreateCamera(position, rotation, fieldOfView);
             c.IsActive = active;
             return c;
         }
@@ -277,7 +278,6 @@ namespace GTA
         public override string ToString() => "Camera#" + Handle + " at " + Position;
     }
 
-    public enum ScriptedCameraNameHash : uint { DefaultScriptedCamera = 0x19286A9, DefaultAnimatedCamera = 0x464AC2E8 }
     public enum CameraShake { Hand, SmallExplosion, MediumExplosion, LargeExplosion, Jolt, Vibrate, RoadVibration, Drunk, SkyDiving, FamilyDrugTrip, DeathFail }
 
     public static class GameplayCamera

@@ -2,26 +2,26 @@
 // Hash-valued members hold the game's hash of the game's name (Game.GenerateHash), so names and numbers agree.
 namespace GTA
 {
-    public enum WeaponHash : uint
+    public enum WeaponHash
     {
         // AssaultrifleMk2 is the same weapon under the older spelling that one caller uses.
-        Unarmed = 2725352035u, // weapon_unarmed
-        AdvancedRifle = 2937143193u, // weapon_advancedrifle
-        AssaultRifle = 3220176749u, // weapon_assaultrifle
-        AssaultRifleMk2 = 961495388u, // weapon_assaultrifle_mk2
-        BullpupRifle = 2132975508u, // weapon_bullpuprifle
-        BullpupRifleMk2 = 2228681469u, // weapon_bullpuprifle_mk2
-        CarbineRifle = 2210333304u, // weapon_carbinerifle
-        CarbineRifleMk2 = 4208062921u, // weapon_carbinerifle_mk2
-        CompactRifle = 1649403952u, // weapon_compactrifle
-        HeavyRifle = 3347935668u, // weapon_heavyrifle
-        MilitaryRifle = 2636060646u, // weapon_militaryrifle
-        PistolMk2 = 3219281620u, // weapon_pistol_mk2
-        SpecialCarbine = 3231910285u, // weapon_specialcarbine
-        SpecialCarbineMk2 = 2526821735u, // weapon_specialcarbine_mk2
-        Pistol = 453432689u, // weapon_pistol
-        SMG = 736523883u, // weapon_smg
-        PumpShotgun = 487013001u, // weapon_pumpshotgun
+        Unarmed = -1569615261, // weapon_unarmed
+        AdvancedRifle = -1357824103, // weapon_advancedrifle
+        AssaultRifle = -1074790547, // weapon_assaultrifle
+        AssaultRifleMk2 = 961495388, // weapon_assaultrifle_mk2
+        BullpupRifle = 2132975508, // weapon_bullpuprifle
+        BullpupRifleMk2 = -2066285827, // weapon_bullpuprifle_mk2
+        CarbineRifle = -2084633992, // weapon_carbinerifle
+        CarbineRifleMk2 = -86904375, // weapon_carbinerifle_mk2
+        CompactRifle = 1649403952, // weapon_compactrifle
+        HeavyRifle = -947031628, // weapon_heavyrifle
+        MilitaryRifle = -1658906650, // weapon_militaryrifle
+        PistolMk2 = -1075685676, // weapon_pistol_mk2
+        SpecialCarbine = -1063057011, // weapon_specialcarbine
+        SpecialCarbineMk2 = -1768145561, // weapon_specialcarbine_mk2
+        Pistol = 453432689, // weapon_pistol
+        SMG = 736523883, // weapon_smg
+        PumpShotgun = 487013001, // weapon_pumpshotgun
         AssaultrifleMk2 = AssaultRifleMk2,
     }
 

@@ -31,6 +31,8 @@ namespace GTA.Native
         public static implicit operator InputArgument(Vector3 v) => new InputArgument(v);
         public static implicit operator InputArgument(OutputArgument v) => new InputArgument(v);
         public static unsafe implicit operator InputArgument(int* v) => new InputArgument(new IntPtr(v));
+        public static unsafe implicit operator InputArgument(void* v) => new InputArgument(new IntPtr(v));
+        public static implicit operator InputArgument(PedGroup v) => new InputArgument(v.Handle);
 
         public override string ToString() =>
             Value is float f ? f.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) :
@@ -70,7 +72,6 @@ namespace GTA.Native
     {
         static readonly HashSet<string> Loaded = new HashSet<string>();
         static readonly Dictionary<int, Scene> Scenes = new Dictionary<int, Scene>();
-        static readonly Dictionary<int, int> Sequences = new Dictionary<int, int>();
         static readonly Dictionary<int, int> PedSequence = new Dictionary<int, int>();
         static readonly Dictionary<int, string> PedAnims = new Dictionary<int, string>();
         static readonly HashSet<int> Ptfx = new HashSet<int>();
@@ -79,12 +80,14 @@ namespace GTA.Native
 
         /// <summary>How long a synchronized scene runs at rate 1, in game milliseconds.</summary>
         public static int SceneLength = 3000;
+        /// <summary>How long a task sequence runs, in game milliseconds; its progress is -1 after.</summary>
+        public static int SequenceLength = 1000;
 
         class Scene { public int Start; public float Rate = 1f; public float StartPhase; }
 
         public static void Reset()
         {
-            Loaded.Clear(); Scenes.Clear(); Sequences.Clear(); PedSequence.Clear(); PedAnims.Clear(); Ptfx.Clear();
+            Loaded.Clear(); Scenes.Clear(); PedSequence.Clear(); PedAnims.Clear(); Ptfx.Clear();
             Function.Calls.Clear();
         }
 
@@ -108,7 +111,7 @@ namespace GTA.Native
             Function.Calls.Add(new NativeCall { Hash = hash, Args = a.Select(x => x?.Value).ToArray(), GameTime = Game.GameTime });
             switch (hash.ToString())
             {
-                case "GET_HASH_KEY": return (int)Game.GenerateHash(S(a, 0));
+                case "GET_HASH_KEY": return Game.GenerateHash(S(a, 0));
                 case "GET_GAME_TIMER": return Game.GameTime;
                 case "GET_RANDOM_INT_IN_RANGE": { int lo = I(a, 0), hi = I(a, 1); return hi > lo ? Random.Next(lo, hi) : lo; }
                 case "GET_RANDOM_FLOAT_IN_RANGE": return F(a, 0) + (float)Random.NextDouble() * (F(a, 1) - F(a, 0));
@@ -147,9 +150,9 @@ namespace GTA.Native
                 case "IS_ENTITY_PLAYING_ANIM":
                     return PedAnims.TryGetValue(I(a, 0), out var an) && an.StartsWith(S(a, 1) + "/" + S(a, 2) + "@")
                         && Game.GameTime - int.Parse(an.Substring(an.LastIndexOf('@') + 1)) < SceneLength;
-                case "OPEN_SEQUENCE_TASK": unsafe { int id = nextId++; *(int*)((IntPtr)A(a, 0)).ToPointer() = id; Sequences[id] = 0; } return null;
+                case "OPEN_SEQUENCE_TASK": unsafe { int id = nextId++; *(int*)((IntPtr)A(a, 0)).ToPointer() = id; } return null;
                 case "TASK_PERFORM_SEQUENCE": PedSequence[I(a, 0)] = Game.GameTime; return null;
-                case "GET_SEQUENCE_PROGRESS": return PedSequence.TryGetValue(I(a, 0), out var st) ? (Game.GameTime - st) / 1000 : -1;
+                case "GET_SEQUENCE_PROGRESS": return PedSequence.TryGetValue(I(a, 0), out var st) && Game.GameTime - st < SequenceLength ? 0 : -1;
 
                 case "START_PARTICLE_FX_LOOPED_AT_COORD": case "START_PARTICLE_FX_LOOPED_ON_ENTITY": case "START_PARTICLE_FX_LOOPED_ON_ENTITY_BONE":
                     { int id = nextId++; Ptfx.Add(id); return id; }

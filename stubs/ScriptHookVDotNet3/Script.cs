@@ -63,7 +63,7 @@ namespace GTA
         public static bool IsControlEnabled(Control control) => !DisabledControls.Contains((int)control);
 
         /// <summary>The game's hash of a name (Jenkins one-at-a-time over the lower-case name).</summary>
-        public static uint GenerateHash(string input)
+        public static int GenerateHash(string input)
         {
             uint h = 0;
             foreach (char c in (input ?? "").ToLowerInvariant())
@@ -71,7 +71,7 @@ namespace GTA
                 h += c; h += h << 10; h ^= h >> 6;
             }
             h += h << 3; h ^= h >> 11; h += h << 15;
-            return h;
+            return unchecked((int)h);
         }
 
         /// <summary>A new game: empty world, clock at zero, a fresh player.</summary>

@@ -57,6 +57,7 @@ namespace GTA
         }
 
         public bool Select(WeaponHash hash) { var w = weapons.Find(x => x.Hash == hash); if (w != null || hash == WeaponHash.Unarmed) Current = w ?? new Weapon { Hash = hash }; return w != null; }
+        public bool Select(WeaponHash hash, bool equipNow) => Select(hash);
         public bool Select(Weapon weapon) => weapon != null && Select(weapon.Hash);
         public void RemoveAll() { weapons.Clear(); Current = new Weapon { Hash = WeaponHash.Unarmed }; }
     }

@@ -28,6 +28,16 @@ namespace GTA.UI
         internal static void Reset() { Seen.Clear(); DrawnText.Clear(); PendingText.Clear(); LastHelpText = null; }
     }
 
+    /// <summary>A scaleform movie drawn on screen; its calls are recorded as natives.</summary>
+    public class Scaleform
+    {
+        public int Handle { get; }
+        public Scaleform(string name) { Handle = GTA.Native.Function.Call<int>(GTA.Native.Hash.REQUEST_SCALEFORM_MOVIE, name); }
+        public void CallFunction(string function, params object[] arguments)
+        { GTA.Native.Function.Call(GTA.Native.Hash.BEGIN_SCALEFORM_MOVIE_METHOD, Handle, function); }
+        public void Render2D() { GTA.Native.Function.Call(GTA.Native.Hash.DRAW_SCALEFORM_MOVIE_FULLSCREEN, Handle, 255, 255, 255, 255, 0); }
+    }
+
     public enum Font { ChaletLondon = 0 }
     public enum Alignment { Center = 0, Left = 1, Right = 2 }
 }

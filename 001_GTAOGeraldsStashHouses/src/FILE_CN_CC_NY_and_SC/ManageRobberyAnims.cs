@@ -1099,7 +1099,7 @@ namespace GTAO_GeraldsStashHouses
                                             if (RobberC_RobberMarker == RobberB_RobberMarker)
                                             {
                                                 RobberB_RobberMarker = new Vector3(0f, 0f, 0f);
-                                                UI.Notification.Show("Remove Robber B marker 6", false);
+                                                GTA.UI.Notification.Show("Remove Robber B marker 6", false);
                                             }
                                             Crate_Valuables[RobberCCurrentValualabe].LootBlip.Alpha = 1;
                                             Crate_Valuables[RobberCCurrentValualabe].IsRobbed = true;

@@ -586,7 +586,7 @@ namespace GTAO_GeraldsStashHouses
 							0
 						});
 						Game.Player.Character.Weapons.Select(WeaponHash.Unarmed, true);
-						UI.Notification.Show("Play Smash Glass", false);
+						GTA.UI.Notification.Show("Play Smash Glass", false);
 						bool flag27 = Cabinet.Model.Hash == Function.Call<int>(Hash.GET_HASH_KEY, new InputArgument[]
 						{
 							"m24_2_prop_m42_CokeCabinet_01a"

@@ -20,10 +20,10 @@ namespace GTAO_GeraldsStashHouses
                     Cabinetprop.IsInvincible = true;
                     Cabinetprop.IsInvincible = true;
 
-                    requestanimdict(dict);
-                    requestanimdict(dict2);
-                    requestanimdict(dict3);
-                    requestanimdict(dict4);
+                    LoadDict(dict);
+                    LoadDict(dict2);
+                    LoadDict(dict3);
+                    LoadDict(dict4);
 
 
                     GTA.Math.Vector3 animscenecoord = Function.Call<GTA.Math.Vector3>(Hash.GET_ANIM_INITIAL_OFFSET_POSITION, dict, "enter", Cabinetprop.Position.X, Cabinetprop.Position.Y, Cabinetprop.Position.Z, Cabinetprop.Rotation.X, Cabinetprop.Rotation.Y, Cabinetprop.Rotation.Z, 0f, 2);

@@ -1,7 +1,7 @@
 using GTA;
 using GTA.Math;
 using GTA.Native;
-using SmartGuards;
+using SmartAIGuards;
 using System;
 using System.Collections.Generic;
 using System.IO.Compression;

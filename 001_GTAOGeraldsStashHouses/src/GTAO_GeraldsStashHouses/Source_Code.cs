@@ -6,7 +6,7 @@ using GTA.Math;
 using GTA.Native;
 using GTA.NaturalMotion;
 using GTA.UI;
-using SFG;
+using SmartAIGuards;
 
 namespace GTAO_GeraldsStashHouses
 {

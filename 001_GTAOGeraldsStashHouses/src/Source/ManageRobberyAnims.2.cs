@@ -2,7 +2,7 @@ using GTA;
 using GTA.Math;
 using GTA.Native;
 using GTA.UI;
-using SmartGuards;
+using SmartAIGuards;
 using System.Drawing;
 
 namespace GTAO_GeraldsStashHouses
@@ -17,10 +17,10 @@ namespace GTAO_GeraldsStashHouses
                 case 680:
                     Cabinetprop.IsInvincible = true;
                     Cabinetprop.IsInvincible = true;
-                    requestanimdict(dict);
-                    requestanimdict(dict2);
-                    requestanimdict(dict3);
-                    requestanimdict(dict4);
+                    LoadDict(dict);
+                    LoadDict(dict2);
+                    LoadDict(dict3);
+                    LoadDict(dict4);
                     Vector3 drillposvec = Function.Call<Vector3>(Hash.GET_ANIM_INITIAL_OFFSET_POSITION, dict, "enter", Cabinetprop.Position.X, Cabinetprop.Position.Y, Cabinetprop.Position.Z, Cabinetprop.Rotation.X, Cabinetprop.Rotation.Y, Cabinetprop.Rotation.Z, 0f, 2);
                     Vector3 camdrillposvec = Function.Call<Vector3>(Hash.GET_ANIM_INITIAL_OFFSET_ROTATION, dict, "enter", Cabinetprop.Position.X, Cabinetprop.Position.Y, Cabinetprop.Position.Z, Cabinetprop.Rotation.X, Cabinetprop.Rotation.Y, Cabinetprop.Rotation.Z, 0f, 2);
                     SetBagOff();

@@ -1906,7 +1906,7 @@ namespace GTAO_GeraldsStashHouses
 							Crate_Valuables[CurrentLootTarget].GotValuables = true;
 						}
 					}
-					if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, PlayingCashGrabIdle) >= 1f)
+					if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, IdleScene) >= 1f)
 					{
 						if (PlayingCashGrabIdle)
 						{

@@ -7,7 +7,7 @@ using GTA.Native;
 using System.Windows;
 using System.Windows.Forms;
 using GTA.NaturalMotion;
-using SmartGuards;
+using SmartAIGuards;
 
 
 namespace GTAO_GeraldsStashHouses
@@ -36,10 +36,10 @@ namespace GTAO_GeraldsStashHouses
 
                         Cabinetprop.IsInvincible = true;
 
-                        requestanimdict(animationDict);
-                        requestanimdict(animationDict2);
-                        requestanimdict(animationDict3);
-                        requestanimdict(animationDict4);
+                        LoadDict(animationDict);
+                        LoadDict(animationDict2);
+                        LoadDict(animationDict3);
+                        LoadDict(animationDict4);
 
 
                         Vector3 sceneDrillPos = Function.Call<Vector3>(Hash.GET_ANIM_INITIAL_OFFSET_POSITION, animationDict, "enter", Cabinetprop.Position.X, Cabinetprop.Position.Y, Cabinetprop.Position.Z, Cabinetprop.Rotation.X, Cabinetprop.Rotation.Y, Cabinetprop.Rotation.Z, 0f, 2);

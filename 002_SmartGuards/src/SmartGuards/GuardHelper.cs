@@ -9,7 +9,7 @@ namespace SmartAIGuards
 {
 
 
-    internal class GlobalHelper : Script
+    public class GlobalHelper : Script
     {
         public static float NextTextOffset = 0.03f;
         public static float NextTextDraw = 0.09f;

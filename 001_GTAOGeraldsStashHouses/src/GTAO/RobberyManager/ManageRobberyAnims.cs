@@ -1992,5 +1992,85 @@ namespace GTAO_GeraldsStashHouses
 
             #endregion
         }
+        //the per-frame step of the robbery a ped is in, after RobCrate started it
+        public static void CheckCrate(Ped Ped, Lootable Crate, Vector3 Pos, Vector3 Rot, LootType type)
+        {
+            if (type == LootType.JewelStoreCabinet)
+            {
+                if (Crate.Loot.Model == new Model("des_jewel_cab2_start")) jewelcabsmash(Ped, Crate.Loot);
+                if (Crate.Loot.Model == new Model("des_jewel_cab3_start")) jewelcabsmash2(Ped, Crate.Loot);
+                if (Crate.Loot.Model == new Model("des_jewel_cab4_start")) jewelcabsmash3(Ped, Crate.Loot);
+                if (Crate.Loot.Model == new Model("des_jewel_cab_start")) jewelcabsmash4(Ped, Crate.Loot);
+                return;
+            }
+
+            if (Ped == Game.Player.Character)
+            {
+                if (type == LootType.CashDryer && CurrentWashDryer != null)
+                {
+                    CurrentWashDryer.WashMachMethod(Crate);
+                }
+
+                if (type == LootType.M42_JewelCabinet)
+                {
+                    RobAOSCase(Crate.Loot);
+                }
+
+                if (type < LootType.CP_Cash)
+                {
+                    //trolley intro done: wait for the player to tap attack
+                    if (SetRob && !PlayingCashGrabIdle && Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, Scene1) >= 1f)
+                    {
+                        Model model = new Model("ch_prop_20dollar_pile_01a");
+                        if (type == LootType.Trolly_Gold) model = new Model("ch_prop_gold_bar_01a");
+                        if (type == LootType.Trolly_Diamonds) model = new Model("ch_prop_vault_dimaondbox_01a");
+                        if (type == LootType.Trolly_Coke) model = new Model("imp_prop_impexp_coke_pile");
+                        MoneyProp = World.CreateProp(RequestModel(model.Hash), Ped.Position, false, false);
+                        MoneyProp.IsVisible = false;
+                        MoneyProp.IsCollisionEnabled = false;
+                        MoneyProp.IsInvincible = true;
+                        CashCount = 0f;
+                        IdleScene = Scene1;
+                        PlayingCashGrabIdle = true;
+                    }
+                }
+
+                if (type == LootType.CP_Cash || type == LootType.CP_Gold || type == LootType.M42_ServerStack || type == LootType.LootBox_Plates ||
+                    type == LootType.LootBox_HDD || type == LootType.Server_HDD || type == LootType.WoodCrate)
+                {
+                    //the wooden crate plays no scene, it counts down
+                    if (type == LootType.WoodCrate) PlayerGrabLootDelayStop -= 1f;
+
+                    if (SetRob && (type == LootType.WoodCrate ? PlayerGrabLootDelayStop <= 0f : Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, Scene1) >= 1f))
+                    {
+                        SetRob = false;
+                        AddCash(Ped, (int)(Heist_Average_Pay / 55f), (int)(Heist_Average_Pay / 35f));
+                        if (MoneyProp != null) MoneyProp.Delete();
+                        if (bagProp != null) bagProp.Delete();
+                        SetBagOn();
+                        Ped.Task.ClearAll();
+                        DeleteCamera();
+                        Crate.GotValuables = true;
+                        PlayingAnim = false;
+                    }
+                }
+                return;
+            }
+
+            //robbers: table, server stack and deposit box scenes end here, trolleys in CheckRobberyAnimations
+            if (type == LootType.M42_ServerStack || type == LootType.SafetyDepositBoxes)
+            {
+                int Scene = Ped == RobberA ? RobberASyncScene : Ped == RobberB ? RobberBSyncScene : RobberCSyncScene;
+                if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, Scene) >= 1f)
+                {
+                    AddCash(Ped, (int)(Heist_Average_Pay / 55f), (int)(Heist_Average_Pay / 35f));
+                    Crate.GotValuables = true;
+                    Ped.Task.ClearAll();
+                    if (Ped == RobberA) { RobberA_HoldingLootProp?.Delete(); RobberA_bagProp?.Delete(); RobberARobbing = false; }
+                    if (Ped == RobberB) { RobberB_HoldingLootProp?.Delete(); RobberB_bagProp?.Delete(); RobberBRobbing = false; }
+                    if (Ped == RobberC) { RobberC_HoldingLootProp?.Delete(); RobberC_bagProp?.Delete(); RobberCRobbing = false; }
+                }
+            }
+        }
     }
 }

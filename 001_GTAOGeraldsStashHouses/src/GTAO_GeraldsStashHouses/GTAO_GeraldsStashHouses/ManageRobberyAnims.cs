@@ -3,7 +3,7 @@ using GTA.Native;
 using GTA.Math;
 using System;
 using System.Media;
-using SmartGuards;
+using SmartAIGuards;
 using System.IO;
 using System.Reflection;
 using System.Linq;
@@ -590,6 +590,13 @@ namespace GTAO_GeraldsStashHouses
             }
             else return 0;
         }
+        public static void disablewalkingvoid()
+        {
+            Function.Call(Hash.DISABLE_CONTROL_ACTION, 0, 32, true); //move up
+            Function.Call(Hash.DISABLE_CONTROL_ACTION, 0, 33, true); //move down
+            Function.Call(Hash.DISABLE_CONTROL_ACTION, 0, 34, true); //move Left
+            Function.Call(Hash.DISABLE_CONTROL_ACTION, 0, 35, true); //move Right
+        }
         public static String LoadDict(String dict)
         {
             //Request
@@ -702,8 +709,6 @@ namespace GTAO_GeraldsStashHouses
         {
             Random rand = new Random();
             float mon = increaseCurrentPay(min, max);
-            
-            CurrentPay = CurrentPay + (int)mon;
         }
 
         public static bool IsObjectLooted(Prop E)

@@ -43,10 +43,10 @@ namespace GTAO_GeraldsStashHouses
                     Cabinetprop.IsInvincible = true;
 
                     Cabinetprop.IsInvincible = true;
-                    requestanimdict(Anim1);
-                    requestanimdict(Anim2);
-                    requestanimdict(Anim3);
-                    requestanimdict(Anim4);
+                    LoadDict(Anim1);
+                    LoadDict(Anim2);
+                    LoadDict(Anim3);
+                    LoadDict(Anim4);
                     Vector3 Firstlockboxatpos1 = Function.Call<Vector3>(Hash.GET_ANIM_INITIAL_OFFSET_POSITION, Anim1, "enter", Cabinetprop.Position.X, Cabinetprop.Position.Y, Cabinetprop.Position.Z, Cabinetprop.Rotation.X, Cabinetprop.Rotation.Y, Cabinetprop.Rotation.Z, 0f, 2);
                     Vector3 Firstlockboxatpos2 = Function.Call<Vector3>(Hash.GET_ANIM_INITIAL_OFFSET_ROTATION, Anim1, "enter", Cabinetprop.Position.X, Cabinetprop.Position.Y, Cabinetprop.Position.Z, Cabinetprop.Rotation.X, Cabinetprop.Rotation.Y, Cabinetprop.Rotation.Z, 0f, 2);
 
