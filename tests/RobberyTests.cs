@@ -8,7 +8,8 @@ using static GTAO_GeraldsStashHouses.ManageRobberyAnims;
 
 public class RobberyTests
 {
-    static Host Start()
+    //both mods loaded as the host loads them
+    internal static Host Start()
     {
         var host = new Host();
         host.Load(new[] { typeof(ManageRobberyAnims).Assembly, typeof(SmartGuards).Assembly });

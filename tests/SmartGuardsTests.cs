@@ -28,6 +28,7 @@ public class SmartGuardsTests
         var guard = World.CreatePed(new Model("s_m_y_blackops_01"), new Vector3(5f, 0f, 0f));
         SetGenericGuardsGroup(EnemyGroup.Merryweather, new List<SmartAiV2> { new SmartAiV2(guard, EnemyGroup.Merryweather) });
         CurrentActiveGroup = EnemyGroup.Merryweather;
+        NoiseBlip = null; //left by an earlier session in this process
         host.RunFrames(3);
         Assert.Empty(host.Errors);
         Assert.True(NoiseBlip.Exists());

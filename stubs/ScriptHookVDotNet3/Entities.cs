@@ -12,7 +12,7 @@ namespace GTA
         public int Hash { get; }
 
         public Model(int hash) { Hash = hash; }
-        public Model(string name) { Hash = Game.GenerateHash(name); World.ModelNames[Hash] = name; }
+        public Model(string name) { Hash = Game.GenerateHash(name); }
         public Model(PedHash hash) : this((int)hash) { }
         public Model(VehicleHash hash) : this((int)hash) { }
 
@@ -21,11 +21,12 @@ namespace GTA
         public static implicit operator Model(PedHash hash) => new Model(hash);
         public static implicit operator Model(VehicleHash hash) => new Model(hash);
 
-        public string Name => World.ModelNames.TryGetValue(Hash, out var n) ? n : "0x" + Hash.ToString("X8");
+        public string Name => World.ModelNames.TryGetValue(Hash, out var n) ? n : Enum.IsDefined(typeof(VehicleHash), (uint)Hash) ? ((VehicleHash)Hash).ToString().ToLowerInvariant()
+            : Enum.IsDefined(typeof(PedHash), (uint)Hash) ? ((PedHash)Hash).ToString().ToLowerInvariant() : "0x" + Hash.ToString("X8");
         public bool IsValid => Hash != 0;
         public bool IsInCdImage => Hash != 0;
         public bool IsLoaded => Function.Call<bool>(GTA.Native.Hash.HAS_MODEL_LOADED, Hash);
-        public bool IsPed => Enum.IsDefined(typeof(PedHash), (uint)Hash) || Name.StartsWith("mp_") || Name.Contains("_m_") || Name.Contains("_f_");
+        public bool IsPed => Enum.IsDefined(typeof(PedHash), (uint)Hash) || System.Text.RegularExpressions.Regex.IsMatch(Name, "^((a|s|g|u|mp|hc)_(m|f)_|csb?_|ig_|player_)");
         public bool IsVehicle => Enum.IsDefined(typeof(VehicleHash), (uint)Hash) || World.VehicleKinds.ContainsKey(Name);
         public bool IsCar => IsVehicle && Kind == "car";
         public bool IsBoat => Kind == "boat";
@@ -54,7 +55,7 @@ namespace GTA
         {
             if (deleted) return;
             deleted = true;
-            World.Log("deleted " + this);
+            World.Log("deleted", this);
         }
     }
 
@@ -251,7 +252,7 @@ namespace GTA
         public bool ShowRoute { get; set; }
         public int Priority { get; set; }
         public bool IsFriendly { get; set; }
-        public override string ToString() => "Blip#" + Handle + (Name != null ? " \"" + Name + "\"" : "") + " " + Sprite + " " + Color + " at " + Position;
+        public override string ToString() => "Blip#" + Handle + (Name != null ? " \"" + Name + "\"" : "") + " " + Sprite + " " + Color + " alpha " + Alpha + " at " + Position;
     }
 
     public class Camera : PoolObject

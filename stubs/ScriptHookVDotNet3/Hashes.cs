@@ -41,7 +41,14 @@ namespace GTA
         Shotgun = 860033945u, // group_shotgun
     }
 
-    public enum VehicleHash : uint { }
+    public enum VehicleHash : uint
+    {
+        Baller = 3486135912u, // baller
+        Buccaneer = 3612755468u, // buccaneer
+        Cavalcade = 2006918058u, // cavalcade
+        Emperor = 3609690755u, // emperor
+        Gburrito = 2549763894u, // gburrito
+    }
 
     public enum VehicleWeaponHash : uint
     {

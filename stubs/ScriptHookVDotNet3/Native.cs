@@ -76,6 +76,7 @@ namespace GTA.Native
         static readonly Dictionary<int, string> PedAnims = new Dictionary<int, string>();
         static readonly HashSet<int> Ptfx = new HashSet<int>();
         static int nextId = 1;
+        static Vector3 NodeQuery;
         public static readonly Random Random = new Random(1);
 
         /// <summary>How long a synchronized scene runs at rate 1, in game milliseconds.</summary>
@@ -203,9 +204,9 @@ namespace GTA.Native
                 case "END_TEXT_COMMAND_PRINT": UI.Screen.ShowSubtitle(string.Concat(UI.Screen.PendingText)); return null;
                 case "_DRAW_TEXT": case "END_TEXT_COMMAND_DISPLAY_TEXT": UI.Screen.DrawnText.Add(string.Concat(UI.Screen.PendingText)); return null;
 
-                case "GET_NTH_CLOSEST_VEHICLE_NODE_ID": return I(a, 3);
+                case "GET_NTH_CLOSEST_VEHICLE_NODE_ID": NodeQuery = V(a, 0); return I(a, 3);
                 case "GET_VEHICLE_NODE_IS_SWITCHED_OFF": return false;
-                case "GET_VEHICLE_NODE_POSITION": { if (A(a, 1) is OutputArgument o) o.Result = Game.Player.Character.Position + new Vector3(40f + 5f * I(a, 0), 0f, 0f); return null; }
+                case "GET_VEHICLE_NODE_POSITION": { if (A(a, 1) is OutputArgument o) o.Result = NodeQuery + new Vector3(5f * I(a, 0), 0f, 0f); return null; }
                 case "GET_SCREEN_COORD_FROM_WORLD_COORD": case "WORLD3D_TO_SCREEN2D":
                     {
                         var p = V(a, 0); var cam = Game.Player.Character.Position;

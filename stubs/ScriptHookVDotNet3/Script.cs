@@ -34,7 +34,7 @@ namespace GTA
     {
         public static int GameTime { get; private set; }
         public static int FrameCount { get; private set; }
-        public static Player Player { get; private set; } = new Player();
+        public static Player Player { get; } = new Player();
         public static InputMethod LastInputMethod => InputMethod.MouseAndKeyboard;
 
         static readonly HashSet<Control> held = new HashSet<Control>(), pressed = new HashSet<Control>(), released = new HashSet<Control>();
@@ -71,25 +71,34 @@ namespace GTA
                 h += c; h += h << 10; h ^= h >> 6;
             }
             h += h << 3; h ^= h >> 11; h += h << 15;
+            World.ModelNames[unchecked((int)h)] = input;
             return unchecked((int)h);
         }
 
-        /// <summary>A new game: empty world, clock at zero, a fresh player.</summary>
+        /// <summary>A new session: the world empty but for the player; the clock goes on, as the game's does when scripts reload.</summary>
         public static void Reset()
         {
-            World.Clear();
+            World.Clear(Player.Character);
+            Player.Character.Position = Math.Vector3.Zero;
             Native.Natives.Reset();
             UI.Screen.Reset();
             held.Clear(); pressed.Clear(); released.Clear(); DisabledControls.Clear();
-            GameTime = 0; FrameCount = 0;
-            Player = new Player();
         }
     }
 
     public class Player
     {
         Ped character;
-        public Ped Character => character != null && character.Exists() ? character : (character = World.CreatePed(new Model("mp_m_freemode_01"), Math.Vector3.Zero));
+        public Ped Character
+        {
+            get
+            {
+                if (character != null && character.Exists()) return character;
+                character = World.CreatePed(new Model("mp_m_freemode_01"), Math.Vector3.Zero);
+                new PedGroup().Add(character, true);
+                return character;
+            }
+        }
         public int Money { get; set; }
         public bool CanControlCharacter { get; set; } = true;
         /// <summary>What the player aims at, set by the host or a test.</summary>

@@ -17,8 +17,8 @@ namespace GTA
         public static readonly Dictionary<string, string> VehicleKinds = new Dictionary<string, string>();
         /// <summary>Boxes (centre, half size) that block sight and raycasts, set by the host or a test.</summary>
         public static readonly List<Tuple<Vector3, Vector3>> Walls = new List<Tuple<Vector3, Vector3>>();
-        /// <summary>What happened in the world (created, deleted), for the host to print.</summary>
-        public static readonly List<string> Events = new List<string>();
+        /// <summary>What happened in the world (created, deleted) and to what, for the host to print.</summary>
+        public static readonly List<KeyValuePair<string, PoolObject>> Events = new List<KeyValuePair<string, PoolObject>>();
         public static bool ScriptCamsRendering { get; internal set; }
         public static Camera RenderingCamera
         {
@@ -26,11 +26,14 @@ namespace GTA
             set { ScriptCamsRendering = value != null; if (value != null) value.IsActive = true; }
         }
 
-        internal static void Log(string what) { Events.Add(what); }
+        internal static void Log(string what, PoolObject obj) { Events.Add(new KeyValuePair<string, PoolObject>(what, obj)); }
 
-        internal static void Clear()
+        /// <summary>Everything but the player's ped is gone.</summary>
+        internal static void Clear(Ped player)
         {
+            foreach (var o in Entities.Cast<PoolObject>().Concat(Blips).Concat(Cameras)) o.deleted = o != player;
             Entities.Clear(); Blips.Clear(); Cameras.Clear(); Walls.Clear(); Events.Clear();
+            if (player != null) Entities.Add(player);
             ScriptCamsRendering = false;
         }
 
@@ -40,7 +43,7 @@ namespace GTA
             if (obj is Entity e) Entities.Add(e);
             if (obj is Blip b) Blips.Add(b);
             if (obj is Camera c) Cameras.Add(c);
-            Log("created " + obj);
+            Log("created", obj);
             return obj;
         }
 

@@ -15,7 +15,7 @@ namespace ScriptHost
         public readonly List<Script> Scripts = new List<Script>();
         public readonly List<string> Errors = new List<string>();
         readonly TextWriter output;
-        int seen, events, money;
+        int seen, events, money, natives;
         readonly HashSet<Control> tapped = new HashSet<Control>();
 
         public Host(TextWriter output = null)
@@ -93,11 +93,15 @@ namespace ScriptHost
                     {
                         var player = Game.Player.Character;
                         var ped = World.CreatePed(new Model(w.Length > 1 ? w[1] : "g_m_m_chicold_01"), player.Position + new Vector3(1f, 0f, 0f));
-                        if (player.PedGroup == null) new PedGroup().Add(player, true);
                         player.PedGroup.Add(ped, false);
                         Say("follower " + ped);
                         break;
                     }
+                case "natives":
+                    for (; natives < GTA.Native.Function.Calls.Count; natives++)
+                        if (w.Length == 1 || GTA.Native.Function.Calls[natives].Name.Contains(w[1].ToUpperInvariant()))
+                            Say("native " + GTA.Native.Function.Calls[natives]);
+                    break;
                 case "quit": Quit(); return false;
                 default: Say("unknown command: " + w[0]); break;
             }
@@ -111,7 +115,7 @@ namespace ScriptHost
         void Report()
         {
             for (; seen < GTA.UI.Screen.Seen.Count; seen++) Say(GTA.UI.Screen.Seen[seen]);
-            for (; events < World.Events.Count; events++) Say(World.Events[events]);
+            for (; events < World.Events.Count; events++) Say(World.Events[events].Key + " " + World.Events[events].Value);
             if (Game.Player.Money != money) { Say("money: $" + Game.Player.Money); money = Game.Player.Money; }
         }
 

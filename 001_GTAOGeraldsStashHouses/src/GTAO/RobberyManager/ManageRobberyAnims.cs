@@ -2018,8 +2018,8 @@ namespace GTAO_GeraldsStashHouses
 
                 if (type < LootType.CP_Cash)
                 {
-                    //trolley intro done: wait for the player to tap attack
-                    if (SetRob && !PlayingCashGrabIdle && Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, Scene1) >= 1f)
+                    //trolley intro started: idle after it until the player taps attack
+                    if (SetRob && !PlayingCashGrabIdle)
                     {
                         Model model = new Model("ch_prop_20dollar_pile_01a");
                         if (type == LootType.Trolly_Gold) model = new Model("ch_prop_gold_bar_01a");
