@@ -10,25 +10,16 @@ using static SmartAIGuards.SmartGuards;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class SmartGuardsTests
+public class SmartGuardsTests : ModsSession
 {
-    static Host Start()
-    {
-        var host = new Host();
-        host.Load(new[] { typeof(SmartGuards).Assembly });
-        return host;
-    }
-
     [Fact]
     public void StartsTicksTheActiveGroupAndShutsDown()
     {
-        var host = Start();
         Assert.Contains(Screen.Seen, s => s.Contains("Smart Guards") && s.Contains("Version ~y~10.0.0"));
 
         var guard = World.CreatePed(new Model("s_m_y_blackops_01"), new Vector3(5f, 0f, 0f));
         SetGenericGuardsGroup(EnemyGroup.Merryweather, new List<SmartAiV2> { new SmartAiV2(guard, EnemyGroup.Merryweather) });
         CurrentActiveGroup = EnemyGroup.Merryweather;
-        NoiseBlip = null; //left by an earlier session in this process
         host.RunFrames(3);
         Assert.Empty(host.Errors);
         Assert.True(NoiseBlip.Exists());
@@ -42,7 +33,6 @@ public class SmartGuardsTests
     [Fact]
     public void EachGroupArmsItsGuardsWithItsOwnWeapons()
     {
-        Start();
         var gangster = World.CreatePed(new Model("g_m_y_ballaeast_01"), Vector3.Zero);
         var mercenary = World.CreatePed(new Model("s_m_y_blackops_01"), Vector3.Zero);
         GiveRandomWeaponToPed(gangster, EnemyGroup.Ballas);

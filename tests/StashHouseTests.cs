@@ -9,12 +9,11 @@ using SmartAIGuards;
 using Xunit;
 using static GTAO_GeraldsStashHouses.ManageRobberyAnims;
 
-public class StashHouseTests
+public class StashHouseTests : ModsSession
 {
     [Fact]
     public void WalkingToAHousePlacesItsGuardsLootAndCrew()
     {
-        var host = RobberyTests.Start();
         host.Execute("follower");
         Ped follower = Game.Player.Character.PedGroup.GetMember(0);
         var house = StashHouseScript.StashHouses[0];
@@ -36,13 +35,11 @@ public class StashHouseTests
         Assert.Contains("help: ~INPUT_CONTEXT~ to Steal Cash From Trolly", Screen.Seen);
         Assert.Same(follower, RobberA);
         Assert.True(Allow_Get_Keycard_From_SDB_MP2023_2);
-        host.Quit();
     }
 
     [Fact]
     public void LeavingARobbedHousePaysAndSendsPursuers()
     {
-        var host = RobberyTests.Start();
         host.Execute("place 330 -2020 20");
         host.RunFrames(2);
         var house = StashHouseScript.CurrentStashHouse;
@@ -68,6 +65,5 @@ public class StashHouseTests
         Assert.Equal(new[] { new Model(VehicleHash.Buccaneer), new Model(VehicleHash.Emperor) }, pursuers.Select(v => v.Model));
         Assert.All(pursuers, v => Assert.Equal(VehicleColor.MetallicSilver, v.Mods.PrimaryColor));
         Assert.All(pursuers, v => Assert.NotNull(v.Driver));
-        host.Quit();
     }
 }

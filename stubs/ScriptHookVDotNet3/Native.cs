@@ -133,6 +133,7 @@ namespace GTA.Native
                 case "IS_NAMED_RENDERTARGET_LINKED": return Loaded.Contains("RTLINK:" + I(a, 0));
                 case "GET_NAMED_RENDERTARGET_RENDER_ID": return Loaded.Contains("RT:" + S(a, 0)) ? 1 : 0;
                 case "GET_SOUND_ID": return nextId++;
+                case "PLAY_SOUND_FRONTEND": case "PLAY_SOUND_FROM_ENTITY": case "PLAY_SOUND_FROM_COORD": UI.Screen.Hear(S(a, 1)); return null;
 
                 case "CREATE_SYNCHRONIZED_SCENE": { int id = nextId++; Scenes[id] = new Scene { Start = Game.GameTime }; return id; }
                 case "GET_SYNCHRONIZED_SCENE_PHASE": return Phase(I(a, 0));

@@ -17,7 +17,7 @@ namespace GTA
         /// <summary>Milliseconds of game time that one frame of the host lasts.</summary>
         public static int FrameTime = 33;
 
-        /// <summary>Waits: the game clock moves on by the time asked (at least one frame).</summary>
+        /// <summary>Waits: the game clock moves on by the time asked (at least one frame); a control tapped before is no longer just pressed.</summary>
         public static void Wait(int ms) { Game.Advance(System.Math.Max(ms, FrameTime)); }
         public static void Yield() { Wait(0); }
 
@@ -43,12 +43,16 @@ namespace GTA
         /// <summary>The host's part: one frame has passed.</summary>
         public static void NextFrame()
         {
-            pressed.Clear(); released.Clear(); DisabledControls.Clear();
+            DisabledControls.Clear();
             FrameCount++;
             Advance(Script.FrameTime);
         }
 
-        internal static void Advance(int ms) { GameTime += ms; }
+        internal static void Advance(int ms)
+        {
+            pressed.Clear(); released.Clear();
+            GameTime += ms;
+        }
 
         /// <summary>The host's part: a control goes down (and stays held) or comes up.</summary>
         public static void SetControl(Control control, bool down)
@@ -94,7 +98,7 @@ namespace GTA
             get
             {
                 if (character != null && character.Exists()) return character;
-                character = World.CreatePed(new Model("mp_m_freemode_01"), Math.Vector3.Zero);
+                character = World.CreatePed(new Model(PedHash.Franklin), Math.Vector3.Zero);
                 new PedGroup().Add(character, true);
                 return character;
             }

@@ -10,7 +10,7 @@ namespace GTA.UI
 
     public static class Screen
     {
-        /// <summary>Every help text, notification and subtitle shown, in order.</summary>
+        /// <summary>Every help text, notification, subtitle shown and sound heard, in order.</summary>
         public static readonly List<string> Seen = new List<string>();
         /// <summary>Text drawn this run.</summary>
         public static readonly List<string> DrawnText = new List<string>();
@@ -23,6 +23,17 @@ namespace GTA.UI
         {
             if (message != LastHelpText) Seen.Add("help: " + message);
             LastHelpText = message;
+        }
+
+        static string lastSound;
+        static int lastSoundFrame;
+
+        /// <summary>A sound the player hears; one that goes on frame after frame is heard once.</summary>
+        internal static void Hear(string sound)
+        {
+            if (sound != lastSound || Game.FrameCount - lastSoundFrame > 1) Seen.Add("sound: " + sound);
+            lastSound = sound;
+            lastSoundFrame = Game.FrameCount;
         }
 
         internal static void Reset() { Seen.Clear(); DrawnText.Clear(); PendingText.Clear(); LastHelpText = null; }
