@@ -18,6 +18,10 @@ public class StashHouseTests : ModsSession
         Ped follower = Game.Player.Character.PedGroup.GetMember(0);
         var house = StashHouseScript.StashHouses[0];
         host.Execute("place -640 -1009 20");
+        host.RunFrames(1);
+        Assert.Equal(7, Crate_Valuables.Count);
+        Assert.Equal(7f, LootLeft);
+        Assert.Equal(Crate_Valuables.Select(l => l.Loot), LootFound);
         host.RunFrames(40);
         Assert.Empty(host.Errors);
 
@@ -26,9 +30,6 @@ public class StashHouseTests : ModsSession
         Assert.Equal(SmartGuards.EnemyGroup.Triads, SmartGuards.CurrentActiveGroup);
         Assert.Contains(Function.Calls, c => c.Name == "SET_BLIP_SHOW_CONE" && (int)c.Args[0] == guards[0].AIPed.AttachedBlip.Handle);
 
-        Assert.Equal(7, Crate_Valuables.Count);
-        Assert.Equal(7f, LootLeft);
-        Assert.Equal(Crate_Valuables.Select(l => l.Loot), LootFound);
         Assert.All(Crate_Valuables, l => Assert.True(l.LootBlip.Exists()));
         Assert.Equal(LootType.Trolly_Cash, Crate_Valuables[0].LootType);
         Assert.Equal(LootType.M42_ServerStack, Crate_Valuables[6].LootType);

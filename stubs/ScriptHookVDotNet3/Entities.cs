@@ -139,7 +139,11 @@ namespace GTA
         public bool HasBeenDamagedBy(Entity entity) => false;
         public bool IsTouching(Entity entity) => entity != null && Position.DistanceTo(entity.Position) < 1f;
 
-        public override bool Exists() => base.Exists();
+        public override void Delete()
+        {
+            foreach (var b in AttachedBlips) b.Delete();
+            base.Delete();
+        }
         public override string ToString() => GetType().Name + "#" + Handle + " " + Model.Name + " at " + Position;
     }
 
@@ -183,6 +187,22 @@ namespace GTA
         public bool IsSwimmingUnderWater { get; set; }
         public int TaskSequenceProgress => Function.Call<int>(Hash.GET_SEQUENCE_PROGRESS, this);
         public bool IsInCombatAgainst(Ped target) => IsInCombat && target != null;
+
+        /// <summary>Where a go-to task takes the ped; it walks there frame by frame.</summary>
+        public Vector3? MoveTo { get; set; }
+        /// <summary>Walking speed, in metres a second.</summary>
+        public static float WalkSpeed = 5f;
+
+        internal void Move(int ms)
+        {
+            if (MoveTo == null || CurrentVehicle != null) { IsWalking = false; return; }
+            var to = MoveTo.Value - Position;
+            float step = WalkSpeed * ms / 1000f;
+            if (to.Length() <= step) { Position = MoveTo.Value; MoveTo = null; IsWalking = false; return; }
+            Heading = (float)(System.Math.Atan2(-to.X, to.Y) * 180.0 / System.Math.PI);
+            Position += to.Normalized * step;
+            IsWalking = true;
+        }
 
         public bool HasClearLineOfSight(Entity target, int flags) => target != null && !World.Blocked(Position, target.Position);
 
@@ -308,7 +328,7 @@ namespace GTA
         }
         public void Remove(Ped ped) { members.Remove(ped); if (ped.PedGroup == this && ped != Leader) ped.PedGroup = null; }
         public bool Contains(Ped ped) => members.Contains(ped);
-        public Ped GetMember(int index) => index < members.Count ? members[index] : null;
+        public Ped GetMember(int index) => members.Where(m => m.Exists()).ElementAtOrDefault(index);
         public List<Ped> ToList(bool includingLeader) => (includingLeader && Leader != null ? new[] { Leader } : new Ped[0]).Concat(members.Where(m => m.Exists())).ToList();
         public Ped[] ToArray(bool includingLeader) => ToList(includingLeader).ToArray();
     }

@@ -52,9 +52,10 @@ namespace GTA.Native
         public Hash Hash;
         public object[] Args;
         public int GameTime;
+        public object Result;
 
         public string Name => Enum.IsDefined(typeof(Hash), Hash) ? Hash.ToString() : "0x" + ((ulong)Hash).ToString("X16");
-        public override string ToString() => Name + "(" + string.Join(", ", Args.Select(a => new InputArgument(a).ToString())) + ")";
+        public override string ToString() => Name + "(" + string.Join(", ", Args.Select(a => new InputArgument(a).ToString())) + ")" + (Result != null ? " = " + new InputArgument(Result) : "");
     }
 
     public static class Function
@@ -73,7 +74,7 @@ namespace GTA.Native
         static readonly HashSet<string> Loaded = new HashSet<string>();
         static readonly Dictionary<int, Scene> Scenes = new Dictionary<int, Scene>();
         static readonly Dictionary<int, int> PedSequence = new Dictionary<int, int>();
-        static readonly Dictionary<int, string> PedAnims = new Dictionary<int, string>();
+        static readonly Dictionary<int, Anim> PedAnims = new Dictionary<int, Anim>();
         static readonly HashSet<int> Ptfx = new HashSet<int>();
         static int nextId = 1;
         static Vector3 NodeQuery;
@@ -84,6 +85,7 @@ namespace GTA.Native
         /// <summary>How long a task sequence runs, in game milliseconds; its progress is -1 after.</summary>
         public static int SequenceLength = 1000;
 
+        class Anim { public string Name; public int Scene, Until; }
         class Scene { public int Start; public float Rate = 1f; public float StartPhase; }
 
         public static void Reset()
@@ -93,8 +95,11 @@ namespace GTA.Native
         }
 
         static object A(InputArgument[] a, int i) => i < a.Length ? a[i].Value : null;
-        static int I(InputArgument[] a, int i) => System.Convert.ToInt32(A(a, i) is Entity e ? e.Handle : A(a, i) is Player ? 0 : A(a, i) ?? 0);
-        static float F(InputArgument[] a, int i) => System.Convert.ToSingle(A(a, i) ?? 0f);
+        // A native reads its arguments' bits as the type it takes: a float passed for an int, or an int for a float, is reinterpreted.
+        static int I(InputArgument[] a, int i) => A(a, i) is float f ? Bits(f) : System.Convert.ToInt32(A(a, i) is Entity e ? e.Handle : A(a, i) is Player ? 0 : A(a, i) ?? 0);
+        static float F(InputArgument[] a, int i) => A(a, i) is int n ? Bits(n) : System.Convert.ToSingle(A(a, i) ?? 0f);
+        static int Bits(float f) => BitConverter.ToInt32(BitConverter.GetBytes(f), 0);
+        static float Bits(int n) => BitConverter.ToSingle(BitConverter.GetBytes(n), 0);
         static bool B(InputArgument[] a, int i) => A(a, i) is bool b ? b : I(a, i) != 0;
         static string S(InputArgument[] a, int i) => A(a, i) as string ?? "";
         static Entity E(InputArgument[] a, int i) => A(a, i) is Entity e ? e : A(a, i) is Player p ? p.Character : World.FromHandle(I(a, i)) as Entity;
@@ -107,9 +112,22 @@ namespace GTA.Native
             return p >= 1f ? 1f : p;
         }
 
+        //the game time at which a scene reaches its end at its current rate; the ped still plays it in that frame
+        static float SceneEnd(int id)
+        {
+            var s = Scenes[id];
+            return s.Rate > 0f ? s.Start + (1f - s.StartPhase) * SceneLength / s.Rate : float.MaxValue;
+        }
+
         internal static object Run(Hash hash, InputArgument[] a)
         {
-            Function.Calls.Add(new NativeCall { Hash = hash, Args = a.Select(x => x?.Value).ToArray(), GameTime = Game.GameTime });
+            var call = new NativeCall { Hash = hash, Args = a.Select(x => x?.Value).ToArray(), GameTime = Game.GameTime };
+            Function.Calls.Add(call);
+            return call.Result = Answer(hash, a);
+        }
+
+        static object Answer(Hash hash, InputArgument[] a)
+        {
             switch (hash.ToString())
             {
                 case "GET_HASH_KEY": return Game.GenerateHash(S(a, 0));
@@ -148,10 +166,20 @@ namespace GTA.Native
                 case "GET_ANIM_INITIAL_OFFSET_POSITION": return V(a, 2);
                 case "GET_ANIM_INITIAL_OFFSET_ROTATION": return V(a, 5);
 
-                case "TASK_PLAY_ANIM": PedAnims[I(a, 0)] = S(a, 1) + "/" + S(a, 2) + "@" + Game.GameTime; return null;
+                case "TASK_PLAY_ANIM":
+                    PedAnims[I(a, 0)] = new Anim { Name = S(a, 1) + "/" + S(a, 2), Until = I(a, 5) == -1 && (I(a, 6) & 1) != 0 ? int.MaxValue : Game.GameTime + (I(a, 5) > 0 ? I(a, 5) : SceneLength) };
+                    return null;
+                case "TASK_SYNCHRONIZED_SCENE":
+                    PedAnims[I(a, 0)] = new Anim { Name = S(a, 2) + "/" + S(a, 3), Scene = I(a, 1) };
+                    if (E(a, 0) is Ped tp) tp.MoveTo = null;
+                    return null;
+                case "TASK_GO_STRAIGHT_TO_COORD": case "TASK_FOLLOW_NAV_MESH_TO_COORD": case "TASK_GO_TO_COORD_ANY_MEANS":
+                    if (E(a, 0) is Ped mp) mp.MoveTo = V(a, 1);
+                    return null;
+                case "CLEAR_PED_TASKS": case "CLEAR_PED_TASKS_IMMEDIATELY": if (E(a, 0) is Ped cp) cp.MoveTo = null; return null;
                 case "IS_ENTITY_PLAYING_ANIM":
-                    return PedAnims.TryGetValue(I(a, 0), out var an) && an.StartsWith(S(a, 1) + "/" + S(a, 2) + "@")
-                        && Game.GameTime - int.Parse(an.Substring(an.LastIndexOf('@') + 1)) < SceneLength;
+                    return PedAnims.TryGetValue(I(a, 0), out var an) && an.Name == S(a, 1) + "/" + S(a, 2)
+                        && (an.Scene != 0 ? Scenes.ContainsKey(an.Scene) && Game.GameTime < SceneEnd(an.Scene) + Script.FrameTime : Game.GameTime < an.Until);
                 case "OPEN_SEQUENCE_TASK": unsafe { int id = nextId++; *(int*)((IntPtr)A(a, 0)).ToPointer() = id; } return null;
                 case "TASK_PERFORM_SEQUENCE": PedSequence[I(a, 0)] = Game.GameTime; return null;
                 case "GET_SEQUENCE_PROGRESS": return PedSequence.TryGetValue(I(a, 0), out var st) && Game.GameTime - st < SequenceLength ? 0 : -1;
@@ -170,6 +198,8 @@ namespace GTA.Native
                 case "SET_ENTITY_VISIBLE": { var e = E(a, 0); if (e != null) e.IsVisible = B(a, 1); return null; }
                 case "FREEZE_ENTITY_POSITION": { var e = E(a, 0); if (e != null) e.IsPositionFrozen = B(a, 1); return null; }
                 case "DELETE_OBJECT": case "DELETE_ENTITY": case "DELETE_PED": case "DELETE_VEHICLE": E(a, 0)?.Delete(); return null;
+                case "ATTACH_ENTITY_TO_ENTITY": if (E(a, 1) != null) E(a, 0)?.AttachTo(E(a, 1)); return null;
+                case "DETACH_ENTITY": E(a, 0)?.Detach(); return null;
                 case "SET_ENTITY_AS_NO_LONGER_NEEDED": case "SET_OBJECT_AS_NO_LONGER_NEEDED": return null;
                 case "IS_PED_WALKING": return E(a, 0) is Ped pw && pw.IsWalking;
                 case "GET_CLOSEST_OBJECT_OF_TYPE":
@@ -199,7 +229,7 @@ namespace GTA.Native
                 case "BEGIN_TEXT_COMMAND_DISPLAY_HELP": case "_SET_TEXT_COMPONENT_FORMAT": UI.Screen.PendingText.Clear(); UI.Screen.PendingKind = "help"; return null;
                 case "BEGIN_TEXT_COMMAND_PRINT": UI.Screen.PendingText.Clear(); UI.Screen.PendingKind = "subtitle"; return null;
                 case "_SET_TEXT_ENTRY": case "BEGIN_TEXT_COMMAND_DISPLAY_TEXT": UI.Screen.PendingText.Clear(); UI.Screen.PendingKind = "text"; return null;
-                case "ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME": case "_ADD_TEXT_COMPONENT_STRING": case "ADD_TEXT_COMPONENT_STRING":
+                case "ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME": case "_ADD_TEXT_COMPONENT_STRING": case "ADD_TEXT_COMPONENT_STRING": case "_ADD_TEXT_COMPONENT_SUBSTRING_WEBSITE":
                     UI.Screen.PendingText.Add(S(a, 0)); return null;
                 case "END_TEXT_COMMAND_DISPLAY_HELP": case "_DISPLAY_HELP_TEXT_FROM_STRING_LABEL": UI.Screen.ShowHelpText(string.Concat(UI.Screen.PendingText)); return null;
                 case "END_TEXT_COMMAND_PRINT": UI.Screen.ShowSubtitle(string.Concat(UI.Screen.PendingText)); return null;
@@ -241,7 +271,9 @@ namespace GTA.Native
             if (value is bool b) value = b ? 1 : 0;
             if (type == typeof(bool)) return (T)(object)(System.Convert.ToDouble(value) != 0);
             if (type.IsEnum) return (T)Enum.ToObject(type, System.Convert.ToInt64(value));
-            if (type == typeof(int) && value is float fl) return (T)(object)(int)fl;
+            //a result is read with the bits of the type asked for, as from the game's return register
+            if (type == typeof(int) && value is float fl) return (T)(object)Bits(fl);
+            if (type == typeof(float) && value is int n) return (T)(object)Bits(n);
             return (T)System.Convert.ChangeType(value, type);
         }
     }

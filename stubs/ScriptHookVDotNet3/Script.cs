@@ -1,6 +1,7 @@
 // Stand-in for GTA V + ScriptHookVDotNet v3 (not the real one): scripts, the game clock, the player and controls.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace GTA
@@ -45,6 +46,7 @@ namespace GTA
         {
             DisabledControls.Clear();
             FrameCount++;
+            foreach (var ped in World.Entities.OfType<Ped>().ToList()) if (ped.Exists()) ped.Move(Script.FrameTime);
             Advance(Script.FrameTime);
         }
 

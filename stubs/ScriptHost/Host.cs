@@ -85,7 +85,16 @@ namespace ScriptHost
             switch (w[0].ToLowerInvariant())
             {
                 case "run": RunFrames(w.Length > 1 ? int.Parse(w[1]) : 1); break;
-                case "place": Game.Player.Character.Position = new Vector3(F(1), F(2), F(3)); if (w.Length > 4) Game.Player.Character.Heading = F(4); break;
+                case "place":
+                    {
+                        //the player goes there, and the followers with the player
+                        var player = Game.Player.Character;
+                        player.Position = new Vector3(F(1), F(2), F(3));
+                        if (w.Length > 4) player.Heading = F(4);
+                        var followers = player.PedGroup.ToList(false);
+                        for (int i = 0; i < followers.Count; i++) followers[i].Position = player.Position + new Vector3(1.5f * (i + 1), -1f, 0f);
+                        break;
+                    }
                 case "press": Game.SetControl(ParseControl(w[1]), true); tapped.Add(ParseControl(w[1])); RunFrames(1); break;
                 case "hold": Game.SetControl(ParseControl(w[1]), true); break;
                 case "release": Game.SetControl(ParseControl(w[1]), false); break;

@@ -1145,7 +1145,7 @@ namespace GTAO_GeraldsStashHouses
                     }
 
 
-                    if (!Function.Call<bool>(Hash.IS_PED_GROUP_MEMBER, RobberA.Handle, playerGroup))
+                    if (LootLeft <= 0 && !Function.Call<bool>(Hash.IS_PED_GROUP_MEMBER, RobberA.Handle, playerGroup))
                     {
                         if (RobberA != null)
                         {

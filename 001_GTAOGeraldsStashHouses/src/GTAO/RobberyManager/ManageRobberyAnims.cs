@@ -2036,12 +2036,12 @@ namespace GTAO_GeraldsStashHouses
                 }
 
                 if (type == LootType.CP_Cash || type == LootType.CP_Gold || type == LootType.M42_ServerStack || type == LootType.LootBox_Plates ||
-                    type == LootType.LootBox_HDD || type == LootType.Server_HDD || type == LootType.WoodCrate)
+                    type == LootType.LootBox_HDD || type == LootType.Server_HDD || type == LootType.WoodCrate || type == LootType.TreasureChest)
                 {
-                    //the wooden crate plays no scene, it counts down
+                    //the wooden crate plays no scene, it counts down; the treasure chest opens at once
                     if (type == LootType.WoodCrate) PlayerGrabLootDelayStop -= 1f;
 
-                    if (SetRob && (type == LootType.WoodCrate ? PlayerGrabLootDelayStop <= 0f : Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, Scene1) >= 1f))
+                    if (type == LootType.TreasureChest || SetRob && (type == LootType.WoodCrate ? PlayerGrabLootDelayStop <= 0f : Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, Scene1) >= 1f))
                     {
                         SetRob = false;
                         AddCash(Ped, (int)(Heist_Average_Pay / 55f), (int)(Heist_Average_Pay / 35f));
