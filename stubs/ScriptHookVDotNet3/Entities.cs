@@ -135,6 +135,8 @@ namespace GTA
 
         public void MarkAsNoLongerNeeded() { IsPersistent = false; }
         public void ApplyDamage(int amount) { Health -= amount; }
+        /// <summary>The weapon that last damaged the entity (0: none).</summary>
+        public int DamagedBy { get; set; }
         public void Kill() { Health = 0; }
         public bool HasBeenDamagedBy(Entity entity) => false;
         public bool IsTouching(Entity entity) => entity != null && Position.DistanceTo(entity.Position) < 1f;
@@ -164,7 +166,13 @@ namespace GTA
         public bool IsEnemy { get; set; }
         public bool IsRagdoll { get; set; }
         public bool IsSneaking { get; set; }
-        public bool IsShooting { get; set; }
+        bool shooting;
+        /// <summary>The player shoots while Attack is held with a weapon in hand.</summary>
+        public bool IsShooting
+        {
+            get => this == Game.Player.Character ? Game.IsControlPressed(Control.Attack) && Weapons.Current.Hash != WeaponHash.Unarmed : shooting;
+            set => shooting = value;
+        }
         public bool IsWalking { get; set; }
         public bool IsSprinting { get; set; }
         public bool IsRunning { get; set; }
@@ -192,6 +200,18 @@ namespace GTA
         public Vector3? MoveTo { get; set; }
         /// <summary>Walking speed, in metres a second.</summary>
         public static float WalkSpeed = 5f;
+
+        /// <summary>One frame of the player's shooting: the bullet hits the first ped ahead (50 m) or lands 20 m ahead.</summary>
+        internal void Shoot()
+        {
+            var hit = World.Entities.OfType<Ped>().Where(p => p != this && p.Exists() && p.IsAlive && p.Position.DistanceTo(Position) < 50f
+                && Vector3.Dot((p.Position - Position).Normalized, ForwardVector) > 0.99f && !World.Blocked(Position, p.Position))
+                .OrderBy(p => p.Position.DistanceTo(Position)).FirstOrDefault();
+            LastWeaponImpactPosition = hit != null ? hit.Position : Position + ForwardVector * 20f;
+            if (hit == null) return;
+            hit.ApplyDamage(50);
+            hit.DamagedBy = (int)Weapons.Current.Hash;
+        }
 
         internal void Move(int ms)
         {

@@ -113,6 +113,13 @@ namespace GTA.Native
         }
 
         //the game time at which a scene reaches its end at its current rate; the ped still plays it in that frame
+        /// <summary>How far (metres) the player is heard: shooting is loud unless silenced, sneaking quiet.</summary>
+        static float Noise()
+        {
+            var p = Game.Player.Character;
+            return p.IsShooting ? (p.Weapons.Current.IsSilenced ? 5f : 40f) : p.IsSneaking ? 1f : p.IsWalking ? 10f : 3f;
+        }
+
         static float SceneEnd(int id)
         {
             var s = Scenes[id];
@@ -128,7 +135,7 @@ namespace GTA.Native
 
         static object Answer(Hash hash, InputArgument[] a)
         {
-            switch (hash.ToString())
+            switch (Enum.IsDefined(typeof(Hash), hash) ? hash.ToString() : "_0x" + ((ulong)hash).ToString("X16"))
             {
                 case "GET_HASH_KEY": return Game.GenerateHash(S(a, 0));
                 case "GET_GAME_TIMER": return Game.GameTime;
@@ -176,7 +183,7 @@ namespace GTA.Native
                 case "TASK_GO_STRAIGHT_TO_COORD": case "TASK_FOLLOW_NAV_MESH_TO_COORD": case "TASK_GO_TO_COORD_ANY_MEANS":
                     if (E(a, 0) is Ped mp) mp.MoveTo = V(a, 1);
                     return null;
-                case "CLEAR_PED_TASKS": case "CLEAR_PED_TASKS_IMMEDIATELY": if (E(a, 0) is Ped cp) cp.MoveTo = null; return null;
+                case "CLEAR_PED_TASKS": case "CLEAR_PED_TASKS_IMMEDIATELY": if (E(a, 0) is Ped cp) { cp.MoveTo = null; cp.IsInCombat = false; } return null;
                 case "IS_ENTITY_PLAYING_ANIM":
                     return PedAnims.TryGetValue(I(a, 0), out var an) && an.Name == S(a, 1) + "/" + S(a, 2)
                         && (an.Scene != 0 ? Scenes.ContainsKey(an.Scene) && Game.GameTime < SceneEnd(an.Scene) + Script.FrameTime : Game.GameTime < an.Until);
@@ -217,7 +224,9 @@ namespace GTA.Native
                 case "IS_PED_GROUP_MEMBER": return E(a, 0) is Ped gp && gp.PedGroup?.Handle == I(a, 1);
                 case "SET_PED_AS_GROUP_MEMBER": { if (E(a, 0) is Ped gp2) PedGroup.FromHandle(I(a, 1))?.Add(gp2, false); return null; }
                 case "REMOVE_PED_FROM_GROUP": { if (E(a, 0) is Ped gp3) gp3.PedGroup?.Remove(gp3); return null; }
-                case "GET_PLAYER_CURRENT_STEALTH_NOISE": return Game.Player.Character.IsSneaking ? 2f : Game.Player.Character.IsWalking ? 6f : 4f;
+                case "GET_PLAYER_CURRENT_STEALTH_NOISE": return Noise();
+                case "_0xF297383AA91DCA29": case "CAN_PED_HEAR_PLAYER": return E(a, 1) is Entity hp && hp.Position.DistanceTo(Game.Player.Character.Position) <= Noise();
+                case "_0x65F0C5AE05943EC7": case "IS_PED_CURRENT_WEAPON_SILENCED": return E(a, 0) is Ped wp && wp.Weapons.Current.IsSilenced;
 
                 case "IS_CONTROL_PRESSED": case "IS_DISABLED_CONTROL_PRESSED": return Game.IsControlPressed((Control)I(a, 1));
                 case "IS_CONTROL_JUST_PRESSED": case "IS_DISABLED_CONTROL_JUST_PRESSED": return Game.IsControlJustPressed((Control)I(a, 1));
@@ -248,7 +257,8 @@ namespace GTA.Native
                     }
                 case "GET_VEHICLE_ESTIMATED_MAX_SPEED": return 40f;
                 case "GET_VEHICLE_NUMBER_OF_PASSENGERS": return E(a, 0) is Vehicle vp ? vp.Occupants.Count(o => o != vp.Driver) : 0;
-                case "HAS_ENTITY_BEEN_DAMAGED_BY_WEAPON": return false;
+                case "HAS_ENTITY_BEEN_DAMAGED_BY_WEAPON": return E(a, 0) is Entity de && de.DamagedBy != 0 && (I(a, 2) == 1 || I(a, 1) == de.DamagedBy);
+                case "TASK_COMBAT_PED": case "TASK_COMBAT_HATED_TARGETS_AROUND_PED": if (E(a, 0) is Ped cb) cb.IsInCombat = true; return null;
             }
             return null;
         }

@@ -46,6 +46,7 @@ namespace GTA
         {
             DisabledControls.Clear();
             FrameCount++;
+            if (Player.Character.IsShooting) Player.Character.Shoot();
             foreach (var ped in World.Entities.OfType<Ped>().ToList()) if (ped.Exists()) ped.Move(Script.FrameTime);
             Advance(Script.FrameTime);
         }
@@ -59,6 +60,7 @@ namespace GTA
         /// <summary>The host's part: a control goes down (and stays held) or comes up.</summary>
         public static void SetControl(Control control, bool down)
         {
+            if (control == Control.Duck && down && !held.Contains(control)) Player.Character.IsSneaking = !Player.Character.IsSneaking;
             if (down && held.Add(control)) pressed.Add(control);
             if (!down && held.Remove(control)) released.Add(control);
         }

@@ -13,8 +13,8 @@ namespace GTA
         public void ClearAll() { Function.Call(Hash.CLEAR_PED_TASKS, ped); }
         public void ClearAllImmediately() { Function.Call(Hash.CLEAR_PED_TASKS_IMMEDIATELY, ped); }
         public void Combat(Ped target, TaskCombatFlags flags = TaskCombatFlags.None, TaskThreatResponseFlags threat = TaskThreatResponseFlags.None)
-        { ped.IsInCombat = true; Function.Call(Hash.TASK_COMBAT_PED, ped, target, (int)flags, (int)threat); }
-        public void FightAgainst(Ped target) { ped.IsInCombat = true; Function.Call(Hash.TASK_COMBAT_PED, ped, target, 0, 16); }
+        { Function.Call(Hash.TASK_COMBAT_PED, ped, target, (int)flags, (int)threat); }
+        public void FightAgainst(Ped target) { Function.Call(Hash.TASK_COMBAT_PED, ped, target, 0, 16); }
         public void FightAgainst(Ped target, int duration) { FightAgainst(target); }
         public void GoTo(Vector3 position, int timeout = -1) { Function.Call(Hash.TASK_FOLLOW_NAV_MESH_TO_COORD, ped, position.X, position.Y, position.Z, 1f, timeout, 0f, 0, 0f); }
         public void GoTo(Entity target, Vector3 offset = default, int timeout = -1) { GoTo(target.Position + offset, timeout); }
@@ -32,6 +32,7 @@ namespace GTA
         public WeaponHash Hash { get; internal set; }
         public WeaponGroup Group => Hash == WeaponHash.Unarmed ? WeaponGroup.Unarmed : Hash.ToString().Contains("Pistol") ? WeaponGroup.Pistol : WeaponGroup.AssaultRifle;
         public int Ammo { get; set; }
+        public bool IsSilenced { get; set; }
         public bool IsPresent => true;
     }
 

@@ -106,6 +106,13 @@ namespace ScriptHost
                         Say("follower " + ped);
                         break;
                     }
+                case "weapon":
+                    {
+                        //the player takes a weapon in hand (a WeaponHash name), silenced if asked
+                        var weapon = Game.Player.Character.Weapons.Give((WeaponHash)Enum.Parse(typeof(WeaponHash), w[1], true), 250, true, true);
+                        weapon.IsSilenced = w.Length > 2 && w[2] == "silenced";
+                        break;
+                    }
                 case "natives":
                     for (; natives < GTA.Native.Function.Calls.Count; natives++)
                         if (w.Length == 1 || GTA.Native.Function.Calls[natives].Name.Contains(w[1].ToUpperInvariant()))

@@ -971,7 +971,7 @@ namespace SmartAIGuards
 
                                     GTA.RaycastResult LoSvisual2 = World.Raycast(posimodified, Settings.AI_Target.Position, (IntersectFlags)(1 | 2 | 4 | 8 | 16 | 32 | 64 | 128 | 256));
 
-                                    if (LoSvisual2.DidHit)
+                                    if (LoSvisual2.DidHit && AI_Entry.TargetImVisibleZone)
                                     {
                                         if (GetDistance_VDIST2(LoSvisual2.HitPosition, Settings.AI_Target.Position, "<", 0.5f))
                                         {
