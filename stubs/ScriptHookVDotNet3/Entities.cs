@@ -122,8 +122,13 @@ namespace GTA
         public bool IsNearEntity(Entity entity, Vector3 bounds) => entity != null && System.Math.Abs(entity.Position.X - Position.X) < bounds.X
             && System.Math.Abs(entity.Position.Y - Position.Y) < bounds.Y && System.Math.Abs(entity.Position.Z - Position.Z) < bounds.Z;
 
-        public void AttachTo(Entity entity, Vector3 position = default, Vector3 rotation = default) { AttachedTo = entity; }
-        public void AttachTo(EntityBone bone, Vector3 position = default, Vector3 rotation = default) { AttachedTo = bone.Owner; }
+        //as in the game, an entity is not attached to itself or to what hangs on it
+        public void AttachTo(Entity entity, Vector3 position = default, Vector3 rotation = default)
+        {
+            for (var e = entity; e != null; e = e.AttachedTo) if (e == this) return;
+            AttachedTo = entity;
+        }
+        public void AttachTo(EntityBone bone, Vector3 position = default, Vector3 rotation = default) { AttachTo(bone.Owner, position, rotation); }
         public void Detach() { if (AttachedTo != null) position = AttachedTo.Position; AttachedTo = null; }
 
         public Blip AddBlip()

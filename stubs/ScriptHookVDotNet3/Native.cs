@@ -249,11 +249,15 @@ namespace GTA.Native
                 case "GET_VEHICLE_NODE_POSITION": { if (A(a, 1) is OutputArgument o) o.Result = NodeQuery + new Vector3(5f * I(a, 0), 0f, 0f); return null; }
                 case "GET_SCREEN_COORD_FROM_WORLD_COORD": case "WORLD3D_TO_SCREEN2D":
                     {
-                        var p = V(a, 0); var cam = Game.Player.Character.Position;
-                        float sx = 0.5f + (p.X - cam.X) / 100f, sy = 0.5f - (p.Y - cam.Y) / 100f;
+                        //the gameplay camera looks the player's way from 3 m behind; what is behind it is off screen
+                        var player = Game.Player.Character;
+                        var d = V(a, 0) - player.Position;
+                        float depth = Vector3.Dot(d, player.ForwardVector) + 3f;
+                        float sx = depth > 0.1f ? 0.5f + Vector3.Dot(d, player.RightVector) / depth * 0.5f : -1f;
+                        float sy = depth > 0.1f ? 0.5f - d.Z / depth * 0.5f : -1f;
                         if (A(a, 3) is OutputArgument ox) ox.Result = sx;
                         if (A(a, 4) is OutputArgument oy) oy.Result = sy;
-                        return hash.ToString() == "WORLD3D_TO_SCREEN2D" ? (object)new Vector2(sx, sy) : p.DistanceTo(cam) < 100f;
+                        return hash.ToString() == "WORLD3D_TO_SCREEN2D" ? (object)new Vector2(sx, sy) : sx >= 0f && sx <= 1f && sy >= 0f && sy <= 1f;
                     }
                 case "GET_VEHICLE_ESTIMATED_MAX_SPEED": return 40f;
                 case "GET_VEHICLE_NUMBER_OF_PASSENGERS": return E(a, 0) is Vehicle vp ? vp.Occupants.Count(o => o != vp.Driver) : 0;

@@ -8,13 +8,21 @@ namespace GTA
 {
     public static class World
     {
+        static World()
+        {
+            foreach (var name in VehicleKinds.Keys.ToList()) Game.GenerateHash(name);
+        }
+
         static int nextHandle = 1;
         public static readonly List<Entity> Entities = new List<Entity>();
         public static readonly List<Blip> Blips = new List<Blip>();
         public static readonly List<Camera> Cameras = new List<Camera>();
         internal static readonly Dictionary<int, string> ModelNames = new Dictionary<int, string>();
         /// <summary>Vehicle model names the stand-in knows, with their kind (car, heli, plane, boat).</summary>
-        public static readonly Dictionary<string, string> VehicleKinds = new Dictionary<string, string>();
+        public static readonly Dictionary<string, string> VehicleKinds = new Dictionary<string, string>()
+        {
+            { "mesa3", "car" }, { "terminus", "car" }, { "buzzard2", "heli" }, { "dinghy3", "boat" }, { "lazer", "plane" }, { "pyro", "plane" }
+        };
         /// <summary>Boxes (centre, half size) that block sight and raycasts, set by the host or a test.</summary>
         public static readonly List<Tuple<Vector3, Vector3>> Walls = new List<Tuple<Vector3, Vector3>>();
         /// <summary>What happened in the world (created, deleted) and to what, for the host to print.</summary>

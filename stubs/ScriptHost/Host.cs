@@ -143,11 +143,25 @@ namespace ScriptHost
 
         void Say(string s) { output.WriteLine("[" + Game.GameTime + "] " + s); }
 
+        /// <summary>A script given as C# source, compiled as ScriptHookVDotNet compiles the .cs files of its scripts folder.</summary>
+        public static Assembly Compile(string file)
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            var options = new System.CodeDom.Compiler.CompilerParameters(new[] { "System.dll", "System.Core.dll", "System.Drawing.dll", "System.Windows.Forms.dll",
+                Path.Combine(dir, "ScriptHookVDotNet3.dll"), Path.Combine(dir, "SmartGuards.dll") }) { GenerateInMemory = true };
+            var result = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromFile(options, file);
+            if (result.Errors.HasErrors)
+                throw new InvalidOperationException(string.Join(Environment.NewLine, result.Errors.Cast<System.CodeDom.Compiler.CompilerError>().Select(e => e.ToString())));
+            return result.CompiledAssembly;
+        }
+
+        /// <summary>ScriptHost.exe [COMMANDS] [SCRIPT.cs ...]: the mods beside the host and the scripts given, then the commands.</summary>
         public static int Main(string[] args)
         {
             var host = new Host(Console.Out);
-            host.Load(ModsIn(AppDomain.CurrentDomain.BaseDirectory));
-            var input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+            host.Load(ModsIn(AppDomain.CurrentDomain.BaseDirectory).Concat(args.Where(a => a.EndsWith(".cs")).Select(Compile)).ToList());
+            var commands = args.Where(a => !a.EndsWith(".cs")).ToList();
+            var input = commands.Count > 0 ? new StreamReader(commands[0]) : Console.In;
             string line;
             while ((line = input.ReadLine()) != null)
                 if (!host.Execute(line)) return host.Errors.Count == 0 ? 0 : 1;
