@@ -12,7 +12,7 @@ using Xunit;
 using static GTAO_GeraldsStashHouses.ManageRobberyAnims;
 
 //both mods loaded as the host loads them; unloaded after each test and their statics set back to the values they
-//start with, as a reload of the scripts (a new app domain in ScriptHookVDotNet) leaves them
+//start with (their initializers run again), as a reload of the scripts (a new app domain in ScriptHookVDotNet) leaves them
 public abstract class ModsSession : System.IDisposable
 {
     static readonly System.Reflection.Assembly[] Mods = { typeof(ManageRobberyAnims).Assembly, typeof(SmartGuards).Assembly };
@@ -28,6 +28,7 @@ public abstract class ModsSession : System.IDisposable
     {
         host.Quit();
         foreach (var s in Statics) s.Key.SetValue(null, s.Value);
+        foreach (var t in Mods.SelectMany(a => a.GetTypes()).Where(t => t.TypeInitializer != null && !t.ContainsGenericParameters)) t.TypeInitializer.Invoke(null, null);
     }
 }
 

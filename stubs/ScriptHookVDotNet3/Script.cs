@@ -88,6 +88,11 @@ namespace GTA
         {
             World.Clear(Player.Character);
             Player.Character.Position = Math.Vector3.Zero;
+            Player.Character.Heading = 0f;
+            Player.Character.IsSneaking = false;
+            Player.Character.LastWeaponImpactPosition = Math.Vector3.Zero;
+            Player.Character.Health = 200;
+            Player.Character.Weapons.RemoveAll();
             Native.Natives.Reset();
             UI.Screen.Reset();
             held.Clear(); pressed.Clear(); released.Clear(); DisabledControls.Clear();
