@@ -66,6 +66,7 @@ namespace GTA.Math
     {
         public float X, Y;
         public Vector2(float x, float y) { X = x; Y = y; }
+        public override string ToString() => $"X:{X:0.##} Y:{Y:0.##}";
     }
 
     public struct Vector4

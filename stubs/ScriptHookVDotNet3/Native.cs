@@ -112,7 +112,6 @@ namespace GTA.Native
             return p >= 1f ? 1f : p;
         }
 
-        //the game time at which a scene reaches its end at its current rate; the ped still plays it in that frame
         /// <summary>How far (metres) the player is heard: shooting is loud unless silenced, sneaking quiet.</summary>
         static float Noise()
         {
@@ -120,6 +119,7 @@ namespace GTA.Native
             return p.IsShooting ? (p.Weapons.Current.IsSilenced ? 5f : 40f) : p.IsSneaking ? 1f : p.IsWalking ? 10f : 3f;
         }
 
+        //the game time at which a scene reaches its end at its current rate; the ped still plays it in that frame
         static float SceneEnd(int id)
         {
             var s = Scenes[id];
