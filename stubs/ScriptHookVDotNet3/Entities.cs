@@ -83,21 +83,16 @@ namespace GTA
             get => AttachedTo != null ? AttachedTo.Position : position;
             set => position = value;
         }
-        public Vector3 PositionNoOffset { get => Position; set => Position = value; }
         public Vector3 Rotation { get => rotation; set => rotation = value; }
         public float Heading { get => rotation.Z; set => rotation.Z = value; }
-        public Vector3 Velocity { get; set; }
         public int Health { get; set; } = 200;
-        public int MaxHealth { get; set; } = 200;
         public bool IsDead => Health <= 0 && Exists();
         public bool IsAlive => !IsDead;
         public bool IsPositionFrozen { get; set; }
         public bool IsVisible { get; set; } = true;
         public int Opacity { get; set; } = 255;
         public bool IsInvincible { get; set; }
-        public bool IsPersistent { get; set; }
         public bool IsCollisionEnabled { get; set; } = true;
-        public bool HasGravity { get; set; } = true;
         public int LodDistance { get; set; }
         public Entity AttachedTo { get; private set; }
         public bool IsAttached() => AttachedTo != null;
@@ -110,17 +105,9 @@ namespace GTA
             get { double h = Heading * System.Math.PI / 180.0; return new Vector3((float)-System.Math.Sin(h), (float)System.Math.Cos(h), 0f); }
         }
         public Vector3 RightVector => Vector3.Cross(ForwardVector, Vector3.RelativeTop);
-        public Vector3 UpVector => Vector3.RelativeTop;
 
         public Vector3 GetOffsetPosition(Vector3 offset) => Position + RightVector * offset.X + ForwardVector * offset.Y + new Vector3(0f, 0f, offset.Z);
-        public Vector3 GetPositionOffset(Vector3 worldCoords)
-        {
-            var d = worldCoords - Position;
-            return new Vector3(Vector3.Dot(d, RightVector), Vector3.Dot(d, ForwardVector), d.Z);
-        }
         public bool IsInRangeOf(Vector3 position, float range) => Position.DistanceToSquared(position) < range * range;
-        public bool IsNearEntity(Entity entity, Vector3 bounds) => entity != null && System.Math.Abs(entity.Position.X - Position.X) < bounds.X
-            && System.Math.Abs(entity.Position.Y - Position.Y) < bounds.Y && System.Math.Abs(entity.Position.Z - Position.Z) < bounds.Z;
 
         //as in the game, an entity is not attached to itself or to what hangs on it
         public void AttachTo(Entity entity, Vector3 position = default, Vector3 rotation = default)
@@ -138,13 +125,11 @@ namespace GTA
             return b;
         }
 
-        public void MarkAsNoLongerNeeded() { IsPersistent = false; }
+        public void MarkAsNoLongerNeeded() { }
         public void ApplyDamage(int amount) { Health -= amount; }
         /// <summary>The weapon that last damaged the entity (0: none).</summary>
         public int DamagedBy { get; set; }
         public void Kill() { Health = 0; }
-        public bool HasBeenDamagedBy(Entity entity) => false;
-        public bool IsTouching(Entity entity) => entity != null && Position.DistanceTo(entity.Position) < 1f;
 
         public override void Delete()
         {
@@ -182,9 +167,6 @@ namespace GTA
         public bool IsSprinting { get; set; }
         public bool IsRunning { get; set; }
         public bool IsInCombat { get; set; }
-        public bool IsAiming { get; set; }
-        public bool IsReloading { get; set; }
-        public bool IsInjured => Health < 100;
         public FiringPattern FiringPattern { get; set; }
         public Vector3 LastWeaponImpactPosition { get; set; }
         public PedGroup PedGroup { get; internal set; }
@@ -249,14 +231,11 @@ namespace GTA
         public float ForwardSpeed { get => Speed; set => Speed = value; }
         public VehicleLandingGearState LandingGearState { get; set; }
         public string LocalizedName => Model.Name;
-        public bool IsEngineRunning { get; set; }
         public Ped Driver => GetPedOnSeat(VehicleSeat.Driver);
         public Ped[] Occupants => Seats.Values.Where(p => p.Exists() && p.CurrentVehicle == this).ToArray();
-        public Ped[] Passengers => Occupants.Where(p => p != Driver).ToArray();
         public int PassengerCapacity { get; set; } = 3;
 
         public Ped GetPedOnSeat(VehicleSeat seat) => Seats.TryGetValue(seat, out var p) && p.Exists() && p.CurrentVehicle == this ? p : null;
-        public bool IsSeatFree(VehicleSeat seat) => GetPedOnSeat(seat) == null;
 
         public Ped CreatePedOnSeat(VehicleSeat seat, Model model)
         {
@@ -264,7 +243,6 @@ namespace GTA
             p.SetIntoVehicle(this, seat);
             return p;
         }
-        public Ped CreateRandomPedOnSeat(VehicleSeat seat) => CreatePedOnSeat(seat, new Model("a_m_y_business_01"));
     }
 
     public class VehicleMod
@@ -293,10 +271,6 @@ namespace GTA
         public float Scale { get; set; } = 1f;
         public string Name { get; set; }
         public bool IsShortRange { get; set; }
-        public bool IsFlashing { get; set; }
-        public bool ShowRoute { get; set; }
-        public int Priority { get; set; }
-        public bool IsFriendly { get; set; }
         public override string ToString() => "Blip#" + Handle + (Name != null ? " \"" + Name + "\"" : "") + " " + Sprite + " " + Color + " alpha " + Alpha + " at " + Position;
     }
 
@@ -317,14 +291,10 @@ namespace GTA
 
         public void PointAt(Entity target, Vector3 offset = default) { PointedAt = target; }
         public void PointAt(Vector3 target) { }
-        public void StopPointing() { PointedAt = null; }
         public void AttachTo(Entity entity, Vector3 offset) { Position = entity.Position + offset; }
-        public void Shake(CameraShake shake, float amplitude) { }
-        public void StopShaking() { }
         public override string ToString() => "Camera#" + Handle + " at " + Position;
     }
 
-    public enum CameraShake { Hand, SmallExplosion, MediumExplosion, LargeExplosion, Jolt, Vibrate, RoadVibration, Drunk, SkyDiving, FamilyDrugTrip, DeathFail }
 
     public static class GameplayCamera
     {
@@ -344,7 +314,6 @@ namespace GTA
         internal static PedGroup FromHandle(int handle) => groups.TryGetValue(handle, out var g) ? g : null;
 
         public Ped Leader { get; private set; }
-        public int MemberCount => members.Count(m => m.Exists());
         public void Add(Ped ped, bool leader)
         {
             if (ped.PedGroup != null && ped.PedGroup != this) ped.PedGroup.Remove(ped);

@@ -11,8 +11,6 @@ namespace GTA.Math
 
         public static Vector3 Zero => new Vector3(0f, 0f, 0f);
         public static Vector3 RelativeTop => new Vector3(0f, 0f, 1f);
-        public static Vector3 RelativeFront => new Vector3(0f, 1f, 0f);
-        public static Vector3 RelativeRight => new Vector3(1f, 0f, 0f);
 
         public float Length() => (float)System.Math.Sqrt(X * X + Y * Y + Z * Z);
         public float LengthSquared() => X * X + Y * Y + Z * Z;
@@ -28,8 +26,6 @@ namespace GTA.Math
 
         public float DistanceTo(Vector3 other) => (this - other).Length();
         public float DistanceToSquared(Vector3 other) => (this - other).LengthSquared();
-        public float DistanceTo2D(Vector3 other) => new Vector3(X - other.X, Y - other.Y, 0f).Length();
-        public float DistanceToSquared2D(Vector3 other) => new Vector3(X - other.X, Y - other.Y, 0f).LengthSquared();
 
         /// <summary>The heading (degrees, 0 = north, counter-clockwise) this direction points to.</summary>
         public float ToHeading() => (float)((System.Math.Atan2(X, -Y) * 180.0 / System.Math.PI + 180.0) % 360.0);
@@ -42,7 +38,6 @@ namespace GTA.Math
         }
 
         public static float Distance(Vector3 a, Vector3 b) => a.DistanceTo(b);
-        public static float DistanceSquared(Vector3 a, Vector3 b) => a.DistanceToSquared(b);
 
         public static Vector3 Cross(Vector3 a, Vector3 b) =>
             new Vector3(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);

@@ -10,10 +10,6 @@ namespace GTA
     {
         public event EventHandler Tick;
         public event EventHandler Aborted;
-        public event KeyEventHandler KeyDown;
-        public event KeyEventHandler KeyUp;
-
-        public int Interval { get; set; }
 
         /// <summary>Milliseconds of game time that one frame of the host lasts.</summary>
         public static int FrameTime = 33;
@@ -25,8 +21,6 @@ namespace GTA
         // The host's part: what ScriptHookVDotNet does to each script it loads.
         public void RaiseTick() { Tick?.Invoke(this, EventArgs.Empty); }
         public void RaiseAborted() { Aborted?.Invoke(this, EventArgs.Empty); }
-        public void RaiseKeyDown(KeyEventArgs e) { KeyDown?.Invoke(this, e); }
-        public void RaiseKeyUp(KeyEventArgs e) { KeyUp?.Invoke(this, e); }
     }
 
     public enum InputMethod { MouseAndKeyboard = 0, GamePad = 2 }
@@ -68,7 +62,6 @@ namespace GTA
         public static bool IsControlPressed(Control control) => held.Contains(control) || pressed.Contains(control);
         public static bool IsControlJustPressed(Control control) => pressed.Contains(control);
         public static bool IsControlJustReleased(Control control) => released.Contains(control);
-        public static bool IsControlEnabled(Control control) => !DisabledControls.Contains((int)control);
 
         /// <summary>The game's hash of a name (Jenkins one-at-a-time over the lower-case name).</summary>
         public static int GenerateHash(string input)
@@ -117,7 +110,6 @@ namespace GTA
         /// <summary>What the player aims at, set by the host or a test.</summary>
         public Entity TargetedEntity { get; set; }
         public bool IsTargeting(Entity entity) => entity != null && TargetedEntity == entity;
-        public int WantedLevel { get; set; }
         public override string ToString() => "Player";
     }
 }

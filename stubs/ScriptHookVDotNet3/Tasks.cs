@@ -33,7 +33,6 @@ namespace GTA
         public WeaponGroup Group => Hash == WeaponHash.Unarmed ? WeaponGroup.Unarmed : Hash.ToString().Contains("Pistol") ? WeaponGroup.Pistol : WeaponGroup.AssaultRifle;
         public int Ammo { get; set; }
         public bool IsSilenced { get; set; }
-        public bool IsPresent => true;
     }
 
     public class WeaponCollection

@@ -50,5 +50,4 @@ namespace GTA.UI
     }
 
     public enum Font { ChaletLondon = 0 }
-    public enum Alignment { Center = 0, Left = 1, Right = 2 }
 }

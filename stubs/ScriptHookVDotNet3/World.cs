@@ -86,20 +86,7 @@ namespace GTA
         public static Camera CreateCamera(Vector3 position, Vector3 rotation, float fieldOfView) =>
             Add(new Camera { Position = position, Rotation = rotation, FieldOfView = fieldOfView });
 
-        public static Ped[] GetNearbyPeds(Vector3 position, float radius, params Model[] models) => Near<Ped>(position, radius, models);
-        public static Ped[] GetNearbyPeds(Ped ped, float radius, params Model[] models) => Near<Ped>(ped.Position, radius, models).Where(p => p != ped).ToArray();
-        public static Prop[] GetNearbyProps(Vector3 position, float radius, params Model[] models) => Near<Prop>(position, radius, models);
-        public static Vehicle[] GetNearbyVehicles(Vector3 position, float radius, params Model[] models) => Near<Vehicle>(position, radius, models);
-        public static Ped[] GetAllPeds(params Model[] models) => Near<Ped>(Vector3.Zero, float.MaxValue, models);
-        public static Prop[] GetAllProps(params Model[] models) => Near<Prop>(Vector3.Zero, float.MaxValue, models);
-        public static Vehicle[] GetAllVehicles(params Model[] models) => Near<Vehicle>(Vector3.Zero, float.MaxValue, models);
-
-        static T[] Near<T>(Vector3 position, float radius, Model[] models) where T : Entity =>
-            Entities.OfType<T>().Where(e => e.Exists() && (radius == float.MaxValue || e.Position.DistanceTo(position) <= radius)
-                && (models == null || models.Length == 0 || models.Contains(e.Model))).ToArray();
-
         public static Vector3 GetNextPositionOnSidewalk(Vector3 position) => position;
-        public static float GetGroundHeight(Vector3 position) => 0f;
 
         public static void DrawMarker(MarkerType type, Vector3 pos, Vector3 dir, Vector3 rot, Vector3 scale, System.Drawing.Color color,
             bool bobUpAndDown = false, bool faceCamera = false, bool rotateY = false, string textueDict = null, string textureName = null, bool drawOnEntity = false) { }

@@ -262,13 +262,9 @@ namespace SmartAIGuards
             S.Radius = 60f;
             S.HearingRange = 30f;
             S.SeeingAngle = 60f;
-            S.ShowBlipRadius = 60f;
             S.HitRadius = 2f;
             S.ShowBlipHeightAdd = 5f;
             S.ShowBlipHeightMinus = 5f;
-            S.AllowInvestigate = true;
-            S.InvestigateDist = 20f;
-            S.RunPatrolRoute = true;
             S.CanAttackPlayerInCar = true;
             S.CanAttackPlayerInHeli = true;
             S.CanAttackPlayerInPlane = true;
