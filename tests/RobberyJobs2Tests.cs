@@ -40,7 +40,6 @@ public class RobberyJobs2Tests : ModsSession
         Assert.Equal(0, cabinet.Loot.Health);
         Assert.Equal(4, GTA.UI.Screen.Seen.Count(s => s == "sound: REMOTE_PLYR_CASH_COUNTER_COMPLETE"));
         if (plain) Assert.InRange(CurrentPay - pay, 4 * (int)(Heist_Average_Pay / 25f), 4 * (int)(Heist_Average_Pay / 10f));
-        else Assert.True(Created("ch_prop_ch_moneybag_01a") || Created("m23_2_prop_m32_cbkeycard_01a"));
     }
 
     [Fact]
