@@ -27,13 +27,13 @@ namespace GTA
         public bool IsInCdImage => Hash != 0;
         public bool IsLoaded => Function.Call<bool>(GTA.Native.Hash.HAS_MODEL_LOADED, Hash);
         public bool IsPed => Enum.IsDefined(typeof(PedHash), (uint)Hash) || System.Text.RegularExpressions.Regex.IsMatch(Name, "^((a|s|g|u|mp|hc)_(m|f)_|csb?_|ig_|player_)");
-        public bool IsVehicle => Enum.IsDefined(typeof(VehicleHash), (uint)Hash) || World.VehicleKinds.ContainsKey(Name);
-        public bool IsCar => IsVehicle && Kind == "car";
+        public bool IsVehicle => Kind != "";
+        public bool IsCar => Kind == "car";
         public bool IsBoat => Kind == "boat";
         public bool IsHelicopter => Kind == "heli";
         public bool IsPlane => Kind == "plane";
-        string Kind => World.VehicleKinds.TryGetValue(Name, out var k) ? k : IsVehicleEnum ? "car" : "";
-        bool IsVehicleEnum => Enum.IsDefined(typeof(VehicleHash), (uint)Hash);
+        //a VehicleHash member is a car, the other vehicle models the stand-in knows by name
+        string Kind => World.VehicleKinds.TryGetValue(Name, out var k) ? k : Enum.IsDefined(typeof(VehicleHash), (uint)Hash) ? "car" : "";
 
         public void Request() { Function.Call(GTA.Native.Hash.REQUEST_MODEL, Hash); }
         public bool Request(int timeout) { Request(); return IsLoaded; }

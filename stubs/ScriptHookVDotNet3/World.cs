@@ -95,21 +95,18 @@ namespace GTA
         internal static bool Blocked(Vector3 from, Vector3 to)
         {
             for (int i = 1; i < 20; i++)
-            {
-                var p = from + (to - from) * (i / 20f);
-                foreach (var w in Walls)
-                    if (System.Math.Abs(p.X - w.Item1.X) <= w.Item2.X && System.Math.Abs(p.Y - w.Item1.Y) <= w.Item2.Y && System.Math.Abs(p.Z - w.Item1.Z) <= w.Item2.Z)
-                        return true;
-            }
+                if (InWall(from + (to - from) * (i / 20f))) return true;
             return false;
         }
+
+        static bool InWall(Vector3 p) => Walls.Any(w => System.Math.Abs(p.X - w.Item1.X) <= w.Item2.X && System.Math.Abs(p.Y - w.Item1.Y) <= w.Item2.Y && System.Math.Abs(p.Z - w.Item1.Z) <= w.Item2.Z);
 
         public static RaycastResult Raycast(Vector3 source, Vector3 target, IntersectFlags options, Entity ignoreEntity = null)
         {
             for (int i = 1; i <= 20; i++)
             {
                 var p = source + (target - source) * (i / 20f);
-                if ((options & IntersectFlags.Map) != 0 && Blocked(source, p)) return new RaycastResult { DidHit = true, HitPosition = p };
+                if ((options & IntersectFlags.Map) != 0 && InWall(p)) return new RaycastResult { DidHit = true, HitPosition = p };
                 var hit = Entities.FirstOrDefault(e => e.Exists() && e != ignoreEntity && e.Position.DistanceTo(p) < 0.5f && e.Position.DistanceTo(source) > 0.5f
                     && (options & (e is Ped ? IntersectFlags.Peds : e is Vehicle ? IntersectFlags.Vehicles : IntersectFlags.Objects)) != 0);
                 if (hit != null) return new RaycastResult { DidHit = true, HitPosition = p, HitEntity = hit };
