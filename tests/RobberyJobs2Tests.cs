@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using GTA;
 using GTA.Native;
@@ -71,6 +72,8 @@ public class RobberyJobs2Tests : ModsSession
         Assert.Empty(host.Errors);
         Assert.False(PlayingAnim);
         Assert.True(dryer.GotValuables);
+        Assert.True((bool)Function.Calls.Last(c => c.Name == "SET_PLAYER_CONTROL").Args[1]); //the player has control back
+        Assert.InRange(CurrentPay - pay, (int)(Heist_Average_Pay / 55f), (int)(Heist_Average_Pay / 35f));
         Assert.DoesNotContain(World.Entities, e => e.Exists() && (e.Model == new Model("m23_2_prop_m32_money_loose_01a") || e.Model == new Model("ch_p_m_bag_var02_arm_s")));
     }
 
@@ -88,6 +91,8 @@ public class RobberyJobs2Tests : ModsSession
         Assert.False(cabinet.Loot.Exists());
         Assert.False(PlayingAnim);
         Assert.InRange(CurrentPay - pay, (int)(Heist_Average_Pay / 55f), (int)(Heist_Average_Pay / 35f));
+        host.Quit();
+        Assert.DoesNotContain(World.Entities, e => e.Exists() && e.Model == new Model(broken)); //the broken glass goes too
     }
 
     [Fact]
@@ -110,7 +115,6 @@ public class RobberyJobs2Tests : ModsSession
     [InlineData("place 5 -1819 25")]
     [InlineData("place 8 -1821 25")]
     [InlineData("place 11 -1821 25")]
-    [InlineData("place 14 -1819 25")]
     public void TableOrCrateRobberyEndsAndPays(string place)
     {
         var loot = Rob(place);
@@ -123,12 +127,30 @@ public class RobberyJobs2Tests : ModsSession
     }
 
     [Fact]
+    public void FollowerRobsTheHouseAloneAndEachLootPays()
+    {
+        host.Execute("follower");
+        host.Execute("place -640 -1040 20");
+        host.RunFrames(2);
+        host.Execute("place -630 -1020 20");
+        var paid = new HashSet<LootType>();
+        for (int i = 0; i < 1200; i++)
+        {
+            int before = CurrentPay;
+            host.RunFrames(1);
+            if (CurrentPay > before) paid.Add(RobberACurrentType);
+        }
+        Assert.Empty(host.Errors);
+        Assert.Equal(new[] { LootType.Trolly_Cash, LootType.Trolly_Gold, LootType.Trolly_Diamonds, LootType.CP_Cash, LootType.CP_Gold, LootType.M42_ServerStack }, paid.OrderBy(t => t).ToArray());
+    }
+
+    [Fact]
     public void CrewRobsTheHouseAndRejoinsArmed()
     {
         for (int i = 0; i < 3; i++) host.Execute("follower");
-        host.Execute("place -640 -1040 20");
+        host.Execute("place -633.5 -1040 20");
         host.RunFrames(5);
-        host.Execute("place -640 -1020 20");
+        host.Execute("place -633.5 -1020 20");
         host.RunFrames(60);
         Assert.Null(RobberA.PedGroup); //left the group to rob
         host.RunFrames(1200);

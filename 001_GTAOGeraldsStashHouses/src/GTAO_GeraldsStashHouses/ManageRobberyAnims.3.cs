@@ -273,7 +273,7 @@ namespace GTAO_GeraldsStashHouses
                             WashMachDryerMoney = World.CreatePropNoOffset(RequestModel("m23_2_prop_m32_money_dry_01a"), new Vector3(Pos.X, Pos.Y, Pos.Z), new Vector3(0.0f, 0.0f, Pos.W), false);
                             WashMachDryerMoney.AttachTo(WashMach, new Vector3(0, -0.2f, 0.7f), new Vector3(0, 0, 0));
                             WashMachDryerMoney.IsPositionFrozen = true;
-                            Function.Call(Hash.SET_PLAYER_CONTROL, Game.Player, true);
+                            Function.Call(Hash.SET_PLAYER_CONTROL, Game.Player, false);
                             LoadDict(AnimDict);
                             var AnimPos = Function.Call<Vector3>(Hash.GET_ANIM_INITIAL_OFFSET_POSITION, LoadDict(AnimDict), "enter", WashMach.Position.X, WashMach.Position.Y,
                 WashMach.Position.Z, WashMach.Rotation.X, WashMach.Rotation.Y
@@ -469,7 +469,7 @@ namespace GTAO_GeraldsStashHouses
                                     WashMachBlip.Delete();
                                     WashMachBlip = null;
                                 }
-                                Function.Call(Hash.SET_PLAYER_CONTROL, Game.Player, false);
+                                Function.Call(Hash.SET_PLAYER_CONTROL, Game.Player, true);
                                 Game.Player.Character.Task.ClearAll();
                                 HudandRadar(true, true);
                                 CanGrab = false;

@@ -62,8 +62,7 @@ namespace GTAO_GeraldsStashHouses
                 new ObjectPlacementMap(Function.Call<int>(Hash.GET_HASH_KEY, "ex_prop_crate_money_bc"), 7, 0u, new Vector3(2f, -1820f, 25f), Vector3.Zero, -1, -1, Vector3.Zero, Vector3.Zero),
                 new ObjectPlacementMap(Function.Call<int>(Hash.GET_HASH_KEY, "xm_prop_vancrate_01a"), 8, 0u, new Vector3(5f, -1820f, 25f), Vector3.Zero, -1, -1, Vector3.Zero, Vector3.Zero),
                 new ObjectPlacementMap(Function.Call<int>(Hash.GET_HASH_KEY, "tr_prop_tr_ser_storage_01a"), 9, 0u, new Vector3(8f, -1820f, 25f), Vector3.Zero, -1, -1, Vector3.Zero, Vector3.Zero),
-                new ObjectPlacementMap(Function.Call<int>(Hash.GET_HASH_KEY, "xm3_prop_xm3_crate_01a"), 10, 0u, new Vector3(11f, -1820f, 25f), Vector3.Zero, -1, -1, Vector3.Zero, Vector3.Zero),
-                new ObjectPlacementMap(Function.Call<int>(Hash.GET_HASH_KEY, "h4_prop_h4_chest_01a"), 11, 0u, new Vector3(14f, -1820f, 25f), Vector3.Zero, -1, -1, Vector3.Zero, Vector3.Zero)
+                new ObjectPlacementMap(Function.Call<int>(Hash.GET_HASH_KEY, "xm3_prop_xm3_crate_01a"), 10, 0u, new Vector3(11f, -1820f, 25f), Vector3.Zero, -1, -1, Vector3.Zero, Vector3.Zero)
             }), new List<VehicleHash>() { VehicleHash.Baller, VehicleHash.Emperor }, VehicleColor.MetallicBlue, VehicleColor.MetallicBlack)
         };
 
@@ -95,8 +94,7 @@ namespace GTAO_GeraldsStashHouses
             { Game.GenerateHash("ex_prop_crate_money_bc"), LootType.LootBox_Plates },
             { Game.GenerateHash("xm_prop_vancrate_01a"), LootType.LootBox_HDD },
             { Game.GenerateHash("tr_prop_tr_ser_storage_01a"), LootType.Server_HDD },
-            { Game.GenerateHash("xm3_prop_xm3_crate_01a"), LootType.WoodCrate },
-            { Game.GenerateHash("h4_prop_h4_chest_01a"), LootType.TreasureChest }
+            { Game.GenerateHash("xm3_prop_xm3_crate_01a"), LootType.WoodCrate }
         };
 
         public static StashHouseData CurrentStashHouse;

@@ -304,7 +304,7 @@ namespace GTAO_GeraldsStashHouses
                             glass.IsVisible = false;
                             glassroot.IsVisible = true;
                             glassrootb.IsVisible = true;
-                            JewelCases_Smashed.Add(glassrootb);
+                            JewelCases_Smashed.Add(glassroot);
                             JewelCases_Smashed.Add(glassrootb);
                             glassrootb.MarkAsNoLongerNeeded();
                             glassroot.MarkAsNoLongerNeeded();
@@ -511,7 +511,7 @@ namespace GTAO_GeraldsStashHouses
                             glass.IsVisible = false;
                             glassroot.IsVisible = true;
                             glassrootb.IsVisible = true;
-                            JewelCases_Smashed.Add(glassrootb);
+                            JewelCases_Smashed.Add(glassroot);
                             JewelCases_Smashed.Add(glassrootb);
                             glassrootb.MarkAsNoLongerNeeded();
                             glassroot.MarkAsNoLongerNeeded();
@@ -715,7 +715,7 @@ namespace GTAO_GeraldsStashHouses
                             glass.IsVisible = false;
                             glassroot.IsVisible = true;
                             glassrootb.IsVisible = true;
-                            JewelCases_Smashed.Add(glassrootb);
+                            JewelCases_Smashed.Add(glassroot);
                             JewelCases_Smashed.Add(glassrootb);
                             glassrootb.MarkAsNoLongerNeeded();
                             glassroot.MarkAsNoLongerNeeded();
@@ -918,7 +918,7 @@ namespace GTAO_GeraldsStashHouses
                             glass.IsVisible = false;
                             glassroot.IsVisible = true;
                             glassrootb.IsVisible = true;
-                            JewelCases_Smashed.Add(glassrootb);
+                            JewelCases_Smashed.Add(glassroot);
                             JewelCases_Smashed.Add(glassrootb);
                             glassrootb.MarkAsNoLongerNeeded();
                             glassroot.MarkAsNoLongerNeeded();

@@ -150,7 +150,7 @@ namespace GTAO_GeraldsStashHouses
 			{
 				if (RobberC != null)
 				{
-					if (RobberCCurrentType == LootType.Trolly_Cash || RobberCCurrentType == LootType.Trolly_Gold || RobberCCurrentType == LootType.Trolly_Diamonds || RobberCCurrentType == LootType.Trolly_Coke)
+					if (RobberCCurrentType < LootType.CP_Safe)
 					{
 						if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, RobberCSyncScene) <= 1f)
 						{

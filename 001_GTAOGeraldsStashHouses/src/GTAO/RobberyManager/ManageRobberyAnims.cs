@@ -2004,11 +2004,22 @@ namespace GTAO_GeraldsStashHouses
                 return;
             }
 
+            //the loot a trolley's grab takes in hand
+            Model model = new Model("ch_prop_20dollar_pile_01a");
+            if (type == LootType.Trolly_Gold) model = new Model("ch_prop_gold_bar_01a");
+            if (type == LootType.Trolly_Diamonds) model = new Model("ch_prop_vault_dimaondbox_01a");
+            if (type == LootType.Trolly_Coke) model = new Model("imp_prop_impexp_coke_pile");
+
             if (Ped == Game.Player.Character)
             {
                 if (type == LootType.CashDryer && CurrentWashDryer != null)
                 {
                     CurrentWashDryer.WashMachMethod(Crate);
+                    //the grab has ended: paid once, as a table is
+                    if (!PlayingAnim)
+                    {
+                        AddCash(Ped, (int)(Heist_Average_Pay / 55f), (int)(Heist_Average_Pay / 35f));
+                    }
                 }
 
                 if (type == LootType.M42_JewelCabinet)
@@ -2021,10 +2032,6 @@ namespace GTAO_GeraldsStashHouses
                     //trolley intro started: idle after it until the player taps attack
                     if (SetRob && !PlayingCashGrabIdle)
                     {
-                        Model model = new Model("ch_prop_20dollar_pile_01a");
-                        if (type == LootType.Trolly_Gold) model = new Model("ch_prop_gold_bar_01a");
-                        if (type == LootType.Trolly_Diamonds) model = new Model("ch_prop_vault_dimaondbox_01a");
-                        if (type == LootType.Trolly_Coke) model = new Model("imp_prop_impexp_coke_pile");
                         MoneyProp = World.CreateProp(RequestModel(model.Hash), Ped.Position, false, false);
                         MoneyProp.IsVisible = false;
                         MoneyProp.IsCollisionEnabled = false;
@@ -2036,12 +2043,12 @@ namespace GTAO_GeraldsStashHouses
                 }
 
                 if (type == LootType.CP_Cash || type == LootType.CP_Gold || type == LootType.M42_ServerStack || type == LootType.LootBox_Plates ||
-                    type == LootType.LootBox_HDD || type == LootType.Server_HDD || type == LootType.WoodCrate || type == LootType.TreasureChest)
+                    type == LootType.LootBox_HDD || type == LootType.Server_HDD || type == LootType.WoodCrate)
                 {
-                    //the wooden crate plays no scene, it counts down; the treasure chest opens at once
+                    //the wooden crate plays no scene, it counts down
                     if (type == LootType.WoodCrate) PlayerGrabLootDelayStop -= 1f;
 
-                    if (type == LootType.TreasureChest || SetRob && (type == LootType.WoodCrate ? PlayerGrabLootDelayStop <= 0f : Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, Scene1) >= 1f))
+                    if (SetRob && (type == LootType.WoodCrate ? PlayerGrabLootDelayStop <= 0f : Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, Scene1) >= 1f))
                     {
                         SetRob = false;
                         AddCash(Ped, (int)(Heist_Average_Pay / 55f), (int)(Heist_Average_Pay / 35f));
@@ -2057,7 +2064,39 @@ namespace GTAO_GeraldsStashHouses
                 return;
             }
 
-            //robbers: table, server stack and deposit box scenes end here, trolleys in CheckRobberyAnimations
+            //robbers: RobCrate started a trolley or a table; a trolley's grab is counted in CheckRobberyAnimations while
+            //the robber holds its loot, as the player's is with MoneyProp, and a table is paid here
+            if (type < LootType.CP_Safe && (Ped == RobberA ? RobberASetRob : Ped == RobberB ? RobberBSetRob : RobberCSetRob))
+            {
+                Prop LootProp = null;
+                if (type < LootType.CP_Cash)
+                {
+                    LootProp = World.CreateProp(RequestModel(model.Hash), Ped.Position, false, false);
+                    LootProp.IsCollisionEnabled = false;
+                    LootProp.IsInvincible = true;
+                }
+                else
+                {
+                    AddCash(Ped, (int)(Heist_Average_Pay / 55f), (int)(Heist_Average_Pay / 35f));
+                }
+                if (Ped == RobberA)
+                {
+                    RobberASetRob = false;
+                    RobberA_HoldingLootProp = LootProp;
+                }
+                if (Ped == RobberB)
+                {
+                    RobberBSetRob = false;
+                    RobberB_HoldingLootProp = LootProp;
+                }
+                if (Ped == RobberC)
+                {
+                    RobberCSetRob = false;
+                    RobberC_HoldingLootProp = LootProp;
+                }
+            }
+
+            //robbers: server stack and deposit box scenes end here, trolleys and tables in CheckRobberyAnimations
             if (type == LootType.M42_ServerStack || type == LootType.SafetyDepositBoxes)
             {
                 int Scene = Ped == RobberA ? RobberASyncScene : Ped == RobberB ? RobberBSyncScene : RobberCSyncScene;
