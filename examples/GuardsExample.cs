@@ -59,9 +59,9 @@ public class GuardsExample : Script
             Vehicle heli = SmartGuards.SpawnMerryweatherHeli(player.Position + new Vector3(0f, 150f, 60f), 180f, "buzzard2", false, Crew, Group);
             SmartGuards.AircraftWeaponController.AircraftWithWeapons.Add(new SmartGuards.AircraftWithWeapons(player, heli.Driver, heli, 3));
             SmartGuards.SpawnMerryweatherBoat(player.Position + new Vector3(150f, 0f, 0f), 90f, "dinghy3", true, Crew, Group);
-            SmartGuards.SpawnMerryweatherPlane(player.Position + new Vector3(0f, 400f, 200f), 180f, "lazer", true, Crew, Group);
+            SmartGuards.SpawnMerryweatherPlane(player.Position + new Vector3(0f, 200f, 100f), 180f, "lazer", true, Crew, Group);
             SmartGuards.SpawnEberhardTerminus(player.Position + new Vector3(-150f, 0f, 0f), 270f, false, Crew, Group);
-            SmartGuards.SpawnEberhardPyro(player.Position + new Vector3(0f, -400f, 200f), 0f, "pyro", true, Crew, Group);
+            SmartGuards.SpawnEberhardPyro(player.Position + new Vector3(0f, -200f, 100f), 0f, "pyro", true, Crew, Group);
         }
 
         if (Game.IsControlJustPressed(Control.PhoneDown))

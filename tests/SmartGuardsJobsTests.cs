@@ -79,6 +79,21 @@ public class SmartGuardsJobsTests : ModsSession
     }
 
     [Fact]
+    public void GuardOfAGroupThatIgnoresThePlayerReactsOnlyWhenAimedAt()
+    {
+        var ai = Guard(new Vector3(0f, 20f, 0f), 180f);
+        var settings = GuardGroup[(int)EnemyGroup.Merryweather].Settings;
+        settings.IngorePlayer = true; //as a calling mod sets it
+        host.RunFrames(150);
+        Assert.False(ai.HasSeenPlayer);
+        Assert.False(settings.HasTargettedAI);
+        host.Execute("weapon Pistol");
+        host.Execute("hold Aim");
+        host.RunFrames(40);
+        Assert.True(settings.HasTargettedAI);
+    }
+
+    [Fact]
     public void GuardThatSeesThePlayerAlertsThoseNearAndTurnsToLook()
     {
         var seer = Guard(new Vector3(0f, 20f, 0f), 180f);
@@ -106,6 +121,7 @@ public class SmartGuardsJobsTests : ModsSession
     public void PoliceArrestInsteadOfShooting()
     {
         var ai = Guard(new Vector3(0f, 20f, 0f), 180f, EnemyGroup.LSPD);
+        GuardGroup[(int)EnemyGroup.LSPD].Settings.ArrestInsteadOfShoot = true; //as a calling mod sets it
         host.RunFrames(60);
         Assert.True(ai.ArrestingPlayer);
         Assert.True(Called("TASK_GO_TO_ENTITY_WHILE_AIMING_AT_ENTITY", ai.AIPed));
@@ -246,7 +262,8 @@ public class SmartGuardsJobsTests : ModsSession
         AircraftWeaponController.AircraftWithWeapons.Add(entry);
         host.RunFrames(300);
         Assert.Equal(2, entry.RoundsFired);
-        Assert.Equal(6, Function.Calls.Count(c => c.Name == "SET_VEHICLE_SHOOT_AT_TARGET" && c.Args[0] == heli));
+        Assert.Equal(6, Function.Calls.Count(c => c.Name == "SET_VEHICLE_SHOOT_AT_TARGET" && c.Args[0] == pilot));
+        Assert.True(Game.Player.Character.Health < 200); //the heli's rounds hit the player
     }
 
     [Fact]

@@ -40,7 +40,6 @@ public class SmartGuardsTests : ModsSession
         Assert.Contains(gangster.Weapons.Current.Hash, GuardGroup[(int)EnemyGroup.Ballas].Settings.WeaponsForGroup);
         Assert.DoesNotContain(gangster.Weapons.Current.Hash, GuardGroup[(int)EnemyGroup.Merryweather].Settings.WeaponsForGroup);
         Assert.Contains(mercenary.Weapons.Current.Hash, GuardGroup[(int)EnemyGroup.Merryweather].Settings.WeaponsForGroup);
-        Assert.True(GuardGroup[(int)EnemyGroup.LSPD].Settings.ArrestInsteadOfShoot);
-        Assert.False(GuardGroup[(int)EnemyGroup.Swat].Settings.ArrestInsteadOfShoot);
+        Assert.All(GuardGroup, g => Assert.False(g.Settings.ArrestInsteadOfShoot)); //only a calling mod makes a group arrest
     }
 }

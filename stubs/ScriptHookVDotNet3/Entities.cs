@@ -188,12 +188,15 @@ namespace GTA
         /// <summary>Walking speed, in metres a second.</summary>
         public static float WalkSpeed = 5f;
 
-        /// <summary>One frame of the player's shooting: the bullet hits the first ped ahead (50 m) or lands 20 m ahead.</summary>
+        /// <summary>The first ped ahead (50 m) with no wall between: what the player aims at and shoots.</summary>
+        internal Ped PedAhead() => World.Entities.OfType<Ped>().Where(p => p != this && p.Exists() && p.IsAlive && p.Position.DistanceTo(Position) < 50f
+            && Vector3.Dot((p.Position - Position).Normalized, ForwardVector) > 0.99f && !World.Blocked(Position, p.Position))
+            .OrderBy(p => p.Position.DistanceTo(Position)).FirstOrDefault();
+
+        /// <summary>One frame of the player's shooting: the bullet hits the first ped ahead or lands 20 m ahead.</summary>
         internal void Shoot()
         {
-            var hit = World.Entities.OfType<Ped>().Where(p => p != this && p.Exists() && p.IsAlive && p.Position.DistanceTo(Position) < 50f
-                && Vector3.Dot((p.Position - Position).Normalized, ForwardVector) > 0.99f && !World.Blocked(Position, p.Position))
-                .OrderBy(p => p.Position.DistanceTo(Position)).FirstOrDefault();
+            var hit = PedAhead();
             LastWeaponImpactPosition = hit != null ? hit.Position : Position + ForwardVector * 20f;
             if (hit == null) return;
             hit.ApplyDamage(50);

@@ -261,7 +261,11 @@ namespace GTA.Native
                     }
                 case "GET_VEHICLE_ESTIMATED_MAX_SPEED": return 40f;
                 case "GET_VEHICLE_NUMBER_OF_PASSENGERS": return E(a, 0) is Vehicle vp ? vp.Occupants.Count(o => o != vp.Driver) : 0;
-                case "HAS_ENTITY_BEEN_DAMAGED_BY_WEAPON": return E(a, 0) is Entity de && de.DamagedBy != 0 && (I(a, 2) == 1 || I(a, 1) == de.DamagedBy);
+                //weapon type 0: that weapon, 1: any melee weapon (the stand-in's only one is the fist), 2: any weapon
+                case "HAS_ENTITY_BEEN_DAMAGED_BY_WEAPON":
+                    return E(a, 0) is Entity de && de.DamagedBy != 0 && (I(a, 2) == 2 || (I(a, 2) == 1 ? de.DamagedBy == (int)WeaponHash.Unarmed : I(a, 1) == de.DamagedBy));
+                //a ped driving a vehicle fires the vehicle's weapon at the target, which takes the damage
+                case "SET_VEHICLE_SHOOT_AT_TARGET": if (E(a, 0) is Ped sd && sd.CurrentVehicle?.Driver == sd) E(a, 1)?.ApplyDamage(10); return null;
                 case "TASK_COMBAT_PED": case "TASK_COMBAT_HATED_TARGETS_AROUND_PED": if (E(a, 0) is Ped cb) cb.IsInCombat = true; return null;
             }
             return null;

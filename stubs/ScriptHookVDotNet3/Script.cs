@@ -41,6 +41,8 @@ namespace GTA
             DisabledControls.Clear();
             FrameCount++;
             if (Player.Character.IsShooting) Player.Character.Shoot();
+            //holding Aim with a weapon in hand targets the first ped ahead
+            Player.TargetedEntity = IsControlPressed(Control.Aim) && Player.Character.Weapons.Current.Hash != WeaponHash.Unarmed ? Player.Character.PedAhead() : null;
             foreach (var ped in World.Entities.OfType<Ped>().ToList()) if (ped.Exists()) ped.Move(Script.FrameTime);
             Advance(Script.FrameTime);
         }
@@ -107,8 +109,8 @@ namespace GTA
         }
         public int Money { get; set; }
         public bool CanControlCharacter { get; set; } = true;
-        /// <summary>What the player aims at, set by the host or a test.</summary>
-        public Entity TargetedEntity { get; set; }
+        /// <summary>What the player aims at: the ped ahead while Aim is held with a weapon in hand.</summary>
+        public Entity TargetedEntity { get; internal set; }
         public bool IsTargeting(Entity entity) => entity != null && TargetedEntity == entity;
         public override string ToString() => "Player";
     }

@@ -403,7 +403,7 @@ namespace SmartAIGuards
 											aircraftWithWeapons.RoundsFired++;
 											Function.Call(Hash.SET_VEHICLE_SHOOT_AT_TARGET, new InputArgument[]
 											{
-												aircraftWithWeapons.Heli,
+												aircraftWithWeapons.Pilot,
 												Game.Player.Character,
 												position.X,
 												position.Y,
@@ -411,7 +411,7 @@ namespace SmartAIGuards
 											});
 											Function.Call(Hash.SET_VEHICLE_SHOOT_AT_TARGET, new InputArgument[]
 											{
-												aircraftWithWeapons.Heli,
+												aircraftWithWeapons.Pilot,
 												Game.Player.Character,
 												position.X,
 												position.Y,
@@ -419,7 +419,7 @@ namespace SmartAIGuards
 											});
 											Function.Call(Hash.SET_VEHICLE_SHOOT_AT_TARGET, new InputArgument[]
 											{
-												aircraftWithWeapons.Heli,
+												aircraftWithWeapons.Pilot,
 												Game.Player.Character,
 												position.X,
 												position.Y,

@@ -269,7 +269,6 @@ namespace SmartAIGuards
             S.CanAttackPlayerInHeli = true;
             S.CanAttackPlayerInPlane = true;
             S.CanAttackPlayerInBoat = true;
-            S.ArrestInsteadOfShoot = Group == EnemyGroup.LSPD;
 
             if (Group >= EnemyGroup.Marabaunte_Grande && Group <= EnemyGroup.Armenian_Mob && Group != EnemyGroup.Hired_Gunmen && Group != EnemyGroup.FIB && Group != EnemyGroup.Security)
             {

@@ -292,7 +292,7 @@ namespace SmartAIGuards
                         if(AI_Entry.AIPed != null)
                         {
                             //Guards hit by a stun gun or any weapon go down at once.
-                            if (Function.Call<bool>(Hash.HAS_ENTITY_BEEN_DAMAGED_BY_WEAPON, AI_Entry.AIPed, 911657153, 0) || Function.Call<bool>(Hash.HAS_ENTITY_BEEN_DAMAGED_BY_WEAPON, AI_Entry.AIPed, 1171102963, 0) || Function.Call<bool>(Hash.HAS_ENTITY_BEEN_DAMAGED_BY_WEAPON, AI_Entry.AIPed, 0, 1))
+                            if (Function.Call<bool>(Hash.HAS_ENTITY_BEEN_DAMAGED_BY_WEAPON, AI_Entry.AIPed, 911657153, 0) || Function.Call<bool>(Hash.HAS_ENTITY_BEEN_DAMAGED_BY_WEAPON, AI_Entry.AIPed, 1171102963, 0) || Function.Call<bool>(Hash.HAS_ENTITY_BEEN_DAMAGED_BY_WEAPON, AI_Entry.AIPed, 0, 2))
                             {
                                 if (AI_Entry.AIPed.IsAlive)
                                 {
