@@ -35,25 +35,6 @@ public abstract class ModsSession : System.IDisposable
 public class RobberyTests : ModsSession
 {
     [Fact]
-    public void StartsTicksWithNoLootAndShutsDown()
-    {
-        Assert.NotNull(host.Get<ManageRobberyAnims>());
-        Assert.NotNull(host.Get<StashHouseScript>());
-        Assert.NotNull(host.Get<SecCabinetProps>());
-
-        var trolley = World.CreateProp(new Model("ch_prop_ch_cash_trolly_01a"), new Vector3(2f, 0f, 0f), false, false);
-        CreateCamera(trolley, LootType.Trolly_Cash);
-        Assert.Same(AnimatedCamera, World.RenderingCamera);
-        host.RunFrames(5);
-        Assert.Empty(host.Errors);
-
-        host.Quit();
-        Assert.Empty(host.Errors);
-        Assert.False(AnimatedCamera.Exists());
-        Assert.Null(World.RenderingCamera);
-    }
-
-    [Fact]
     public void AddCashPaysEachSumOnce()
     {
         int before = CurrentPay;

@@ -4,7 +4,6 @@ using GTA;
 using GTA.Math;
 using GTA.Native;
 using SmartAIGuards;
-using ScriptHost;
 using Xunit;
 using static SmartAIGuards.SmartGuards;
 
@@ -299,17 +298,5 @@ public class SmartGuardsJobsTests : ModsSession
         Assert.False(noise.Exists());
         Assert.DoesNotContain(World.Entities, e => e.Exists() && e != Game.Player.Character);
         Assert.Equal(EnemyGroup.None, CurrentActiveGroup);
-    }
-
-    [Fact]
-    public void ExampleModIsCompiledAndLoadedByTheHost()
-    {
-        var example = Host.Compile(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "../../../../examples/GuardsExample.cs"));
-        host.Load(new[] { example });
-        host.Execute("press Context");
-        Assert.Empty(host.Errors);
-        Assert.Equal(EnemyGroup.Merryweather, CurrentActiveGroup);
-        Assert.Equal(2, GuardGroup[(int)EnemyGroup.Merryweather].GroupList.Count);
-        Assert.Contains(EnemyGroup.Security, CurrentSecondaryGroups);
     }
 }

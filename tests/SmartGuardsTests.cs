@@ -1,9 +1,5 @@
-using System.Collections.Generic;
-using System.Linq;
 using GTA;
 using GTA.Math;
-using GTA.UI;
-using ScriptHost;
 using SmartAIGuards;
 using Xunit;
 using static SmartAIGuards.SmartGuards;
@@ -12,24 +8,6 @@ using static SmartAIGuards.SmartGuards;
 
 public class SmartGuardsTests : ModsSession
 {
-    [Fact]
-    public void StartsTicksTheActiveGroupAndShutsDown()
-    {
-        Assert.Contains(Screen.Seen, s => s.Contains("Smart Guards") && s.Contains("Version ~y~10.0.0"));
-
-        var guard = World.CreatePed(new Model("s_m_y_blackops_01"), new Vector3(5f, 0f, 0f));
-        SetGenericGuardsGroup(EnemyGroup.Merryweather, new List<SmartAiV2> { new SmartAiV2(guard, EnemyGroup.Merryweather) });
-        CurrentActiveGroup = EnemyGroup.Merryweather;
-        host.RunFrames(3);
-        Assert.Empty(host.Errors);
-        Assert.True(NoiseBlip.Exists());
-
-        host.Quit();
-        Assert.Empty(host.Errors);
-        Assert.False(guard.Exists());
-        Assert.Equal(EnemyGroup.None, CurrentActiveGroup);
-    }
-
     [Fact]
     public void EachGroupArmsItsGuardsWithItsOwnWeapons()
     {

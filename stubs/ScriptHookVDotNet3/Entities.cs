@@ -70,8 +70,6 @@ namespace GTA
         readonly Entity owner;
         internal EntityBoneCollection(Entity e) { owner = e; }
         public EntityBone this[Bone bone] => new EntityBone { Owner = owner, Index = (int)bone };
-        public EntityBone this[string name] => new EntityBone { Owner = owner, Index = 0 };
-        public EntityBone this[int index] => new EntityBone { Owner = owner, Index = index };
     }
 
     public abstract class Entity : PoolObject
@@ -172,8 +170,6 @@ namespace GTA
         public PedGroup PedGroup { get; internal set; }
         public Vehicle CurrentVehicle { get; internal set; }
         public Vehicle LastVehicle { get; internal set; }
-        public bool IsInVehicle() => CurrentVehicle != null;
-        public bool IsInVehicle(Vehicle v) => CurrentVehicle == v && v != null;
         public RelationshipGroup RelationshipGroup { get; set; }
         public CombatRange CombatRange { get; set; }
         public CombatAbility CombatAbility { get; set; }
@@ -230,8 +226,7 @@ namespace GTA
     {
         internal readonly Dictionary<VehicleSeat, Ped> Seats = new Dictionary<VehicleSeat, Ped>();
         public VehicleModCollection Mods { get; } = new VehicleModCollection();
-        public float Speed { get; set; }
-        public float ForwardSpeed { get => Speed; set => Speed = value; }
+        public float ForwardSpeed { get; set; }
         public VehicleLandingGearState LandingGearState { get; set; }
         public string LocalizedName => Model.Name;
         public Ped Driver => GetPedOnSeat(VehicleSeat.Driver);
@@ -283,7 +278,6 @@ namespace GTA
         public Vector3 Rotation { get; set; }
         public float FieldOfView { get; set; }
         public bool IsActive { get; set; }
-        public Entity PointedAt { get; private set; }
 
         public static Camera Create(string name, Vector3 position, Vector3 rotation, float fieldOfView, bool active, EulerRotationOrder order)
         {
@@ -292,9 +286,7 @@ namespace GTA
             return c;
         }
 
-        public void PointAt(Entity target, Vector3 offset = default) { PointedAt = target; }
-        public void PointAt(Vector3 target) { }
-        public void AttachTo(Entity entity, Vector3 offset) { Position = entity.Position + offset; }
+        public void PointAt(Entity target, Vector3 offset = default) { }
         public override string ToString() => "Camera#" + Handle + " at " + Position;
     }
 
@@ -304,7 +296,6 @@ namespace GTA
         public static float FieldOfView { get; set; } = 50f;
         public static float RelativeHeading { get; set; }
         public static float RelativePitch { get; set; }
-        public static Vector3 Position => Game.Player.Character.Position;
     }
 
     public class PedGroup : PoolObject
@@ -327,6 +318,5 @@ namespace GTA
         public bool Contains(Ped ped) => members.Contains(ped);
         public Ped GetMember(int index) => members.Where(m => m.Exists()).ElementAtOrDefault(index);
         public List<Ped> ToList(bool includingLeader) => (includingLeader && Leader != null ? new[] { Leader } : new Ped[0]).Concat(members.Where(m => m.Exists())).ToList();
-        public Ped[] ToArray(bool includingLeader) => ToList(includingLeader).ToArray();
     }
 }

@@ -6,36 +6,35 @@ namespace GTA
 {
     public enum Control
     {
-        Sprint = 21, Jump = 22, Enter = 23, Attack = 24, Aim = 25, MoveUpOnly = 32, MoveDownOnly = 33, MoveLeftOnly = 34, MoveRightOnly = 35,
-        Duck = 36, Cover = 44, Reload = 45, Context = 51, ContextSecondary = 52, PhoneUp = 172, PhoneDown = 173, PhoneLeft = 174, PhoneRight = 175,
-        PhoneSelect = 176, PhoneCancel = 177, FrontendAccept = 201, FrontendCancel = 202, CursorAccept = 237, CursorCancel = 238
+        Attack = 24, Aim = 25, MoveUpOnly = 32, MoveDownOnly = 33, MoveLeftOnly = 34, MoveRightOnly = 35, Duck = 36, Context = 51,
+        PhoneUp = 172, PhoneDown = 173, PhoneLeft = 174, PhoneRight = 175, FrontendAccept = 201, CursorAccept = 237
     }
 
-    public enum BlipColor { White = 0, Red = 1, Green = 2, Blue = 3, Yellow = 5 }
-    public enum BlipSprite { Standard = 1, Enemy = 270, Bodyguard = 480 }
-    public enum Bone { SkelRoot = 0, SkelLHand = 18905, SkelRHand = 57005, PHLeftHand = 60309, PHRightHand = 28422 }
+    public enum BlipColor { Red = 1, Green = 2 }
+    public enum BlipSprite { Enemy = 270, Bodyguard = 480 }
+    public enum Bone { SkelLHand = 18905, SkelRHand = 57005, PHLeftHand = 60309, PHRightHand = 28422 }
 
     [Flags]
-    public enum AnimationFlags { None = 0, Loop = 1, StayInEndFrame = 2, UpperBodyOnly = 16, Secondary = 32, AllowRotation = 256, ForceStart = 16384 }
+    public enum AnimationFlags { Loop = 1, UpperBodyOnly = 16, Secondary = 32, AllowRotation = 256, ForceStart = 16384 }
 
     public enum FiringPattern { BurstFire = unchecked((int)0xD6FF6D61), FullAuto = unchecked((int)0xC6EE6B4C) }
-    public enum VehicleSeat { None = -3, Any = -2, Driver = -1, Passenger = 0, LeftRear = 1, RightRear = 2 }
+    public enum VehicleSeat { Driver = -1 }
     public enum VehicleColor { MetallicBlack = 0, MetallicSilver = 4, MetallicBlue = 62 }
-    public enum CombatAbility { Poor, Average, Professional }
-    public enum CombatRange { Near, Medium, Far, VeryFar }
+    public enum CombatAbility { Professional = 2 }
+    public enum CombatRange { Near }
     public enum MarkerType { VerticalCylinder = 1 }
     public enum PickupType : uint { Custom = 0x2C014CA6 }
     [Flags] public enum TaskCombatFlags { None = 0 }
     [Flags] public enum TaskThreatResponseFlags { None = 0 }
-    [Flags] public enum IntersectFlags { Everything = -1, Map = 1, Vehicles = 2, Peds = 12, Objects = 16, Vegetation = 256 }
-    public enum EulerRotationOrder { XYZ, XZY, YXZ, YZX, ZXY, ZYX }
+    [Flags] public enum IntersectFlags { Map = 1, Vehicles = 2, Peds = 12, Objects = 16, Vegetation = 256 }
+    public enum EulerRotationOrder { YXZ = 2 }
     public enum AudioFlags { LoadMPData }
-    public enum VehicleLandingGearState { Deployed, Closing, Opening, Retracted }
-    public enum VehicleMissionType { None = 0, Cruise = 1, Ram = 2, Block = 3, GoTo = 4, Stop = 5, Attack = 6, Follow = 7, Flee = 8, Circle = 9, Escort = 12 }
+    public enum VehicleLandingGearState { Retracted = 3 }
+    public enum VehicleMissionType { Attack = 6 }
     public enum VehicleModType
     {
         Spoilers = 0, FrontBumper = 1, RearBumper = 2, SideSkirt = 3, Exhaust = 4, Frame = 5, Grille = 6, Hood = 7, Fender = 8,
-        RightFender = 9, Roof = 10, Engine = 11, Brakes = 12, Transmission = 13, Armor = 16, ArchCover = 42, Windows = 46
+        Roof = 10, Engine = 11, Brakes = 12, Transmission = 13, Armor = 16, ArchCover = 42, Windows = 46
     }
 
     public struct RelationshipGroup

@@ -24,7 +24,6 @@ namespace GTA.Native
         public static implicit operator InputArgument(Enum v) => new InputArgument(unchecked((int)Convert.ToInt64(v)));
         public static implicit operator InputArgument(Entity v) => new InputArgument(v);
         public static implicit operator InputArgument(Player v) => new InputArgument(v);
-        public static implicit operator InputArgument(Blip v) => new InputArgument(v);
         public static implicit operator InputArgument(Camera v) => new InputArgument(v);
         public static implicit operator InputArgument(Model v) => new InputArgument(v.Hash);
         public static implicit operator InputArgument(RelationshipGroup v) => new InputArgument(v.Hash);
@@ -138,13 +137,10 @@ namespace GTA.Native
             switch (Enum.IsDefined(typeof(Hash), hash) ? hash.ToString() : "_0x" + ((ulong)hash).ToString("X16"))
             {
                 case "GET_HASH_KEY": return Game.GenerateHash(S(a, 0));
-                case "GET_GAME_TIMER": return Game.GameTime;
                 case "GET_RANDOM_INT_IN_RANGE": { int lo = I(a, 0), hi = I(a, 1); return hi > lo ? Random.Next(lo, hi) : lo; }
-                case "GET_RANDOM_FLOAT_IN_RANGE": return F(a, 0) + (float)Random.NextDouble() * (F(a, 1) - F(a, 0));
                 case "VDIST2": return V(a, 0).DistanceToSquared(V(a, 3));
-                case "VDIST": return V(a, 0).DistanceTo(V(a, 3));
 
-                case "REQUEST_ANIM_DICT": case "REQUEST_NAMED_PTFX_ASSET": case "REQUEST_PTFX_ASSET":
+                case "REQUEST_ANIM_DICT": case "REQUEST_NAMED_PTFX_ASSET":
                 case "REQUEST_STREAMED_TEXTURE_DICT": case "REQUEST_SCRIPT_AUDIO_BANK": case "REQUEST_MODEL":
                     Loaded.Add(hash.ToString().Replace("REQUEST_", "") + ":" + (A(a, 0) is string n ? n.ToLowerInvariant() : A(a, 0)?.ToString())); return true;
                 case "HAS_ANIM_DICT_LOADED": case "HAS_NAMED_PTFX_ASSET_LOADED": case "HAS_STREAMED_TEXTURE_DICT_LOADED": case "HAS_MODEL_LOADED":
@@ -162,7 +158,6 @@ namespace GTA.Native
 
                 case "CREATE_SYNCHRONIZED_SCENE": { int id = nextId++; Scenes[id] = new Scene { Start = Game.GameTime }; return id; }
                 case "GET_SYNCHRONIZED_SCENE_PHASE": return Phase(I(a, 0));
-                case "IS_SYNCHRONIZED_SCENE_RUNNING": return Scenes.ContainsKey(I(a, 0)) && Phase(I(a, 0)) < 1f;
                 case "SET_SYNCHRONIZED_SCENE_RATE":
                     if (Scenes.TryGetValue(I(a, 0), out var sc)) { sc.StartPhase = Phase(I(a, 0)); sc.Start = Game.GameTime; sc.Rate = F(a, 1); }
                     return null;
@@ -180,7 +175,7 @@ namespace GTA.Native
                     PedAnims[I(a, 0)] = new Anim { Name = S(a, 2) + "/" + S(a, 3), Scene = I(a, 1) };
                     if (E(a, 0) is Ped tp) tp.MoveTo = null;
                     return null;
-                case "TASK_GO_STRAIGHT_TO_COORD": case "TASK_FOLLOW_NAV_MESH_TO_COORD": case "TASK_GO_TO_COORD_ANY_MEANS":
+                case "TASK_GO_STRAIGHT_TO_COORD": case "TASK_FOLLOW_NAV_MESH_TO_COORD":
                     if (E(a, 0) is Ped mp) mp.MoveTo = V(a, 1);
                     return null;
                 case "CLEAR_PED_TASKS": case "CLEAR_PED_TASKS_IMMEDIATELY": if (E(a, 0) is Ped cp) { cp.MoveTo = null; cp.IsInCombat = false; } return null;
@@ -197,55 +192,34 @@ namespace GTA.Native
                 case "STOP_PARTICLE_FX_LOOPED": case "REMOVE_PARTICLE_FX": return Ptfx.Remove(I(a, 0));
 
                 case "DOES_ENTITY_EXIST": return E(a, 0)?.Exists() == true;
-                case "GET_ENTITY_COORDS": return E(a, 0)?.Position ?? Vector3.Zero;
-                case "GET_ENTITY_MODEL": return E(a, 0)?.Model.Hash ?? 0;
-                case "SET_ENTITY_COORDS": case "SET_ENTITY_COORDS_NO_OFFSET": { var e = E(a, 0); if (e != null) e.Position = V(a, 1); return null; }
-                case "SET_ENTITY_ROTATION": { var e = E(a, 0); if (e != null) e.Rotation = V(a, 1); return null; }
-                case "SET_ENTITY_HEADING": { var e = E(a, 0); if (e != null) e.Heading = F(a, 1); return null; }
-                case "SET_ENTITY_VISIBLE": { var e = E(a, 0); if (e != null) e.IsVisible = B(a, 1); return null; }
                 case "FREEZE_ENTITY_POSITION": { var e = E(a, 0); if (e != null) e.IsPositionFrozen = B(a, 1); return null; }
-                case "DELETE_OBJECT": case "DELETE_ENTITY": case "DELETE_PED": case "DELETE_VEHICLE": E(a, 0)?.Delete(); return null;
                 case "ATTACH_ENTITY_TO_ENTITY": if (E(a, 1) != null) E(a, 0)?.AttachTo(E(a, 1)); return null;
-                case "DETACH_ENTITY": E(a, 0)?.Detach(); return null;
-                case "SET_ENTITY_AS_NO_LONGER_NEEDED": case "SET_OBJECT_AS_NO_LONGER_NEEDED": return null;
                 case "IS_PED_WALKING": return E(a, 0) is Ped pw && pw.IsWalking;
                 case "GET_CLOSEST_OBJECT_OF_TYPE":
                     return World.Entities.OfType<Prop>().Where(p => p.Exists() && p.Model.Hash == I(a, 4) && p.Position.DistanceTo(V(a, 0)) <= F(a, 3))
                         .OrderBy(p => p.Position.DistanceTo(V(a, 0))).FirstOrDefault();
-                case "CREATE_OBJECT": case "CREATE_OBJECT_NO_OFFSET": return World.CreateProp(new Model(I(a, 0)), V(a, 1), false, false);
-                case "CREATE_CAM": case "CREATE_CAM_WITH_PARAMS": return World.CreateCamera(Vector3.Zero, Vector3.Zero, 50f);
-                case "DESTROY_CAM": { if (A(a, 0) is Camera c) c.Delete(); return null; }
-                case "SET_CAM_ACTIVE": { if (A(a, 0) is Camera c) c.IsActive = B(a, 1); return null; }
+                case "CREATE_CAM": return World.CreateCamera(Vector3.Zero, Vector3.Zero, 50f);
                 case "RENDER_SCRIPT_CAMS": World.ScriptCamsRendering = B(a, 0); return null;
 
-                case "PLAYER_PED_ID": return Game.Player.Character;
-                case "PLAYER_ID": return 0;
                 case "GET_PLAYER_GROUP": return Game.Player.Character.PedGroup.Handle;
                 case "IS_PED_GROUP_MEMBER": return E(a, 0) is Ped gp && gp.PedGroup?.Handle == I(a, 1);
                 case "SET_PED_AS_GROUP_MEMBER": { if (E(a, 0) is Ped gp2) PedGroup.FromHandle(I(a, 1))?.Add(gp2, false); return null; }
                 case "REMOVE_PED_FROM_GROUP": { if (E(a, 0) is Ped gp3) gp3.PedGroup?.Remove(gp3); return null; }
                 case "GET_PLAYER_CURRENT_STEALTH_NOISE": return Noise();
-                case "_0xF297383AA91DCA29": case "CAN_PED_HEAR_PLAYER": return E(a, 1) is Entity hp && hp.Position.DistanceTo(Game.Player.Character.Position) <= Noise();
-                case "_0x65F0C5AE05943EC7": case "IS_PED_CURRENT_WEAPON_SILENCED": return E(a, 0) is Ped wp && wp.Weapons.Current.IsSilenced;
+                case "_0xF297383AA91DCA29": return E(a, 1) is Entity hp && hp.Position.DistanceTo(Game.Player.Character.Position) <= Noise();
+                case "_0x65F0C5AE05943EC7": return E(a, 0) is Ped wp && wp.Weapons.Current.IsSilenced;
 
-                case "IS_CONTROL_PRESSED": case "IS_DISABLED_CONTROL_PRESSED": return Game.IsControlPressed((Control)I(a, 1));
-                case "IS_CONTROL_JUST_PRESSED": case "IS_DISABLED_CONTROL_JUST_PRESSED": return Game.IsControlJustPressed((Control)I(a, 1));
-                case "IS_CONTROL_JUST_RELEASED": case "IS_DISABLED_CONTROL_JUST_RELEASED": return Game.IsControlJustReleased((Control)I(a, 1));
+                case "IS_CONTROL_JUST_RELEASED": return Game.IsControlJustReleased((Control)I(a, 1));
                 case "DISABLE_CONTROL_ACTION": Game.DisabledControls.Add(I(a, 1)); return null;
                 case "ENABLE_CONTROL_ACTION": Game.DisabledControls.Remove(I(a, 1)); return null;
                 case "GET_CONTROL_INSTRUCTIONAL_BUTTONS_STRING": return "~" + (Control)I(a, 1) + "~";
 
-                case "BEGIN_TEXT_COMMAND_DISPLAY_HELP": case "_SET_TEXT_COMPONENT_FORMAT": UI.Screen.PendingText.Clear(); UI.Screen.PendingKind = "help"; return null;
-                case "BEGIN_TEXT_COMMAND_PRINT": UI.Screen.PendingText.Clear(); UI.Screen.PendingKind = "subtitle"; return null;
-                case "_SET_TEXT_ENTRY": case "BEGIN_TEXT_COMMAND_DISPLAY_TEXT": UI.Screen.PendingText.Clear(); UI.Screen.PendingKind = "text"; return null;
-                case "ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME": case "_ADD_TEXT_COMPONENT_STRING": case "ADD_TEXT_COMPONENT_STRING": case "_ADD_TEXT_COMPONENT_SUBSTRING_WEBSITE":
+                case "BEGIN_TEXT_COMMAND_DISPLAY_HELP": case "_SET_TEXT_ENTRY": case "BEGIN_TEXT_COMMAND_DISPLAY_TEXT": UI.Screen.PendingText.Clear(); return null;
+                case "ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME": case "_ADD_TEXT_COMPONENT_STRING": case "_ADD_TEXT_COMPONENT_SUBSTRING_WEBSITE":
                     UI.Screen.PendingText.Add(S(a, 0)); return null;
-                case "END_TEXT_COMMAND_DISPLAY_HELP": case "_DISPLAY_HELP_TEXT_FROM_STRING_LABEL": UI.Screen.ShowHelpText(string.Concat(UI.Screen.PendingText)); return null;
-                case "END_TEXT_COMMAND_PRINT": UI.Screen.ShowSubtitle(string.Concat(UI.Screen.PendingText)); return null;
-                case "_DRAW_TEXT": case "END_TEXT_COMMAND_DISPLAY_TEXT": UI.Screen.DrawnText.Add(string.Concat(UI.Screen.PendingText)); return null;
+                case "END_TEXT_COMMAND_DISPLAY_HELP": UI.Screen.ShowHelpText(string.Concat(UI.Screen.PendingText)); return null;
 
                 case "GET_NTH_CLOSEST_VEHICLE_NODE_ID": NodeQuery = V(a, 0); return I(a, 3);
-                case "GET_VEHICLE_NODE_IS_SWITCHED_OFF": return false;
                 case "GET_VEHICLE_NODE_POSITION": { if (A(a, 1) is OutputArgument o) o.Result = NodeQuery + new Vector3(5f * I(a, 0), 0f, 0f); return null; }
                 case "GET_SCREEN_COORD_FROM_WORLD_COORD": case "WORLD3D_TO_SCREEN2D":
                     {

@@ -23,7 +23,7 @@ namespace GTA
         public void RaiseAborted() { Aborted?.Invoke(this, EventArgs.Empty); }
     }
 
-    public enum InputMethod { MouseAndKeyboard = 0, GamePad = 2 }
+    public enum InputMethod { MouseAndKeyboard = 0 }
 
     public static class Game
     {

@@ -15,9 +15,7 @@ namespace GTA
         public void Combat(Ped target, TaskCombatFlags flags = TaskCombatFlags.None, TaskThreatResponseFlags threat = TaskThreatResponseFlags.None)
         { Function.Call(Hash.TASK_COMBAT_PED, ped, target, (int)flags, (int)threat); }
         public void FightAgainst(Ped target) { Function.Call(Hash.TASK_COMBAT_PED, ped, target, 0, 16); }
-        public void FightAgainst(Ped target, int duration) { FightAgainst(target); }
         public void GoTo(Vector3 position, int timeout = -1) { Function.Call(Hash.TASK_FOLLOW_NAV_MESH_TO_COORD, ped, position.X, position.Y, position.Z, 1f, timeout, 0f, 0, 0f); }
-        public void GoTo(Entity target, Vector3 offset = default, int timeout = -1) { GoTo(target.Position + offset, timeout); }
         public void LeaveVehicle() { Function.Call(Hash.TASK_LEAVE_VEHICLE, ped, ped.CurrentVehicle, 0); ped.CurrentVehicle = null; }
         public void PlayAnimation(string dict, string name, float speed, int duration, AnimationFlags flags)
         { Function.Call(Hash.TASK_PLAY_ANIM, ped, dict, name, speed, -speed, duration, (int)flags, 0f, false, false, false); }
@@ -30,8 +28,8 @@ namespace GTA
     public class Weapon
     {
         public WeaponHash Hash { get; internal set; }
-        public WeaponGroup Group => Hash == WeaponHash.Unarmed ? WeaponGroup.Unarmed : Hash.ToString().Contains("Pistol") ? WeaponGroup.Pistol : WeaponGroup.AssaultRifle;
-        public int Ammo { get; set; }
+        public WeaponGroup Group => Hash == WeaponHash.Unarmed ? WeaponGroup.Unarmed : Hash.ToString().Contains("Pistol") ? WeaponGroup.Pistol
+            : Hash == WeaponHash.SMG ? WeaponGroup.SMG : Hash == WeaponHash.PumpShotgun ? WeaponGroup.Shotgun : WeaponGroup.AssaultRifle;
         public bool IsSilenced { get; set; }
     }
 
@@ -42,7 +40,6 @@ namespace GTA
         internal WeaponCollection(Ped p) { owner = p; Current = new Weapon { Hash = WeaponHash.Unarmed }; }
 
         public Weapon Current { get; private set; }
-        public int Count => weapons.Count;
         public Weapon BestWeapon => weapons.Count > 0 ? weapons[weapons.Count - 1] : Current;
         public bool HasWeapon(WeaponHash hash) => weapons.Exists(w => w.Hash == hash);
 
@@ -50,7 +47,6 @@ namespace GTA
         {
             var w = weapons.Find(x => x.Hash == hash);
             if (w == null) weapons.Add(w = new Weapon { Hash = hash });
-            w.Ammo += ammo;
             if (equipNow) Current = w;
             Function.Call(Native.Hash.GIVE_WEAPON_TO_PED, owner, hash, ammo, false, equipNow);
             return w;

@@ -12,10 +12,7 @@ namespace GTA.UI
     {
         /// <summary>Every help text, notification, subtitle shown and sound heard, in order.</summary>
         public static readonly List<string> Seen = new List<string>();
-        /// <summary>Text drawn this run.</summary>
-        public static readonly List<string> DrawnText = new List<string>();
         internal static readonly List<string> PendingText = new List<string>();
-        internal static string PendingKind;
         public static string LastHelpText { get; private set; }
 
         public static void ShowSubtitle(string message, int duration = 2500) { Seen.Add("subtitle: " + message); }
@@ -36,7 +33,7 @@ namespace GTA.UI
             lastSoundFrame = Game.FrameCount;
         }
 
-        internal static void Reset() { Seen.Clear(); DrawnText.Clear(); PendingText.Clear(); LastHelpText = null; }
+        internal static void Reset() { Seen.Clear(); PendingText.Clear(); LastHelpText = null; }
     }
 
     /// <summary>A scaleform movie drawn on screen; its calls are recorded as natives.</summary>

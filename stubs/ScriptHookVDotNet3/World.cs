@@ -76,10 +76,8 @@ namespace GTA
             if (p != null) p.Rotation = rotation;
             return p;
         }
-        public static Prop CreatePropNoOffset(Model model, Vector3 position, bool dynamic) => CreateProp(model, position, dynamic, false);
         public static Prop CreatePropNoOffset(Model model, Vector3 position, Vector3 rotation, bool dynamic) => CreateProp(model, position, rotation, dynamic, false);
         public static Prop CreateAmbientPickup(PickupType type, Vector3 position, Model model, int value) => CreateProp(model, position, false, false);
-        public static Prop CreatePickup(PickupType type, Vector3 position, Vector3 rotation, Model model, int value) => CreateProp(model, position, rotation, false, false);
 
         public static Blip CreateBlip(Vector3 position) => Add(new Blip { Position = position });
         public static Blip CreateBlip(Vector3 position, float radius) => Add(new Blip { Position = position, Radius = radius });
@@ -109,7 +107,7 @@ namespace GTA
                 if ((options & IntersectFlags.Map) != 0 && InWall(p)) return new RaycastResult { DidHit = true, HitPosition = p };
                 var hit = Entities.FirstOrDefault(e => e.Exists() && e != ignoreEntity && e.Position.DistanceTo(p) < 0.5f && e.Position.DistanceTo(source) > 0.5f
                     && (options & (e is Ped ? IntersectFlags.Peds : e is Vehicle ? IntersectFlags.Vehicles : IntersectFlags.Objects)) != 0);
-                if (hit != null) return new RaycastResult { DidHit = true, HitPosition = p, HitEntity = hit };
+                if (hit != null) return new RaycastResult { DidHit = true, HitPosition = p };
             }
             return new RaycastResult();
         }
@@ -119,6 +117,5 @@ namespace GTA
     {
         public bool DidHit { get; internal set; }
         public Vector3 HitPosition { get; internal set; }
-        public Entity HitEntity { get; internal set; }
     }
 }

@@ -2105,9 +2105,24 @@ namespace GTAO_GeraldsStashHouses
                     AddCash(Ped, (int)(Heist_Average_Pay / 55f), (int)(Heist_Average_Pay / 35f));
                     Crate.GotValuables = true;
                     Ped.Task.ClearAll();
-                    if (Ped == RobberA) { RobberA_HoldingLootProp?.Delete(); RobberA_bagProp?.Delete(); RobberARobbing = false; }
-                    if (Ped == RobberB) { RobberB_HoldingLootProp?.Delete(); RobberB_bagProp?.Delete(); RobberBRobbing = false; }
-                    if (Ped == RobberC) { RobberC_HoldingLootProp?.Delete(); RobberC_bagProp?.Delete(); RobberCRobbing = false; }
+                    if (Ped == RobberA)
+                    {
+                        if (RobberA_HoldingLootProp != null) RobberA_HoldingLootProp.Delete();
+                        if (RobberA_bagProp != null) RobberA_bagProp.Delete();
+                        RobberARobbing = false;
+                    }
+                    if (Ped == RobberB)
+                    {
+                        if (RobberB_HoldingLootProp != null) RobberB_HoldingLootProp.Delete();
+                        if (RobberB_bagProp != null) RobberB_bagProp.Delete();
+                        RobberBRobbing = false;
+                    }
+                    if (Ped == RobberC)
+                    {
+                        if (RobberC_HoldingLootProp != null) RobberC_HoldingLootProp.Delete();
+                        if (RobberC_bagProp != null) RobberC_bagProp.Delete();
+                        RobberCRobbing = false;
+                    }
                 }
             }
         }
