@@ -640,7 +640,7 @@ namespace GTAO_GeraldsStashHouses
                                     if (Game.IsControlJustPressed(GTA.Control.Context))
                                     {
 
-                                        if (Crate_Valuables[i].IsRobbed == false)
+                                        if (Crate_Valuables[i].IsRobbed == false && !PlayingAnim)
                                         {
                                             if (Crate_Valuables[i].LootType != LootType.CP_Safe && Crate_Valuables[i].LootType != LootType.M32_Safe && Crate_Valuables[i].LootType != LootType.XM3_Safe)
                                             {

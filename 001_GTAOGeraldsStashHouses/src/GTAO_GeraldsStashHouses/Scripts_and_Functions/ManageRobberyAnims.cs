@@ -384,7 +384,10 @@ namespace GTAO_GeraldsStashHouses
                         {
                             int lowest_possible_25_percent = (int)(Heist_Average_Pay / 25f);
                             int highest_possible_10_percent = (int)(Heist_Average_Pay / 10f);
-                            increaseCurrentPay(lowest_possible_25_percent, highest_possible_10_percent);
+                            if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                            {
+                                increaseCurrentPay(lowest_possible_25_percent, highest_possible_10_percent);
+                            }
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             somebool = true;
@@ -482,6 +485,7 @@ namespace GTAO_GeraldsStashHouses
                         int intlswm2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
                         if (intlswm2 >= 60)
                         {
+                            if (Moneymodelprop2 != null) { Moneymodelprop2.Opacity = 0; }
                             Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
                             Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098283928, "no_reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
                             Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
@@ -535,7 +539,10 @@ namespace GTAO_GeraldsStashHouses
                         {
                             int lowest_possible_25_percent = (int)(Heist_Average_Pay / 25f);
                             int highest_possible_10_percent = (int)(Heist_Average_Pay / 10f);
-                            increaseCurrentPay(lowest_possible_25_percent, highest_possible_10_percent);
+                            if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                            {
+                                increaseCurrentPay(lowest_possible_25_percent, highest_possible_10_percent);
+                            }
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             somebool = true;
@@ -688,7 +695,10 @@ namespace GTAO_GeraldsStashHouses
                         {
                             int lowest_possible_25_percent = (int)(Heist_Average_Pay / 25f);
                             int highest_possible_10_percent = (int)(Heist_Average_Pay / 10f);
-                            increaseCurrentPay(lowest_possible_25_percent, highest_possible_10_percent);
+                            if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                            {
+                                increaseCurrentPay(lowest_possible_25_percent, highest_possible_10_percent);
+                            }
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             someint = 0;
