@@ -540,8 +540,8 @@ namespace GTAO_GeraldsStashHouses
             MorgueLaptopId = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "MORGUE_LAPTOP");
             if (Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, MorgueLaptopId))
             {
-                Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, amt, "SET_PROGRESS_PERCENT");
-                Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_INT, 0);
+                Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, MorgueLaptopId, "SET_PROGRESS_PERCENT");
+                Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_INT, (int)float.Parse(amt));
                 Function.Call(Hash.END_SCALEFORM_MOVIE_METHOD);
                 return 1;
             }
