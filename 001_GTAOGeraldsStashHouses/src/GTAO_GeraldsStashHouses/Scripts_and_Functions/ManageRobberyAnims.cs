@@ -232,7 +232,10 @@ namespace GTAO_GeraldsStashHouses
                         {
                             int lowest_possible_25_percent = (int)(Heist_Average_Pay / 25f);
                             int highest_possible_10_percent = (int)(Heist_Average_Pay / 10f);
-                            increaseCurrentPay(lowest_possible_25_percent, highest_possible_10_percent);
+                            if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                            {
+                                increaseCurrentPay(lowest_possible_25_percent, highest_possible_10_percent);
+                            }
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             somebool = true;
