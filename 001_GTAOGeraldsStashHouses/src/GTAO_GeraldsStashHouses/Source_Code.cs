@@ -260,7 +260,8 @@ namespace GTAO_GeraldsStashHouses
                         Ped.Armor = Armour;
                         if (!Scenario.Equals("false"))
                         {
-                            Function.Call(unchecked((Hash)(-410112915285389561L)), Ped, Scenario, Position.X, Position.Y, Position.Z, Rotation.Z, 0, 0, 1);
+                            Vector3 scenarioPos = Ped.Position;
+                            Function.Call(unchecked((Hash)(-410112915285389561L)), Ped, Scenario, scenarioPos.X, scenarioPos.Y, scenarioPos.Z, Ped.Heading, 0, 0, 1);
                         }
                         if (!AnimDict.Equals("None") && !AnimName.Equals("None"))
                         {
