@@ -47,13 +47,9 @@ public class StashHouseTests : ModsSession
         Assert.Equal("Rancho Stash House", house.StashHouseName);
         var safe = Crate_Valuables[0].Loot;
 
-        host.Execute("place 330 -2200 20");
-        host.RunFrames(2);
-        Assert.Same(house, StashHouseScript.CurrentStashHouse); //loot left: the house stays
-
-        LootLeft = 0;
         CurrentPay = 1234;
         int money = Game.Player.Money;
+        host.Execute("place 330 -2200 20"); //loot left: the house is left all the same
         host.RunFrames(2);
         Assert.Empty(host.Errors);
         Assert.Equal(money + 1234, Game.Player.Money);
@@ -61,6 +57,7 @@ public class StashHouseTests : ModsSession
         Assert.Null(StashHouseScript.CurrentStashHouse);
         Assert.False(safe.Exists());
         Assert.Empty(Crate_Valuables);
+        Assert.Equal(0f, LootLeft);
 
         var pursuers = World.Entities.OfType<Vehicle>().Where(v => v.Exists()).ToList();
         Assert.Equal(new[] { new Model(VehicleHash.Buccaneer), new Model(VehicleHash.Emperor) }, pursuers.Select(v => v.Model));

@@ -142,7 +142,7 @@ namespace GTAO_GeraldsStashHouses
                 return;
             }
 
-            if (LootLeft <= 0 && !PlayingAnim && !RobberARobbing && !RobberBRobbing && !RobberCRobbing &&
+            if (!PlayingAnim && !RobberARobbing && !RobberBRobbing && !RobberCRobbing &&
                 PlayerPos.DistanceTo(CurrentStashHouse.Data.Entities[0].Position) > LeaveDistance)
             {
                 LeaveStashHouse();
@@ -213,6 +213,7 @@ namespace GTAO_GeraldsStashHouses
 
             House.Data.DeleteEntites();
             DeleteLoot();
+            LootLeft = 0;
             CurrentStashHouse = null;
         }
 
