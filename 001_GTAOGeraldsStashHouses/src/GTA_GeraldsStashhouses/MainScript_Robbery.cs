@@ -402,6 +402,8 @@ namespace GTAO_GeraldsStashHouses
                         }
 
                         Function.Call(Hash.REQUEST_ANIM_DICT, "missheist_jewel");
+                        jewelsmashpos = glass.GetOffsetPosition(new Vector3(0, -1, -0.6f));
+                        jewelsmashrot = glass.Rotation.Z;
                         RobberA_JewelStoreSyncScene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, jewelsmashpos.X, jewelsmashpos.Y, jewelsmashpos.Z, 0, 0, jewelsmashrot, 0, 2);
 
                         //res_missheist_jewel object that holds the glass cabinet holder
