@@ -10,6 +10,28 @@ namespace GTAO_GeraldsStashHouses
 {
     public partial class ManageRobberyAnims : Script
     {
+        private class CabinetSmashState
+        {
+            public Vector3 Pos;
+            public float Rot;
+            public Prop Root;
+            public Prop RootB;
+            public int Fx;
+        }
+
+        private static readonly CabinetSmashState robberASmashState = new CabinetSmashState();
+        private static readonly CabinetSmashState robberBSmashState = new CabinetSmashState();
+        private static readonly CabinetSmashState robberCSmashState = new CabinetSmashState();
+
+        private static void SwapSmashState(CabinetSmashState s)
+        {
+            Vector3 pos = jewelsmashpos; jewelsmashpos = s.Pos; s.Pos = pos;
+            float rot = jewelsmashrot; jewelsmashrot = s.Rot; s.Rot = rot;
+            Prop root = glassroot; glassroot = s.Root; s.Root = root;
+            Prop rootb = glassrootb; glassrootb = s.RootB; s.RootB = rootb;
+            int fx = smashparticlefx; smashparticlefx = s.Fx; s.Fx = fx;
+        }
+
         private static void jewelcabsmash3(Ped Ped, Prop glass)
         {
             // Play cabinate smash anim
@@ -339,6 +361,7 @@ namespace GTAO_GeraldsStashHouses
 
             if (Ped == RobberA)
             {
+                SwapSmashState(robberASmashState);
                 switch (RobberA_jewelsmashint3)
                 {
                     case 0:
@@ -539,10 +562,12 @@ namespace GTAO_GeraldsStashHouses
 
 
                 }
+                SwapSmashState(robberASmashState);
             }
 
             if (Ped == RobberB)
             {
+                SwapSmashState(robberBSmashState);
                 switch (RobberB_jewelsmashint3)
                 {
                     case 0:
@@ -742,10 +767,12 @@ namespace GTAO_GeraldsStashHouses
 
 
                 }
+                SwapSmashState(robberBSmashState);
             }
 
             if (Ped == RobberC)
             {
+                SwapSmashState(robberCSmashState);
                 switch (RobberC_jewelsmashint3)
                 {
                     case 0:
@@ -945,6 +972,7 @@ namespace GTAO_GeraldsStashHouses
 
 
                 }
+                SwapSmashState(robberCSmashState);
             }
 
 
