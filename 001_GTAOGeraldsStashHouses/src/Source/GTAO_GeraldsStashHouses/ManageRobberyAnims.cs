@@ -234,6 +234,8 @@ public partial class ManageRobberyAnims : Script
                         }
 
                         Function.Call(Hash.REQUEST_ANIM_DICT, "missheist_jewel");
+                        jewelsmashpos = glass.GetOffsetPosition(new Vector3(0f, -1f, -0.6f));
+                        jewelsmashrot = glass.Rotation.Z;
                         JewelStoreSyncScene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, jewelsmashpos.X, jewelsmashpos.Y, jewelsmashpos.Z, 0f, 0f, jewelsmashrot, 0f, 2);
                         extra = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, jewelsmashpos.X, jewelsmashpos.Y, jewelsmashpos.Z, 0f, 0f, jewelsmashrot, 0f, 2);
                         Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Ped, JewelStoreSyncScene, "missheist_jewel", "smash_case_tray_a", 2f, -4f, 1, 0, 1148846080, 0);
@@ -415,6 +417,8 @@ public partial class ManageRobberyAnims : Script
                         }
 
                         Function.Call(Hash.REQUEST_ANIM_DICT, "missheist_jewel");
+                        jewelsmashpos = glass.GetOffsetPosition(new Vector3(0f, -1f, -0.6f));
+                        jewelsmashrot = glass.Rotation.Z;
                         RobberA_JewelStoreSyncScene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, jewelsmashpos.X, jewelsmashpos.Y, jewelsmashpos.Z, 0f, 0f, jewelsmashrot, 0f, 2);
                         RobberA_extra = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, jewelsmashpos.X, jewelsmashpos.Y, jewelsmashpos.Z, 0f, 0f, jewelsmashrot, 0f, 2);
                         Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Ped, RobberA_JewelStoreSyncScene, "missheist_jewel", "smash_case_tray_a", 2f, -4f, 1, 0, 1148846080, 0);
@@ -606,6 +610,8 @@ public partial class ManageRobberyAnims : Script
                         }
 
                         Function.Call(Hash.REQUEST_ANIM_DICT, "missheist_jewel");
+                        jewelsmashpos = glass.GetOffsetPosition(new Vector3(0f, -1f, -0.6f));
+                        jewelsmashrot = glass.Rotation.Z;
                         RobberB_JewelStoreSyncScene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, jewelsmashpos.X, jewelsmashpos.Y, jewelsmashpos.Z, 0f, 0f, jewelsmashrot, 0f, 2);
                         RobberB_extra = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, jewelsmashpos.X, jewelsmashpos.Y, jewelsmashpos.Z, 0f, 0f, jewelsmashrot, 0f, 2);
                         Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Ped, RobberB_JewelStoreSyncScene, "missheist_jewel", "smash_case_tray_a", 2f, -4f, 1, 0, 1148846080, 0);
@@ -796,6 +802,8 @@ public partial class ManageRobberyAnims : Script
                         }
 
                         Function.Call(Hash.REQUEST_ANIM_DICT, "missheist_jewel");
+                        jewelsmashpos = glass.GetOffsetPosition(new Vector3(0f, -1f, -0.6f));
+                        jewelsmashrot = glass.Rotation.Z;
                         RobberC_JewelStoreSyncScene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, jewelsmashpos.X, jewelsmashpos.Y, jewelsmashpos.Z, 0f, 0f, jewelsmashrot, 0f, 2);
                         RobberC_extra = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, jewelsmashpos.X, jewelsmashpos.Y, jewelsmashpos.Z, 0f, 0f, jewelsmashrot, 0f, 2);
                         Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Ped, RobberC_JewelStoreSyncScene, "missheist_jewel", "smash_case_tray_a", 2f, -4f, 1, 0, 1148846080, 0);
