@@ -78,6 +78,14 @@ public class SmartGuardsJobsTests : ModsSession
     }
 
     [Fact]
+    public void GuardSeesThePlayerWhenTheHeadingsStraddleNorth()
+    {
+        var ai = Guard(new Vector3(1f, -20f, 0f), 355f); //the player lies at a heading of 2.9 from it
+        host.RunFrames(150);
+        Assert.True(ai.HasSeenPlayer);
+    }
+
+    [Fact]
     public void GuardOfAGroupThatIgnoresThePlayerReactsOnlyWhenAimedAt()
     {
         var ai = Guard(new Vector3(0f, 20f, 0f), 180f);

@@ -209,7 +209,7 @@ namespace SmartAIGuards
 
                         if(Settings.AllowDespawnIfTooFarAwayThisFrame)
                         {
-                            if(GetDistance_VDIST2(Game.Player.Character.Position, AI_Entry.AIPed.Position, ">", Settings.TooFarAwayDist))
+                            if(AI_Entry.AIPed != null && GetDistance_VDIST2(Game.Player.Character.Position, AI_Entry.AIPed.Position, ">", Settings.TooFarAwayDist))
                             {
 
                                 if (AI_Entry.LastVehicle != null && AI_Entry.LastVehicle.AttachedBlip != null)
@@ -762,7 +762,7 @@ namespace SmartAIGuards
 
                                                             if (Settings.AI_Target.Model.IsVehicle == true)
                                                             {
-                                                                Function.Call(Hash.TASK_VEHICLE_CHASE, Settings.AI_Target);
+                                                                Function.Call(Hash.TASK_VEHICLE_CHASE, AI_Entry.AIPed, Settings.AI_Target);
                                                                 AI_Entry.HeliAttackTimer++;
                                                             }
                                                         }
@@ -957,6 +957,10 @@ namespace SmartAIGuards
                                     else
                                     {
                                         headingResult = guardHeading - AI_Entry.AIPed.Heading;
+                                        if (headingResult < -180)
+                                        {
+                                            headingResult += 360;
+                                        }
                                     }
 
                                     //Logic for vision near player.
