@@ -38,7 +38,7 @@ namespace SmartAIGuards
                         //scenarios and anims//
                         if (!Scenario.Equals("false"))
                         {
-                            Function.Call((Hash)0xFA4EFC79F69D4F07, Ped, Scenario, Position.X, Position.Y, Position.Z, Rotation.Z, 0, 0, 1);
+                            Function.Call((Hash)0xFA4EFC79F69D4F07, Ped, Scenario, this.Entity.Position.X, this.Entity.Position.Y, this.Entity.Position.Z, this.Entity.Rotation.Z, 0, 0, 1);
                         }
                         if (!AnimDict.Equals("None") && !AnimName.Equals("None"))
                         {
