@@ -33,7 +33,12 @@ public class RobberyJobs2Tests : ModsSession
     {
         var cabinet = Rob(place);
         host.Execute("hold Attack");
-        host.RunFrames(900);
+        for (int i = 0; i < 900; i++)
+        {
+            int before = CurrentPay;
+            host.RunFrames(1);
+            if (CurrentPay > before) Assert.NotEqual("no_reward", Function.Calls.LastOrDefault(c => c.Name == "TASK_SYNCHRONIZED_SCENE" && ((string)c.Args[3]).Contains("reward"))?.Args[3]); //an empty box pays nothing
+        }
         host.Execute("release Attack");
         host.RunFrames(60);
         Assert.Empty(host.Errors);

@@ -289,7 +289,10 @@ namespace GTAO_GeraldsStashHouses
                         {
                             int increase = (int)(Heist_Average_Pay / 25);
                             int max = (int)(Heist_Average_Pay / 10);
-                            increaseCurrentPay(increase, max);
+                            if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                            {
+                                increaseCurrentPay(increase, max);
+                            }
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
 
@@ -471,7 +474,10 @@ namespace GTAO_GeraldsStashHouses
                         {
                             int increase = (int)(Heist_Average_Pay / 25);
                             int max = (int)(Heist_Average_Pay / 10);
-                            increaseCurrentPay(increase, max);
+                            if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                            {
+                                increaseCurrentPay(increase, max);
+                            }
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
 
@@ -657,7 +663,10 @@ namespace GTAO_GeraldsStashHouses
                         {
                             int increase = (int)(Heist_Average_Pay / 25);
                             int max = (int)(Heist_Average_Pay / 10);
-                            increaseCurrentPay(increase, max);
+                            if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                            {
+                                increaseCurrentPay(increase, max);
+                            }
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
 
@@ -840,7 +849,10 @@ namespace GTAO_GeraldsStashHouses
 
                             int increase = (int)(Heist_Average_Pay / 25);
                             int max = (int)(Heist_Average_Pay / 10);
-                            increaseCurrentPay(increase, max);
+                            if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                            {
+                                increaseCurrentPay(increase, max);
+                            }
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
 

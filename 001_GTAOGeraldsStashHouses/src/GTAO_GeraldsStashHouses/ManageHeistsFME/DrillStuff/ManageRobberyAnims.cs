@@ -374,7 +374,10 @@ namespace GTAO_GeraldsStashHouses
                         int givemoneyamount = (int)(Heist_Average_Pay / 25f);
                         int additionalcashup = (int)(Heist_Average_Pay / 10 + 0);
 
-                        increaseCurrentPay(givemoneyamount, additionalcashup);
+                        if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                        {
+                            increaseCurrentPay(givemoneyamount, additionalcashup);
+                        }
 
 
 
@@ -604,7 +607,10 @@ namespace GTAO_GeraldsStashHouses
                         int givemoneyamount = (int)(Heist_Average_Pay / 25f);
                         int additionalcashup = (int)(Heist_Average_Pay / 10 + 0);
 
-                        increaseCurrentPay(givemoneyamount, additionalcashup);
+                        if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                        {
+                            increaseCurrentPay(givemoneyamount, additionalcashup);
+                        }
 
 
 
@@ -832,7 +838,10 @@ namespace GTAO_GeraldsStashHouses
                         int givemoneyamount = (int)(Heist_Average_Pay / 25f);
                         int additionalcashup = (int)(Heist_Average_Pay / 10 + 0);
 
-                        increaseCurrentPay(givemoneyamount, additionalcashup);
+                        if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                        {
+                            increaseCurrentPay(givemoneyamount, additionalcashup);
+                        }
 
 
 
@@ -1052,7 +1061,10 @@ namespace GTAO_GeraldsStashHouses
                             int givemoneyamount = (int)(Heist_Average_Pay / 25f);
                         int additionalcashup = (int)(Heist_Average_Pay / 10 + 0);
 
-                        increaseCurrentPay(givemoneyamount, additionalcashup);
+                        if (Moneymodelprop2 == null || Moneymodelprop2.Opacity != 0)
+                        {
+                            increaseCurrentPay(givemoneyamount, additionalcashup);
+                        }
 
                         takethingint6 = 820;
                     }
