@@ -45,7 +45,7 @@ namespace GTAO_GeraldsStashHouses
                         }
                         else
                         {
-                            Function.Call(GTA.Native.Hash.TASK_START_SCENARIO_AT_POSITION, Ped, Scenario, Position.X, Position.Y, Position.Z, Rotation.Z, 0, 0, true);
+                            Function.Call(GTA.Native.Hash.TASK_START_SCENARIO_AT_POSITION, Ped, Scenario, Entity.Position.X, Entity.Position.Y, Entity.Position.Z, Entity.Rotation.Z, 0, 0, true);
                         }
 
                         if (!AnimDict.Equals("None") && !AnimName.Equals("None"))
