@@ -137,7 +137,7 @@ namespace SmartAIGuards
 						}
 						if (Settings.AllowDespawnIfTooFarAwayThisFrame)
 						{
-							if (SmartGuards.GetDistance_VDIST2(Game.Player.Character.Position, smartAiV.AIPed.Position, ">", Settings.TooFarAwayDist))
+							if (smartAiV.AIPed != null && SmartGuards.GetDistance_VDIST2(Game.Player.Character.Position, smartAiV.AIPed.Position, ">", Settings.TooFarAwayDist))
 							{
 								if (smartAiV.LastVehicle != null && smartAiV.LastVehicle.AttachedBlip != null)
 								{
