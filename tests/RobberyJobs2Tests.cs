@@ -101,6 +101,22 @@ public class RobberyJobs2Tests : ModsSession
     }
 
     [Fact]
+    public void CabinetsSmashedAtOnceEachKeepTheirOwnGlass()
+    {
+        host.Execute("follower");
+        host.Execute("follower");
+        host.Execute("place -10 -1850 25");
+        host.RunFrames(5);
+        Rob("place -10 -1821 25");
+        host.RunFrames(600);
+        Assert.Empty(host.Errors);
+        string[] roots = { "des_jewel_cab_root", "des_jewel_cab2_root", "des_jewel_cab3_root", "des_jewel_cab4_root" };
+        Assert.All(roots, r => Assert.True(Created(r)));
+        host.Quit();
+        Assert.DoesNotContain(World.Entities, e => e.Exists() && roots.Concat(new[] { "des_jewel_cab_end", "des_jewel_cab2_end", "des_jewel_cab3_end" }).Any(m => e.Model == new Model(m)));
+    }
+
+    [Fact]
     public void M42CabinetPaysForTheEggInside()
     {
         var cabinet = Rob("place 992 -121 74");

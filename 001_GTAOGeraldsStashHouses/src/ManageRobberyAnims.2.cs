@@ -234,6 +234,7 @@ namespace GTAO_GeraldsStashHouses
             }
             if (Ped == RobberA)
             {
+                SwapSmashState(robberASmashState);
                 switch (RobberA_jewelsmashint)
                 {
                     case 0:
@@ -457,9 +458,11 @@ namespace GTAO_GeraldsStashHouses
 
                         break;
                 }
+                SwapSmashState(robberASmashState);
             }
             if (Ped == RobberB)
             {
+                SwapSmashState(robberBSmashState);
 
                 switch (RobberB_jewelsmashint)
                 {
@@ -684,9 +687,11 @@ namespace GTAO_GeraldsStashHouses
 
                         break;
                 }
+                SwapSmashState(robberBSmashState);
             }
             if (Ped == RobberC)
             {
+                SwapSmashState(robberCSmashState);
                 switch (RobberC_jewelsmashint)
                 {
                     case 0:
@@ -909,6 +914,7 @@ namespace GTAO_GeraldsStashHouses
                         }
                         break;
                 }
+                SwapSmashState(robberCSmashState);
             }
         }
     }

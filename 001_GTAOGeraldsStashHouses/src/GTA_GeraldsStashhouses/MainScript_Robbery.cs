@@ -327,6 +327,7 @@ namespace GTAO_GeraldsStashHouses
 
             if (Ped == RobberA)
             {
+                SwapSmashState(robberASmashState);
                 switch (RobberA_jewelsmashint4) //Robber A Branch
                 {
                     case 0:
@@ -546,10 +547,12 @@ namespace GTAO_GeraldsStashHouses
 
                         break;
                 }
+                SwapSmashState(robberASmashState);
             }
 
             if (Ped == RobberB)
             {
+                SwapSmashState(robberBSmashState);
                 switch (RobberB_jewelsmashint4) //Robber B Branch
                 {
                     case 0:
@@ -762,10 +765,12 @@ namespace GTAO_GeraldsStashHouses
 
                         break;
                 }
+                SwapSmashState(robberBSmashState);
             }
 
             if (Ped == RobberC)
             {
+                SwapSmashState(robberCSmashState);
                 switch (RobberC_jewelsmashint4) //Robber C Branch
                 {
                     case 0:
@@ -978,6 +983,7 @@ namespace GTAO_GeraldsStashHouses
 
                         break;
                 }
+                SwapSmashState(robberCSmashState);
             }
 
         }

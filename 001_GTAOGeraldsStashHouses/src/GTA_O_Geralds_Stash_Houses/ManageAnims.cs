@@ -17,6 +17,7 @@ namespace GTAO_GeraldsStashHouses
             public Prop Root;
             public Prop RootB;
             public int Fx;
+            public Prop BrokenGlass;
         }
 
         private static readonly CabinetSmashState robberASmashState = new CabinetSmashState();
@@ -30,6 +31,7 @@ namespace GTAO_GeraldsStashHouses
             Prop root = glassroot; glassroot = s.Root; s.Root = root;
             Prop rootb = glassrootb; glassrootb = s.RootB; s.RootB = rootb;
             int fx = smashparticlefx; smashparticlefx = s.Fx; s.Fx = fx;
+            Prop broken = brokenjewelglass; brokenjewelglass = s.BrokenGlass; s.BrokenGlass = broken;
         }
 
         private static void jewelcabsmash3(Ped Ped, Prop glass)

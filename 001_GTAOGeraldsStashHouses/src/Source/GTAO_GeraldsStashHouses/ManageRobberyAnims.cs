@@ -342,6 +342,7 @@ public partial class ManageRobberyAnims : Script
 
         if (Ped == RobberA)
         {
+            SwapSmashState(robberASmashState);
             switch (RobberA_jewelsmashint2)
             {
                 case 0:
@@ -531,10 +532,12 @@ public partial class ManageRobberyAnims : Script
                         break;
                     }
             }
+            SwapSmashState(robberASmashState);
         }
 
         if (Ped == RobberB)
         {
+            SwapSmashState(robberBSmashState);
             switch (RobberB_jewelsmashint2)
             {
                 case 0:
@@ -723,10 +726,12 @@ public partial class ManageRobberyAnims : Script
                         break;
                     }
             }
+            SwapSmashState(robberBSmashState);
         }
 
         if (Ped == RobberC)
         {
+            SwapSmashState(robberCSmashState);
             switch (RobberC_jewelsmashint2)
             {
                 case 0:
@@ -915,6 +920,7 @@ public partial class ManageRobberyAnims : Script
                         break;
                     }
             }
+            SwapSmashState(robberCSmashState);
         }
     }
 }
