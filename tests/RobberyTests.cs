@@ -162,5 +162,9 @@ public class RobberyJobTests : ModsSession
         Assert.Equal(pay, CurrentPay);
         Assert.Contains(Function.Calls, c => c.Name == "TASK_SYNCHRONIZED_SCENE" && (string)c.Args[3] == "exit_player");
         Assert.Empty(host.Errors);
+
+        AtLoot("place 330 -2041 20"); //quit, then started again: the safe still counts once
+        host.Execute("press Context");
+        Assert.Equal(5f, LootLeft);
     }
 }

@@ -266,6 +266,7 @@ namespace GTAO_GeraldsStashHouses
 							if (ShowingSafeScaleform)
 							{
 								PlayingAnim = false;
+								LootLeft += 1;
 								Random random = new Random();
 								if (!UseSetSafeCode)
 								{
@@ -785,6 +786,7 @@ namespace GTAO_GeraldsStashHouses
 							if (ShowingSafeScaleform)
 							{
 								PlayingAnim = false;
+								LootLeft += 1;
 								Random random3 = new Random();
 								if (!UseSetSafeCode)
 								{
@@ -1306,6 +1308,7 @@ namespace GTAO_GeraldsStashHouses
 							if (ShowingSafeScaleform)
 							{
 								PlayingAnim = false;
+								LootLeft += 1;
 								Random random5 = new Random();
 								if (!UseSetSafeCode)
 								{
