@@ -219,11 +219,11 @@ namespace GTAO_GeraldsStashHouses
 			{
 				if (CurrentType == LootType.CP_Safe)
 				{
-					Local_26709f_9 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
-					while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9))
+					SafeDisplayScaleform = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
+					while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform))
 					{
 						Script.Wait(1);
-						Local_26709f_9 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
+						SafeDisplayScaleform = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
 						if (ShowCrackSafeMSGsDebug)
 						{
 							drawText("Attempting to Load Scaleform Movie 'DIGITAL_SAFE_DISPLAY'", 0.1f, 0.25f, 0.5f, 255, 255, 255);
@@ -231,11 +231,11 @@ namespace GTAO_GeraldsStashHouses
 					}
 					if (ShowCrackSafeMSGsDebug)
 					{
-						drawText("Showing Scaleform? " + ShowingSafeScaleform + " | LKoaded Scaleform? " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9), 0.1f, 0.1f, 0.5f, 255, 255, 255);
+						drawText("Showing Scaleform? " + ShowingSafeScaleform + " | LKoaded Scaleform? " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform), 0.1f, 0.1f, 0.5f, 255, 255, 255);
 					}
 					if (ShowingSafeScaleform)
 					{
-						if (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9))
+						if (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform))
 						{
 							string text = ((int)InputedNumber1).ToString();
 							if (InputedNumber1 < 10f)
@@ -354,9 +354,9 @@ namespace GTAO_GeraldsStashHouses
 								}
 								if (ShowCrackSafeMSGsDebug)
 								{
-									drawText("ScaleformLoaded " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9), 0.1f, 0.4f, 0.5f, 255, 255, 255);
+									drawText("ScaleformLoaded " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform), 0.1f, 0.4f, 0.5f, 255, 255, 255);
 								}
-								if (Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9))
+								if (Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform))
 								{
 									if (ReadyForCode)
 									{
@@ -699,7 +699,7 @@ namespace GTAO_GeraldsStashHouses
 										Function.Call(Hash.SET_TEXT_RENDER_ID, Local_26709f_8);
 										Function.Call(Hash._SET_SCREEN_DRAW_POSITION, 4);
 										Function.Call(Hash.SET_SCRIPT_GFX_DRAW_BEHIND_PAUSEMENU, true);
-										Function.Call(Hash.DRAW_SCALEFORM_MOVIE, Local_26709f_9, 0.205f, 0.17f, 0.4f, 0.4f, 255, 255, 255, 255, 0);
+										Function.Call(Hash.DRAW_SCALEFORM_MOVIE, SafeDisplayScaleform, 0.205f, 0.17f, 0.4f, 0.4f, 255, 255, 255, 255, 0);
 										Function.Call(Hash.SET_TEXT_RENDER_ID, Function.Call<int>(Hash.GET_DEFAULT_SCRIPT_RENDERTARGET_RENDER_ID));
 										if (ShowCrackSafeMSGsDebug)
 										{
@@ -739,11 +739,11 @@ namespace GTAO_GeraldsStashHouses
 				}
 				if (CurrentType == LootType.XM3_Safe)
 				{
-					Local_26709f_9 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
-					while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9))
+					SafeDisplayScaleform = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
+					while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform))
 					{
 						Script.Wait(1);
-						Local_26709f_9 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
+						SafeDisplayScaleform = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
 						if (ShowCrackSafeMSGsDebug)
 						{
 							drawText("Attempting to Load Scaleform Movie 'DIGITAL_SAFE_DISPLAY'", 0.1f, 0.25f, 0.5f, 255, 255, 255);
@@ -751,11 +751,11 @@ namespace GTAO_GeraldsStashHouses
 					}
 					if (ShowCrackSafeMSGsDebug)
 					{
-						drawText("Showing Scaleform? " + ShowingSafeScaleform + " | LKoaded Scaleform? " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9), 0.1f, 0.1f, 0.5f, 255, 255, 255);
+						drawText("Showing Scaleform? " + ShowingSafeScaleform + " | LKoaded Scaleform? " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform), 0.1f, 0.1f, 0.5f, 255, 255, 255);
 					}
 					if (ShowingSafeScaleform)
 					{
-						if (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9))
+						if (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform))
 						{
 							string text7 = ((int)InputedNumber1).ToString();
 							if (InputedNumber1 < 10f)
@@ -876,9 +876,9 @@ namespace GTAO_GeraldsStashHouses
 								}
 								if (ShowCrackSafeMSGsDebug)
 								{
-									drawText("ScaleformLoaded " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9), 0.1f, 0.4f, 0.5f, 255, 255, 255);
+									drawText("ScaleformLoaded " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform), 0.1f, 0.4f, 0.5f, 255, 255, 255);
 								}
-								if (Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9))
+								if (Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform))
 								{
 									if (ReadyForCode)
 									{
@@ -1221,7 +1221,7 @@ namespace GTAO_GeraldsStashHouses
 										Function.Call(Hash.SET_TEXT_RENDER_ID, Local_26709f_8);
 										Function.Call(Hash._SET_SCREEN_DRAW_POSITION, 4);
 										Function.Call(Hash.SET_SCRIPT_GFX_DRAW_BEHIND_PAUSEMENU, true);
-										Function.Call(Hash.DRAW_SCALEFORM_MOVIE, Local_26709f_9, 0.205f, 0.17f, 0.4f, 0.4f, 255, 255, 255, 255, 0);
+										Function.Call(Hash.DRAW_SCALEFORM_MOVIE, SafeDisplayScaleform, 0.205f, 0.17f, 0.4f, 0.4f, 255, 255, 255, 255, 0);
 										Function.Call(Hash.SET_TEXT_RENDER_ID, Function.Call<int>(Hash.GET_DEFAULT_SCRIPT_RENDERTARGET_RENDER_ID));
 										if (ShowCrackSafeMSGsDebug)
 										{
@@ -1261,11 +1261,11 @@ namespace GTAO_GeraldsStashHouses
 				}
 				if (CurrentType == LootType.M32_Safe)
 				{
-					Local_26709f_9 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
-					while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9))
+					SafeDisplayScaleform = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
+					while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform))
 					{
 						Script.Wait(1);
-						Local_26709f_9 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
+						SafeDisplayScaleform = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
 						if (ShowCrackSafeMSGsDebug)
 						{
 							drawText("Attempting to Load Scaleform Movie 'DIGITAL_SAFE_DISPLAY'", 0.1f, 0.25f, 0.5f, 255, 255, 255);
@@ -1273,11 +1273,11 @@ namespace GTAO_GeraldsStashHouses
 					}
 					if (ShowCrackSafeMSGsDebug)
 					{
-						drawText("Showing Scaleform? " + ShowingSafeScaleform + " | LKoaded Scaleform? " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9), 0.1f, 0.1f, 0.5f, 255, 255, 255);
+						drawText("Showing Scaleform? " + ShowingSafeScaleform + " | LKoaded Scaleform? " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform), 0.1f, 0.1f, 0.5f, 255, 255, 255);
 					}
 					if (ShowingSafeScaleform)
 					{
-						if (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9))
+						if (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform))
 						{
 							string text13 = ((int)InputedNumber1).ToString();
 							if (InputedNumber1 < 10f)
@@ -1398,9 +1398,9 @@ namespace GTAO_GeraldsStashHouses
 								}
 								if (ShowCrackSafeMSGsDebug)
 								{
-									drawText("ScaleformLoaded " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9), 0.1f, 0.4f, 0.5f, 255, 255, 255);
+									drawText("ScaleformLoaded " + Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform), 0.1f, 0.4f, 0.5f, 255, 255, 255);
 								}
-								if (Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9))
+								if (Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform))
 								{
 									if (ReadyForCode)
 									{
@@ -1742,7 +1742,7 @@ namespace GTAO_GeraldsStashHouses
 										Function.Call(Hash.SET_TEXT_RENDER_ID, Local_26709f_8);
 										Function.Call(Hash._SET_SCREEN_DRAW_POSITION, 4);
 										Function.Call(Hash.SET_SCRIPT_GFX_DRAW_BEHIND_PAUSEMENU, true);
-										Function.Call(Hash.DRAW_SCALEFORM_MOVIE, Local_26709f_9, 0.205f, 0.17f, 0.4f, 0.4f, 255, 255, 255, 255, 0);
+										Function.Call(Hash.DRAW_SCALEFORM_MOVIE, SafeDisplayScaleform, 0.205f, 0.17f, 0.4f, 0.4f, 255, 255, 255, 255, 0);
 										Function.Call(Hash.SET_TEXT_RENDER_ID, Function.Call<int>(Hash.GET_DEFAULT_SCRIPT_RENDERTARGET_RENDER_ID));
 										if (ShowCrackSafeMSGsDebug)
 										{

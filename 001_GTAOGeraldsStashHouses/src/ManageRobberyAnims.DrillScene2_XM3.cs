@@ -173,49 +173,49 @@ namespace GTAO_GeraldsStashHouses
                 case 725:
                     {
                         DrillSyncScene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, Cabinetprop.Position.X, Cabinetprop.Position.Y, Cabinetprop.Position.Z, Cabinetprop.Rotation.X, Cabinetprop.Rotation.Y, Cabinetprop.Rotation.Z, 2);
-                        string animDictName098283928 = "anim@scripted@cbr5@ig3_drill_box@pattern_01@lockbox_01@male@";
-                        LoadDict(animDictName098283928);
-                        int intlswm2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
-                        if (intlswm2 >= 60)
+                        string lockboxDict = "anim@scripted@cbr5@ig3_drill_box@pattern_01@lockbox_01@male@";
+                        LoadDict(lockboxDict);
+                        int rewardRoll = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
+                        if (rewardRoll >= 60)
                         {
                             if (Moneymodelprop2 != null) { Moneymodelprop2.Opacity = 0; }
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098283928, "no_reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "no_reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
                             Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "no_reward_p_m_bag_var22_arm_s", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "no_reward_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "no_reward_ch_prop_ch_sec_cabinet_01abc", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "no_reward_ch_prop_ch_moneybag_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "no_reward_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "no_reward_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "no_reward_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "no_reward_ch_prop_ch_moneybag_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             Get_Keycard_From_SDB_MP2023_2_Chance += Get_Keycard_From_SDB_MP2023_2_Chance_Increase;
                         }
-                        if (intlswm2 < 60)
+                        if (rewardRoll < 60)
                         {
                             if (!CanGetKeycard())
                             {
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Delete(); }
                                 Moneymodelprop2 = World.CreateProp(RequestModel("ch_prop_ch_moneybag_01a"), Game.Player.Character.Position, false, false);
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Opacity = 255; }
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098283928, "reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
                                 Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_p_m_bag_var22_arm_s", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_ch_prop_ch_sec_cabinet_01abc", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_ch_prop_ch_moneybag_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_ch_prop_ch_moneybag_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
                                 Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             }
                             else
                             {
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Delete(); }
                                 Moneymodelprop2 = World.CreateProp(RequestModel("m23_2_prop_m32_cbkeycard_01a"), Game.Player.Character.Position, false, false);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098283928, "reward_keycard", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "reward_keycard", 4.0, -15.0, 3341, 16, 1148846080, 0);
                                 Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_keycard_p_m_bag_var22_arm_s", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_keycard_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_keycard_ch_prop_ch_sec_cabinet_01abc", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_keycard_prop_m32_cbkeycard_01", animDictName098283928, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_keycard_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_keycard_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_keycard_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_keycard_prop_m32_cbkeycard_01", lockboxDict, 1.0, -1.0, 0, 1148846080);
                                 Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             }
                         }
@@ -328,49 +328,49 @@ namespace GTAO_GeraldsStashHouses
                 case 755:
                     {
                         DrillSyncScene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, Cabinetprop.Position.X, Cabinetprop.Position.Y, Cabinetprop.Position.Z, Cabinetprop.Rotation.X, Cabinetprop.Rotation.Y, Cabinetprop.Rotation.Z, 2);
-                        string animDictName098 = "anim@scripted@cbr5@ig3_drill_box@pattern_01@lockbox_02@male@";
-                        LoadDict(animDictName098);
-                        int intlswm2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
-                        if (intlswm2 >= 60)
+                        string lockboxDict = "anim@scripted@cbr5@ig3_drill_box@pattern_01@lockbox_02@male@";
+                        LoadDict(lockboxDict);
+                        int rewardRoll = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
+                        if (rewardRoll >= 60)
                         {
                             if (Moneymodelprop2 != null) { Moneymodelprop2.Opacity = 0; }
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098, "no_reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "no_reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
                             Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "no_reward_p_m_bag_var22_arm_s", animDictName098, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "no_reward_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "no_reward_ch_prop_ch_sec_cabinet_01abc", animDictName098, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "no_reward_ch_prop_ch_moneybag_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "no_reward_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "no_reward_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "no_reward_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "no_reward_ch_prop_ch_moneybag_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             Get_Keycard_From_SDB_MP2023_2_Chance += Get_Keycard_From_SDB_MP2023_2_Chance_Increase;
                         }
-                        if (intlswm2 < 60)
+                        if (rewardRoll < 60)
                         {
                             if (!CanGetKeycard())
                             {
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Delete(); }
                                 Moneymodelprop2 = World.CreateProp(RequestModel("ch_prop_ch_moneybag_01a"), Game.Player.Character.Position, false, false);
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Opacity = 255; }
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098, "reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
                                 Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_p_m_bag_var22_arm_s", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_ch_prop_ch_sec_cabinet_01abc", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_ch_prop_ch_moneybag_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_ch_prop_ch_moneybag_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
                                 Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             }
                             else
                             {
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Delete(); }
                                 Moneymodelprop2 = World.CreateProp(RequestModel("m23_2_prop_m32_cbkeycard_01a"), Game.Player.Character.Position, false, false);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098, "reward_keycard", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "reward_keycard", 4.0, -15.0, 3341, 16, 1148846080, 0);
                                 Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_keycard_p_m_bag_var22_arm_s", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_keycard_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_keycard_ch_prop_ch_sec_cabinet_01abc", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_keycard_prop_m32_cbkeycard_01", animDictName098, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_keycard_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_keycard_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_keycard_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_keycard_prop_m32_cbkeycard_01", lockboxDict, 1.0, -1.0, 0, 1148846080);
                                 Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             }
                         }
@@ -483,49 +483,49 @@ namespace GTAO_GeraldsStashHouses
                 case 785:
                     {
                         DrillSyncScene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, Cabinetprop.Position.X, Cabinetprop.Position.Y, Cabinetprop.Position.Z, Cabinetprop.Rotation.X, Cabinetprop.Rotation.Y, Cabinetprop.Rotation.Z, 2);
-                        string animDictName098283928 = "anim@scripted@cbr5@ig3_drill_box@pattern_01@lockbox_03@male@";
-                        LoadDict(animDictName098283928);
-                        int intlswm2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
-                        if (intlswm2 >= 60)
+                        string lockboxDict = "anim@scripted@cbr5@ig3_drill_box@pattern_01@lockbox_03@male@";
+                        LoadDict(lockboxDict);
+                        int rewardRoll = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
+                        if (rewardRoll >= 60)
                         {
                             if (Moneymodelprop2 != null) { Moneymodelprop2.Opacity = 0; }
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098283928, "no_reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "no_reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
                             Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "no_reward_p_m_bag_var22_arm_s", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "no_reward_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "no_reward_ch_prop_ch_sec_cabinet_01abc", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "no_reward_ch_prop_ch_moneybag_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "no_reward_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "no_reward_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "no_reward_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "no_reward_ch_prop_ch_moneybag_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             Get_Keycard_From_SDB_MP2023_2_Chance += Get_Keycard_From_SDB_MP2023_2_Chance_Increase;
                         }
-                        if (intlswm2 < 60)
+                        if (rewardRoll < 60)
                         {
                             if (!CanGetKeycard())
                             {
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Delete(); }
                                 Moneymodelprop2 = World.CreateProp(RequestModel("ch_prop_ch_moneybag_01a"), Game.Player.Character.Position, false, false);
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Opacity = 255; }
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098283928, "reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
                                 Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_p_m_bag_var22_arm_s", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_ch_prop_ch_sec_cabinet_01abc", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_ch_prop_ch_moneybag_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_ch_prop_ch_moneybag_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
                                 Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             }
                             else
                             {
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Delete(); }
                                 Moneymodelprop2 = World.CreateProp(RequestModel("m23_2_prop_m32_cbkeycard_01a"), Game.Player.Character.Position, false, false);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098283928, "reward_keycard", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "reward_keycard", 4.0, -15.0, 3341, 16, 1148846080, 0);
                                 Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_keycard_p_m_bag_var22_arm_s", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_keycard_ch_prop_vault_drill_01a", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_keycard_ch_prop_ch_sec_cabinet_01abc", animDictName098283928, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_keycard_prop_m32_cbkeycard_01", animDictName098283928, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_keycard_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_keycard_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_keycard_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_keycard_prop_m32_cbkeycard_01", lockboxDict, 1.0, -1.0, 0, 1148846080);
                                 Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             }
                         }
@@ -638,49 +638,49 @@ namespace GTAO_GeraldsStashHouses
                 case 815:
                     {
                         DrillSyncScene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, Cabinetprop.Position.X, Cabinetprop.Position.Y, Cabinetprop.Position.Z, Cabinetprop.Rotation.X, Cabinetprop.Rotation.Y, Cabinetprop.Rotation.Z, 2);
-                        string animDictName098 = "anim@scripted@cbr5@ig3_drill_box@pattern_01@lockbox_04@male@";
-                        LoadDict(animDictName098);
-                        int intlswm2 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
-                        if (intlswm2 >= 60)
+                        string lockboxDict = "anim@scripted@cbr5@ig3_drill_box@pattern_01@lockbox_04@male@";
+                        LoadDict(lockboxDict);
+                        int rewardRoll = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 100);
+                        if (rewardRoll >= 60)
                         {
                             if (Moneymodelprop2 != null) { Moneymodelprop2.Opacity = 0; }
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098, "no_reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "no_reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
                             Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "no_reward_p_m_bag_var22_arm_s", animDictName098, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "no_reward_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "no_reward_ch_prop_ch_sec_cabinet_01abc", animDictName098, 1.0, -1.0, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "no_reward_ch_prop_ch_moneybag_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "no_reward_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "no_reward_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "no_reward_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "no_reward_ch_prop_ch_moneybag_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             Get_Keycard_From_SDB_MP2023_2_Chance += Get_Keycard_From_SDB_MP2023_2_Chance_Increase;
                         }
-                        if (intlswm2 < 60)
+                        if (rewardRoll < 60)
                         {
                             if (!CanGetKeycard())
                             {
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Delete(); }
                                 Moneymodelprop2 = World.CreateProp(RequestModel("ch_prop_ch_moneybag_01a"), Game.Player.Character.Position, false, false);
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Opacity = 255; }
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098, "reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "reward", 4.0, -15.0, 3341, 16, 1148846080, 0);
                                 Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_p_m_bag_var22_arm_s", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_ch_prop_ch_sec_cabinet_01abc", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_ch_prop_ch_moneybag_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_ch_prop_ch_moneybag_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
                                 Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             }
                             else
                             {
                                 if (Moneymodelprop2 != null) { Moneymodelprop2.Delete(); }
                                 Moneymodelprop2 = World.CreateProp(RequestModel("m23_2_prop_m32_cbkeycard_01a"), Game.Player.Character.Position, false, false);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, animDictName098, "reward_keycard", 4.0, -15.0, 3341, 16, 1148846080, 0);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, extra, "enter_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, DrillSyncScene, lockboxDict, "reward_keycard", 4.0, -15.0, 3341, 16, 1148846080, 0);
                                 Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_keycard_p_m_bag_var22_arm_s", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_keycard_ch_prop_vault_drill_01a", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_keycard_ch_prop_ch_sec_cabinet_01abc", animDictName098, 1.0, -1.0, 0, 1148846080);
-                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_keycard_prop_m32_cbkeycard_01", animDictName098, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop2, DrillSyncScene, "reward_keycard_p_m_bag_var22_arm_s", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, drillmodelprop2, DrillSyncScene, "reward_keycard_ch_prop_vault_drill_01a", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Cabinetprop, DrillSyncScene, "reward_keycard_ch_prop_ch_sec_cabinet_01abc", lockboxDict, 1.0, -1.0, 0, 1148846080);
+                                Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Moneymodelprop2, DrillSyncScene, "reward_keycard_prop_m32_cbkeycard_01", lockboxDict, 1.0, -1.0, 0, 1148846080);
                                 Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, DrillSyncScene, 1.0f);
                             }
                         }

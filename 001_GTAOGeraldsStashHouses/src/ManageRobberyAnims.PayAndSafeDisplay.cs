@@ -58,13 +58,13 @@ namespace GTAO_GeraldsStashHouses
         }
         public static void SetScaleformState(int state)
         {
-            BEGIN_SCALEFORM_MOVIE_METHOD(Local_26709f_9, "SET_STATE");
+            BEGIN_SCALEFORM_MOVIE_METHOD(SafeDisplayScaleform, "SET_STATE");
             Add_param_int(state);
             END_SCALEFORM_MOVIE_METHOD();
         }
         public static void SetCursorPosition()
         {
-            BEGIN_SCALEFORM_MOVIE_METHOD(Local_26709f_9, "SET_CURSOR_POSITION");
+            BEGIN_SCALEFORM_MOVIE_METHOD(SafeDisplayScaleform, "SET_CURSOR_POSITION");
             Add_param_int(SelectedNum);
             END_SCALEFORM_MOVIE_METHOD();
         }
@@ -89,14 +89,14 @@ namespace GTAO_GeraldsStashHouses
         }
         public static int LoadSafeDisplay()
         {
-            Local_26709f_9 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
-            while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9))
+            SafeDisplayScaleform = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
+            while (!Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform))
             {
                 Wait(1);
-                Local_26709f_9 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
+                SafeDisplayScaleform = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "DIGITAL_SAFE_DISPLAY");
                 Screen.ShowSubtitle("Loading Scaleform DIGITAL_SAFE_DISPLAY", 2500);
             }
-            if (Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, Local_26709f_9))
+            if (Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, SafeDisplayScaleform))
             {
                 return 1;
             }
@@ -118,7 +118,7 @@ namespace GTAO_GeraldsStashHouses
                     }
                 }
                 
-                Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, Local_26709f_9);
+                Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, SafeDisplayScaleform);
                 Function.Call(Hash.RELEASE_NAMED_SCRIPT_AUDIO_BANK, "DLC_HEI4/DLCHEI4_GENERIC_01");
             }
             else
@@ -137,7 +137,7 @@ namespace GTAO_GeraldsStashHouses
         }
         public static void SetScaleformValue(int slot, int value)
         {
-            BEGIN_SCALEFORM_MOVIE_METHOD(Local_26709f_9, "SET_VALUE");
+            BEGIN_SCALEFORM_MOVIE_METHOD(SafeDisplayScaleform, "SET_VALUE");
             Add_param_int(slot);
             Add_param_int(value);
             END_SCALEFORM_MOVIE_METHOD();

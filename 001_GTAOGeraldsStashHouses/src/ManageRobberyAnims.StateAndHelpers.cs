@@ -200,7 +200,7 @@ namespace GTAO_GeraldsStashHouses
         public static int CodeNumber2;
         public static int CodeNumber3;
         public static int PendingSafeIndex = 12;
-        public static int Local_26709f_9;
+        public static int SafeDisplayScaleform;
 
         public static bool ShowAiLootingDebug;
         public static bool ShowCrackSafeMSGsDebug;
