@@ -13,7 +13,7 @@ namespace SmartAIGuards
 {
     public partial class SmartGuards
     {
-        public static unsafe void RunSmartAIFuncs(List<SmartAiV2> Merryweather, SmartAI_Settings Settings)
+        public static unsafe void RunSmartAIFuncs(List<SmartAiV2> Guards, SmartAI_Settings Settings)
         {
 
             if(Game.Player.Character.LastWeaponImpactPosition != Vector3.Zero)
@@ -33,9 +33,9 @@ namespace SmartAIGuards
             if (Settings.MerryweatherSpawnCheck < Game.GameTime)
             {
                 Settings.MerryweatherSpawnCheck = Game.GameTime + 5000;
-                for (int i = 0; i < Merryweather.Count; i++)
+                for (int i = 0; i < Guards.Count; i++)
                 {
-                    var AI_Entry = Merryweather[i];
+                    var AI_Entry = Guards[i];
 
                     if(AI_Entry != null)
                     {
@@ -283,9 +283,9 @@ namespace SmartAIGuards
             if (Settings.MerryweatherCheck < Game.GameTime)
             {
                 Settings.MerryweatherCheck = Game.GameTime + 1000;
-                for (int i = 0; i < Merryweather.Count; i++)
+                for (int i = 0; i < Guards.Count; i++)
                 {
-                    var AI_Entry = Merryweather[i];
+                    var AI_Entry = Guards[i];
 
                     if(AI_Entry != null)
                     {
@@ -313,25 +313,25 @@ namespace SmartAIGuards
                                         OpenSequenceTask(&SequenceID);
 
 
-                                        for (int loopcounterlol = 0; loopcounterlol < AI_Entry.WanderLoop.Loop.Count; loopcounterlol++)
+                                        for (int pointIndex = 0; pointIndex < AI_Entry.WanderLoop.Loop.Count; pointIndex++)
                                         {
-                                            if ((loopcounterlol + 1) > (AI_Entry.WanderLoop.Loop.Count - 1))
+                                            if ((pointIndex + 1) > (AI_Entry.WanderLoop.Loop.Count - 1))
                                             {
-                                                var heading = (AI_Entry.WanderLoop.Loop[loopcounterlol] - AI_Entry.WanderLoop.Loop[0]).ToHeading();
+                                                var heading = (AI_Entry.WanderLoop.Loop[pointIndex] - AI_Entry.WanderLoop.Loop[0]).ToHeading();
 
-                                                TaskFollowNavMeshToCoord(0, AI_Entry.WanderLoop.Loop[loopcounterlol].X,
-                                                                            AI_Entry.WanderLoop.Loop[loopcounterlol].Y,
-                                                                            AI_Entry.WanderLoop.Loop[loopcounterlol].Z, 1f, 120000, 1f, 512, heading);
+                                                TaskFollowNavMeshToCoord(0, AI_Entry.WanderLoop.Loop[pointIndex].X,
+                                                                            AI_Entry.WanderLoop.Loop[pointIndex].Y,
+                                                                            AI_Entry.WanderLoop.Loop[pointIndex].Z, 1f, 120000, 1f, 512, heading);
 
                                                 TaskStandStill(0,Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 500, 2000));
                                             }
                                             else
                                             {
-                                                var heading = (AI_Entry.WanderLoop.Loop[loopcounterlol] - AI_Entry.WanderLoop.Loop[loopcounterlol + 1]).ToHeading();
+                                                var heading = (AI_Entry.WanderLoop.Loop[pointIndex] - AI_Entry.WanderLoop.Loop[pointIndex + 1]).ToHeading();
 
-                                                TaskFollowNavMeshToCoord(0, AI_Entry.WanderLoop.Loop[loopcounterlol].X,
-                                                                           AI_Entry.WanderLoop.Loop[loopcounterlol].Y,
-                                                                           AI_Entry.WanderLoop.Loop[loopcounterlol].Z, 1f, 120000, 1f, 512, heading);
+                                                TaskFollowNavMeshToCoord(0, AI_Entry.WanderLoop.Loop[pointIndex].X,
+                                                                           AI_Entry.WanderLoop.Loop[pointIndex].Y,
+                                                                           AI_Entry.WanderLoop.Loop[pointIndex].Z, 1f, 120000, 1f, 512, heading);
                                                 TaskStandStill(0, Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 500, 2000));
                                             }
                                         }
@@ -906,9 +906,9 @@ namespace SmartAIGuards
                 Settings.DetectionTimer = Game.GameTime + 100;
 
      
-                for (int i = 0; i < Merryweather.Count; i++)
+                for (int i = 0; i < Guards.Count; i++)
                 {
-                    var AI_Entry = Merryweather[i];
+                    var AI_Entry = Guards[i];
 
                     if(AI_Entry != null)
                     {
@@ -1222,38 +1222,38 @@ namespace SmartAIGuards
 
 
                                                                                 //alert nearby guards
-                                                                                foreach (var merryweather2 in Merryweather)
+                                                                                foreach (var NearbyGuard in Guards)
                                                                                 {
-                                                                                    if(merryweather2 != null)
+                                                                                    if(NearbyGuard != null)
                                                                                     {
-                                                                                        if(merryweather2.AIPed != null)
+                                                                                        if(NearbyGuard.AIPed != null)
                                                                                         {
-                                                                                            if(GetDistance_VDIST2(merryweather2.AIPed.Position, AI_Entry.AIPed.Position, "<",10f))
+                                                                                            if(GetDistance_VDIST2(NearbyGuard.AIPed.Position, AI_Entry.AIPed.Position, "<",10f))
                                                                                             {
-                                                                                                if(merryweather2.AIPed.IsAlive)
+                                                                                                if(NearbyGuard.AIPed.IsAlive)
                                                                                                 {
-                                                                                                    if(merryweather2.AIPed.IsInCombatAgainst(Game.Player.Character) == false)
+                                                                                                    if(NearbyGuard.AIPed.IsInCombatAgainst(Game.Player.Character) == false)
                                                                                                     {
-                                                                                                        if( (Settings.IngorePlayer == false && Settings.ArrestInsteadOfShoot == false) || Game.Player.IsTargeting((Entity)merryweather2.AIPed) == true)
+                                                                                                        if( (Settings.IngorePlayer == false && Settings.ArrestInsteadOfShoot == false) || Game.Player.IsTargeting((Entity)NearbyGuard.AIPed) == true)
                                                                                                         {
-                                                                                                            merryweather2.HasSeenPlayer = true;
-                                                                                                            merryweather2.AIPed.Task.ClearAllImmediately();
+                                                                                                            NearbyGuard.HasSeenPlayer = true;
+                                                                                                            NearbyGuard.AIPed.Task.ClearAllImmediately();
 
 
                                                                                                             hatesPlayerGroup = (RelationshipGroup)Function.Call<int>(Hash.GET_HASH_KEY, "HATES_PLAYER");
 
-                                                                                                            Function.Call(Hash.SET_PED_RELATIONSHIP_GROUP_HASH, merryweather2.AIPed, hatesPlayerGroup);
+                                                                                                            Function.Call(Hash.SET_PED_RELATIONSHIP_GROUP_HASH, NearbyGuard.AIPed, hatesPlayerGroup);
 
-                                                                                                            Function.Call(Hash.SET_PED_COMBAT_ATTRIBUTES, merryweather2.AIPed, 0, 0);
+                                                                                                            Function.Call(Hash.SET_PED_COMBAT_ATTRIBUTES, NearbyGuard.AIPed, 0, 0);
 
-                                                                                                            Function.Call(Hash.SET_BLOCKING_OF_NON_TEMPORARY_EVENTS, merryweather2.AIPed, 1);
+                                                                                                            Function.Call(Hash.SET_BLOCKING_OF_NON_TEMPORARY_EVENTS, NearbyGuard.AIPed, 1);
                                                                                                         
 
 
-                                                                                                            FightAgainst(merryweather2, Game.Player.Character);
+                                                                                                            FightAgainst(NearbyGuard, Game.Player.Character);
 
-                                                                                                            merryweather2.HasSeenPlayer = true;
-                                                                                                            merryweather2.AIPed.CanWrithe = false;
+                                                                                                            NearbyGuard.HasSeenPlayer = true;
+                                                                                                            NearbyGuard.AIPed.CanWrithe = false;
                                                                                                         }
                                                                                                     }
                                                                                                 }
@@ -1377,9 +1377,9 @@ namespace SmartAIGuards
             {
                 Settings.CombatTimer = Game.GameTime + 100;
 
-                for (int i = 0; i < Merryweather.Count; i++)
+                for (int i = 0; i < Guards.Count; i++)
                 {
-                    var AI_Entry = Merryweather[i];
+                    var AI_Entry = Guards[i];
                     if (AI_Entry != null)
                     {
                         if (AI_Entry.AIPed != null)
@@ -1404,9 +1404,9 @@ namespace SmartAIGuards
             {
                 Settings.BlipDeleteCheck = Game.GameTime + 150;
 
-                for (int i = 0; i < Merryweather.Count; i++)
+                for (int i = 0; i < Guards.Count; i++)
                 {
-                    var AI_Info = Merryweather[i];
+                    var AI_Info = Guards[i];
 
                     if (AI_Info != null)
                     {
@@ -1461,7 +1461,7 @@ namespace SmartAIGuards
                                                 }
 
                                                 DeadPeds.Add(AI_Info.AIPed);
-                                                Merryweather.RemoveAt(i);
+                                                Guards.RemoveAt(i);
                                             }
                                         }
 

@@ -12,14 +12,14 @@ namespace SmartAIGuards
 	{
 		public static List<Entity> EntitiesToDeletePostMission = new List<Entity>();
 
-		public static void RunSmartAIFuncs_SecondaryOnly(List<SmartAiV2> Merryweather, SmartAI_Settings Settings)
+		public static void RunSmartAIFuncs_SecondaryOnly(List<SmartAiV2> Guards, SmartAI_Settings Settings)
 		{
 			if (Settings.MerryweatherSpawnCheck < Game.GameTime)
 			{
 				Settings.MerryweatherSpawnCheck = Game.GameTime + 2000;
-				for (int i = 0; i < Merryweather.Count; i++)
+				for (int i = 0; i < Guards.Count; i++)
 				{
-					SmartAiV2 smartAiV = Merryweather[i];
+					SmartAiV2 smartAiV = Guards[i];
 					if (smartAiV != null)
 					{
 						SmartAiV2 SAI = smartAiV;
@@ -194,9 +194,9 @@ namespace SmartAIGuards
 			if (Settings.BlipDeleteCheck < Game.GameTime)
 			{
 				Settings.BlipDeleteCheck = Game.GameTime + 150;
-				for (int j = 0; j < Merryweather.Count; j++)
+				for (int j = 0; j < Guards.Count; j++)
 				{
-					SmartAiV2 smartAiV2 = Merryweather[j];
+					SmartAiV2 smartAiV2 = Guards[j];
 					if (smartAiV2 != null)
 					{
 						if (smartAiV2.AIPed != null && smartAiV2.GroupActive)
@@ -241,7 +241,7 @@ namespace SmartAIGuards
 											{
 												SmartGuards.AiBackup.Remove(smartAiV2.AIPed);
 											}
-											Merryweather.RemoveAt(j);
+											Guards.RemoveAt(j);
 										}
 									}
 								}
