@@ -24,8 +24,8 @@ namespace GTAO_GeraldsStashHouses
 								Crate_Valuables[RobberACurrentValualabe].IsRobbed = true;
 								RobberAMovingToLoot = false;
 								RobberA_CashGrabTimer++;
-								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (Entity)RobberA_HoldingLootProp, (Entity)RobberA, RobberA.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)RobberA_HoldingLootProp, RobberASyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
+								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, RobberA_HoldingLootProp, RobberA, RobberA.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, RobberA_HoldingLootProp, RobberASyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
 							}
 							if (RobberA_CashGrabTimer == 40 && RobberA_HoldingLootProp != null)
 							{
@@ -34,7 +34,7 @@ namespace GTAO_GeraldsStashHouses
 							}
 							if (RobberA_CashGrabTimer == 50)
 							{
-								((PoolObject)RobberA_HoldingLootProp).Delete();
+								RobberA_HoldingLootProp.Delete();
 								Model model = new Model("ch_prop_20dollar_pile_01a");
 								if (RobberACurrentType == LootType.Trolly_Cash)
 								{
@@ -56,8 +56,8 @@ namespace GTAO_GeraldsStashHouses
 								RobberA_HoldingLootProp.IsCollisionEnabled = false;
 								RobberA_HoldingLootProp.IsInvincible = true;
 								model.MarkAsNoLongerNeeded();
-								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (Entity)RobberA_HoldingLootProp, (Entity)RobberA, RobberA.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)RobberA_HoldingLootProp, RobberASyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
+								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, RobberA_HoldingLootProp, RobberA, RobberA.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, RobberA_HoldingLootProp, RobberASyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
 								RobberA_CashGrabTimer = 0;
 							}
 						}
@@ -65,11 +65,11 @@ namespace GTAO_GeraldsStashHouses
 						{
 							if (RobberA_HoldingLootProp != null)
 							{
-								((PoolObject)RobberA_HoldingLootProp).Delete();
+								RobberA_HoldingLootProp.Delete();
 							}
 							if (RobberA_bagProp != null)
 							{
-								((PoolObject)RobberA_bagProp).Delete();
+								RobberA_bagProp.Delete();
 							}
 							RobberA_RobberMarker = new Vector3(0f, 0f, 0f);
 							RobberARobbing = false;
@@ -92,8 +92,8 @@ namespace GTAO_GeraldsStashHouses
 								Crate_Valuables[RobberBCurrentValualabe].IsRobbed = true;
 								RobberBMovingToLoot = false;
 								RobberB_CashGrabTimer++;
-								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (Entity)RobberB_HoldingLootProp, (Entity)RobberB, RobberB.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)RobberB_HoldingLootProp, RobberBSyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
+								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, RobberB_HoldingLootProp, RobberB, RobberB.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, RobberB_HoldingLootProp, RobberBSyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
 							}
 							if (RobberB_CashGrabTimer == 40 && RobberB_HoldingLootProp != null)
 							{
@@ -102,7 +102,7 @@ namespace GTAO_GeraldsStashHouses
 							}
 							if (RobberB_CashGrabTimer == 50)
 							{
-								((PoolObject)RobberB_HoldingLootProp).Delete();
+								RobberB_HoldingLootProp.Delete();
 								Model model = new Model("ch_prop_20dollar_pile_01a");
 								if (RobberBCurrentType == LootType.Trolly_Cash)
 								{
@@ -124,8 +124,8 @@ namespace GTAO_GeraldsStashHouses
 								RobberB_HoldingLootProp.IsCollisionEnabled = false;
 								RobberB_HoldingLootProp.IsInvincible = true;
 								model.MarkAsNoLongerNeeded();
-								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (Entity)RobberB_HoldingLootProp, (Entity)RobberB, RobberB.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)RobberB_HoldingLootProp, RobberBSyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
+								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, RobberB_HoldingLootProp, RobberB, RobberB.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, RobberB_HoldingLootProp, RobberBSyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
 								RobberB_CashGrabTimer = 0;
 							}
 						}
@@ -133,11 +133,11 @@ namespace GTAO_GeraldsStashHouses
 						{
 							if (RobberB_HoldingLootProp != null)
 							{
-								((PoolObject)RobberB_HoldingLootProp).Delete();
+								RobberB_HoldingLootProp.Delete();
 							}
 							if (RobberB_bagProp != null)
 							{
-								((PoolObject)RobberB_bagProp).Delete();
+								RobberB_bagProp.Delete();
 							}
 							RobberB_RobberMarker = new Vector3(0f, 0f, 0f);
 							RobberBRobbing = false;
@@ -161,8 +161,8 @@ namespace GTAO_GeraldsStashHouses
 								RobberCMovingToLoot = false;
 								RobberC_CashGrabTimer++;
 								RobberC_HoldingLootProp.Rotation = new Vector3(90f, 90f, 0f);
-								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (Entity)RobberC_HoldingLootProp, (Entity)RobberC, RobberC.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)RobberC_HoldingLootProp, RobberCSyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
+								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, RobberC_HoldingLootProp, RobberC, RobberC.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, RobberC_HoldingLootProp, RobberCSyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
 							}
 							if (RobberC_CashGrabTimer == 40 && RobberC_HoldingLootProp != null)
 							{
@@ -171,7 +171,7 @@ namespace GTAO_GeraldsStashHouses
 							}
 							if (RobberC_CashGrabTimer == 50)
 							{
-								((PoolObject)RobberC_HoldingLootProp).Delete();
+								RobberC_HoldingLootProp.Delete();
 								Model model = new Model("ch_prop_20dollar_pile_01a");
 								if (RobberCCurrentType == LootType.Trolly_Cash)
 								{
@@ -193,8 +193,8 @@ namespace GTAO_GeraldsStashHouses
 								RobberC_HoldingLootProp.IsCollisionEnabled = false;
 								RobberC_HoldingLootProp.IsInvincible = true;
 								model.MarkAsNoLongerNeeded();
-								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (Entity)RobberC_HoldingLootProp, (Entity)RobberC, RobberC.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)RobberC_HoldingLootProp, RobberCSyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
+								Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, RobberC_HoldingLootProp, RobberC, RobberC.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, RobberC_HoldingLootProp, RobberCSyncScene, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
 								RobberC_CashGrabTimer = 0;
 							}
 						}
@@ -202,11 +202,11 @@ namespace GTAO_GeraldsStashHouses
 						{
 							if (RobberC_HoldingLootProp != null)
 							{
-								((PoolObject)RobberC_HoldingLootProp).Delete();
+								RobberC_HoldingLootProp.Delete();
 							}
 							if (RobberC_bagProp != null)
 							{
-								((PoolObject)RobberC_bagProp).Delete();
+								RobberC_bagProp.Delete();
 							}
 							RobberC_RobberMarker = new Vector3(0f, 0f, 0f);
 							RobberCRobbing = false;
@@ -288,7 +288,7 @@ namespace GTAO_GeraldsStashHouses
 								GTA.Game.Player.Character.Weapons.Select(WeaponHash.Unarmed);
 								if (SafeValuables != null)
 								{
-									((PoolObject)SafeValuables).Delete();
+									SafeValuables.Delete();
 								}
 								string animDict = "anim@scripted@heist@ig15_safe_crack@male@";
 								LoadDict(animDict);
@@ -296,8 +296,8 @@ namespace GTAO_GeraldsStashHouses
 								Vector3 offsetPosition = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 								SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition.X, offsetPosition.Y, offsetPosition.Z, 0.0, 0.0, rotation.Z, 2);
 								Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition.X, offsetPosition.Y, offsetPosition.Z, 0.0, 0.0, rotation.Z, true);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "exit_safe", LoadDict(animDict), 1000.0, -8f, -8f, rotation.Z + 180f, 1148846080, 0);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "exit_bag", LoadDict(animDict), 1000.0, -8f, -8f, rotation.Z + 180f, 1148846080, 0);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "exit_safe", LoadDict(animDict), 1000.0, -8f, -8f, rotation.Z + 180f, 1148846080, 0);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "exit_bag", LoadDict(animDict), 1000.0, -8f, -8f, rotation.Z + 180f, 1148846080, 0);
 								Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict), "exit_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "exit_player", LoadDict(animDict), 1000.0, -8f, -8f, rotation.Z + 180f, 1148846080, 0);
 								Script.Wait(1000);
@@ -307,7 +307,7 @@ namespace GTAO_GeraldsStashHouses
 								GTA.Game.Player.Character.Task.ClearAllImmediately();
 								if (bagProp != null)
 								{
-									((PoolObject)bagProp).Delete();
+									bagProp.Delete();
 									bagProp.MarkAsNoLongerNeeded();
 									bagProp = null;
 								}
@@ -366,7 +366,7 @@ namespace GTAO_GeraldsStashHouses
 											{
 												if (SafeValuables != null)
 												{
-													((PoolObject)SafeValuables).Delete();
+													SafeValuables.Delete();
 												}
 												SafeValuables = World.CreateProp(RequestModel("h4_prop_h4_file_cylinder_01a"), Safe.Position, new Vector3(0f, 0f, Safe.Heading), false, false);
 												GotIncorrectSafeCode = false;
@@ -378,9 +378,9 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition2 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition2.X, offsetPosition2.Y, offsetPosition2.Z, 0.0, 0.0, rotation2.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition2.X, offsetPosition2.Y, offsetPosition2.Z, 0.0, 0.0, rotation2.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "door_open_safe", LoadDict(animDict2), 1000.0, -8f, -8f, rotation2.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "door_open_bag", LoadDict(animDict2), 1000.0, -8f, -8f, rotation2.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)SafeValuables, SafeScene1, "door_open_file_cylinder", LoadDict(animDict2), 1000.0, -8f, -8f, rotation2.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "door_open_safe", LoadDict(animDict2), 1000.0, -8f, -8f, rotation2.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "door_open_bag", LoadDict(animDict2), 1000.0, -8f, -8f, rotation2.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, SafeValuables, SafeScene1, "door_open_file_cylinder", LoadDict(animDict2), 1000.0, -8f, -8f, rotation2.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict2), "door_open_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "door_open_player", LoadDict(animDict2), 1000.0, -8f, -8f, rotation2.Z + 180f, 1148846080, 0);
 											}
@@ -395,8 +395,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition3 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition3.X, offsetPosition3.Y, offsetPosition3.Z, 0.0, 0.0, rotation3.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition3.X, offsetPosition3.Y, offsetPosition3.Z, 0.0, 0.0, rotation3.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "fail_safe", LoadDict(animDict3), 1000.0, -8f, -8f, rotation3.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "fail_bag", LoadDict(animDict3), 1000.0, -8f, -8f, rotation3.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "fail_safe", LoadDict(animDict3), 1000.0, -8f, -8f, rotation3.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "fail_bag", LoadDict(animDict3), 1000.0, -8f, -8f, rotation3.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict3), "fail_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "fail_player", LoadDict(animDict3), 1000.0, -8f, -8f, rotation3.Z + 180f, 1148846080, 0);
 											}
@@ -410,11 +410,11 @@ namespace GTAO_GeraldsStashHouses
 												GotIncorrectSafeCode = false;
 												if (SafeValuables != null)
 												{
-													((PoolObject)SafeValuables).Delete();
+													SafeValuables.Delete();
 												}
 												if (bagProp != null)
 												{
-													((PoolObject)bagProp).Delete();
+													bagProp.Delete();
 													bagProp.MarkAsNoLongerNeeded();
 													bagProp = null;
 												}
@@ -448,9 +448,9 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition4 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition4.X, offsetPosition4.Y, offsetPosition4.Z, 0.0, 0.0, rotation4.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition4.X, offsetPosition4.Y, offsetPosition4.Z, 0.0, 0.0, rotation4.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "success_with_metal_cylinder_safe", LoadDict(animDict4), 1000.0, -8f, -8f, rotation4.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "success_with_metal_cylinder_bag", LoadDict(animDict4), 1000.0, -8f, -8f, rotation4.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)SafeValuables, SafeScene1, "success_with_metal_cylinder_file_cylinder", LoadDict(animDict4), 1000.0, -8f, -8f, rotation4.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "success_with_metal_cylinder_safe", LoadDict(animDict4), 1000.0, -8f, -8f, rotation4.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "success_with_metal_cylinder_bag", LoadDict(animDict4), 1000.0, -8f, -8f, rotation4.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, SafeValuables, SafeScene1, "success_with_metal_cylinder_file_cylinder", LoadDict(animDict4), 1000.0, -8f, -8f, rotation4.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict4), "success_with_metal_cylinder_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "success_with_metal_cylinder_player", LoadDict(animDict4), 1000.0, -8f, -8f, rotation4.Z + 180f, 1148846080, 0);
 												Crate_Valuables[CurrentLootTarget].IsRobbed = true;
@@ -481,8 +481,8 @@ namespace GTAO_GeraldsStashHouses
 											Vector3 offsetPosition5 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 											SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition5.X, offsetPosition5.Y, offsetPosition5.Z, 0.0, 0.0, rotation5.Z, 2);
 											Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition5.X, offsetPosition5.Y, offsetPosition5.Z, 0.0, 0.0, rotation5.Z, true);
-											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "idle_safe", LoadDict(animDict5), 1000.0, -8f, -8f, rotation5.Z + 180f, 1148846080, 0);
-											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "idle_bag", LoadDict(animDict5), 1000.0, -8f, -8f, rotation5.Z + 180f, 1148846080, 0);
+											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "idle_safe", LoadDict(animDict5), 1000.0, -8f, -8f, rotation5.Z + 180f, 1148846080, 0);
+											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "idle_bag", LoadDict(animDict5), 1000.0, -8f, -8f, rotation5.Z + 180f, 1148846080, 0);
 											Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict5), "idle_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "idle_player", LoadDict(animDict5), 1000.0, -8f, -8f, rotation5.Z + 180f, 1148846080, 0);
 										}
@@ -538,8 +538,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition6 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition6.X, offsetPosition6.Y, offsetPosition6.Z, 0.0, 0.0, rotation6.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition6.X, offsetPosition6.Y, offsetPosition6.Z, 0.0, 0.0, rotation6.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict6), 1000.0, -8f, -8f, rotation6.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict6), 1000.0, -8f, -8f, rotation6.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict6), 1000.0, -8f, -8f, rotation6.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict6), 1000.0, -8f, -8f, rotation6.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict6), "input_safe_code_left_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_left_player", LoadDict(animDict6), 1000.0, -8f, -8f, rotation6.Z + 180f, 1148846080, 0);
 											}
@@ -552,8 +552,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition7 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition7.X, offsetPosition7.Y, offsetPosition7.Z, 0.0, 0.0, rotation7.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition7.X, offsetPosition7.Y, offsetPosition7.Z, 0.0, 0.0, rotation7.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict7), 1000.0, -8f, -8f, rotation7.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict7), 1000.0, -8f, -8f, rotation7.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict7), 1000.0, -8f, -8f, rotation7.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict7), 1000.0, -8f, -8f, rotation7.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict7), "input_safe_code_left_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_left_player", LoadDict(animDict7), 1000.0, -8f, -8f, rotation7.Z + 180f, 1148846080, 0);
 											}
@@ -610,8 +610,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition8 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition8.X, offsetPosition8.Y, offsetPosition8.Z, 0.0, 0.0, rotation8.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition8.X, offsetPosition8.Y, offsetPosition8.Z, 0.0, 0.0, rotation8.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict8), 1000.0, -8f, -8f, rotation8.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict8), 1000.0, -8f, -8f, rotation8.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict8), 1000.0, -8f, -8f, rotation8.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict8), 1000.0, -8f, -8f, rotation8.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict8), "input_safe_code_right_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_right_player", LoadDict(animDict8), 1000.0, -8f, -8f, rotation8.Z + 180f, 1148846080, 0);
 											}
@@ -624,8 +624,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition9 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition9.X, offsetPosition9.Y, offsetPosition9.Z, 0.0, 0.0, rotation9.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition9.X, offsetPosition9.Y, offsetPosition9.Z, 0.0, 0.0, rotation9.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict9), 1000.0, -8f, -8f, rotation9.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict9), 1000.0, -8f, -8f, rotation9.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict9), 1000.0, -8f, -8f, rotation9.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict9), 1000.0, -8f, -8f, rotation9.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict9), "input_safe_code_right_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_right_player", LoadDict(animDict9), 1000.0, -8f, -8f, rotation9.Z + 180f, 1148846080, 0);
 											}
@@ -808,7 +808,7 @@ namespace GTAO_GeraldsStashHouses
 								GTA.Game.Player.Character.Weapons.Select(WeaponHash.Unarmed);
 								if (SafeValuables != null)
 								{
-									((PoolObject)SafeValuables).Delete();
+									SafeValuables.Delete();
 								}
 								string animDict10 = "anim@scripted@heist@ig15_safe_crack@male@";
 								LoadDict(animDict10);
@@ -816,8 +816,8 @@ namespace GTAO_GeraldsStashHouses
 								Vector3 offsetPosition10 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 								SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition10.X, offsetPosition10.Y, offsetPosition10.Z, 0.0, 0.0, rotation10.Z, 2);
 								Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition10.X, offsetPosition10.Y, offsetPosition10.Z, 0.0, 0.0, rotation10.Z, true);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "exit_safe", LoadDict(animDict10), 1000.0, -8f, -8f, rotation10.Z + 180f, 1148846080, 0);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "exit_bag", LoadDict(animDict10), 1000.0, -8f, -8f, rotation10.Z + 180f, 1148846080, 0);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "exit_safe", LoadDict(animDict10), 1000.0, -8f, -8f, rotation10.Z + 180f, 1148846080, 0);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "exit_bag", LoadDict(animDict10), 1000.0, -8f, -8f, rotation10.Z + 180f, 1148846080, 0);
 								Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict10), "exit_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "exit_player", LoadDict(animDict10), 1000.0, -8f, -8f, rotation10.Z + 180f, 1148846080, 0);
 								Script.Wait(1000);
@@ -827,7 +827,7 @@ namespace GTAO_GeraldsStashHouses
 								GTA.Game.Player.Character.Task.ClearAllImmediately();
 								if (bagProp != null)
 								{
-									((PoolObject)bagProp).Delete();
+									bagProp.Delete();
 									bagProp.MarkAsNoLongerNeeded();
 									bagProp = null;
 								}
@@ -888,7 +888,7 @@ namespace GTAO_GeraldsStashHouses
 											{
 												if (SafeValuables != null)
 												{
-													((PoolObject)SafeValuables).Delete();
+													SafeValuables.Delete();
 												}
 												SafeValuables = World.CreateProp(RequestModel("h4_prop_h4_file_cylinder_01a"), Safe.Position, new Vector3(0f, 0f, Safe.Heading), false, false);
 												GotIncorrectSafeCode = false;
@@ -900,9 +900,9 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition11 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition11.X, offsetPosition11.Y, offsetPosition11.Z, 0.0, 0.0, rotation11.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition11.X, offsetPosition11.Y, offsetPosition11.Z, 0.0, 0.0, rotation11.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "door_open_safe", LoadDict(animDict11), 1000.0, -8f, -8f, rotation11.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "door_open_bag", LoadDict(animDict11), 1000.0, -8f, -8f, rotation11.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)SafeValuables, SafeScene1, "door_open_file_cylinder", LoadDict(animDict11), 1000.0, -8f, -8f, rotation11.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "door_open_safe", LoadDict(animDict11), 1000.0, -8f, -8f, rotation11.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "door_open_bag", LoadDict(animDict11), 1000.0, -8f, -8f, rotation11.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, SafeValuables, SafeScene1, "door_open_file_cylinder", LoadDict(animDict11), 1000.0, -8f, -8f, rotation11.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict11), "door_open_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "door_open_player", LoadDict(animDict11), 1000.0, -8f, -8f, rotation11.Z + 180f, 1148846080, 0);
 											}
@@ -917,8 +917,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition12 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition12.X, offsetPosition12.Y, offsetPosition12.Z, 0.0, 0.0, rotation12.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition12.X, offsetPosition12.Y, offsetPosition12.Z, 0.0, 0.0, rotation12.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "fail_safe", LoadDict(animDict12), 1000.0, -8f, -8f, rotation12.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "fail_bag", LoadDict(animDict12), 1000.0, -8f, -8f, rotation12.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "fail_safe", LoadDict(animDict12), 1000.0, -8f, -8f, rotation12.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "fail_bag", LoadDict(animDict12), 1000.0, -8f, -8f, rotation12.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict12), "fail_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "fail_player", LoadDict(animDict12), 1000.0, -8f, -8f, rotation12.Z + 180f, 1148846080, 0);
 											}
@@ -932,11 +932,11 @@ namespace GTAO_GeraldsStashHouses
 												GotIncorrectSafeCode = false;
 												if (SafeValuables != null)
 												{
-													((PoolObject)SafeValuables).Delete();
+													SafeValuables.Delete();
 												}
 												if (bagProp != null)
 												{
-													((PoolObject)bagProp).Delete();
+													bagProp.Delete();
 													bagProp.MarkAsNoLongerNeeded();
 													bagProp = null;
 												}
@@ -970,9 +970,9 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition13 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition13.X, offsetPosition13.Y, offsetPosition13.Z, 0.0, 0.0, rotation13.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition13.X, offsetPosition13.Y, offsetPosition13.Z, 0.0, 0.0, rotation13.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "success_with_metal_cylinder_safe", LoadDict(animDict13), 1000.0, -8f, -8f, rotation13.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "success_with_metal_cylinder_bag", LoadDict(animDict13), 1000.0, -8f, -8f, rotation13.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)SafeValuables, SafeScene1, "success_with_metal_cylinder_file_cylinder", LoadDict(animDict13), 1000.0, -8f, -8f, rotation13.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "success_with_metal_cylinder_safe", LoadDict(animDict13), 1000.0, -8f, -8f, rotation13.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "success_with_metal_cylinder_bag", LoadDict(animDict13), 1000.0, -8f, -8f, rotation13.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, SafeValuables, SafeScene1, "success_with_metal_cylinder_file_cylinder", LoadDict(animDict13), 1000.0, -8f, -8f, rotation13.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict13), "success_with_metal_cylinder_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "success_with_metal_cylinder_player", LoadDict(animDict13), 1000.0, -8f, -8f, rotation13.Z + 180f, 1148846080, 0);
 												Crate_Valuables[CurrentLootTarget].IsRobbed = true;
@@ -1003,8 +1003,8 @@ namespace GTAO_GeraldsStashHouses
 											Vector3 offsetPosition14 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 											SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition14.X, offsetPosition14.Y, offsetPosition14.Z, 0.0, 0.0, rotation14.Z, 2);
 											Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition14.X, offsetPosition14.Y, offsetPosition14.Z, 0.0, 0.0, rotation14.Z, true);
-											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "idle_safe", LoadDict(animDict14), 1000.0, -8f, -8f, rotation14.Z + 180f, 1148846080, 0);
-											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "idle_bag", LoadDict(animDict14), 1000.0, -8f, -8f, rotation14.Z + 180f, 1148846080, 0);
+											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "idle_safe", LoadDict(animDict14), 1000.0, -8f, -8f, rotation14.Z + 180f, 1148846080, 0);
+											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "idle_bag", LoadDict(animDict14), 1000.0, -8f, -8f, rotation14.Z + 180f, 1148846080, 0);
 											Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict14), "idle_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "idle_player", LoadDict(animDict14), 1000.0, -8f, -8f, rotation14.Z + 180f, 1148846080, 0);
 										}
@@ -1060,8 +1060,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition15 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition15.X, offsetPosition15.Y, offsetPosition15.Z, 0.0, 0.0, rotation15.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition15.X, offsetPosition15.Y, offsetPosition15.Z, 0.0, 0.0, rotation15.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict15), 1000.0, -8f, -8f, rotation15.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict15), 1000.0, -8f, -8f, rotation15.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict15), 1000.0, -8f, -8f, rotation15.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict15), 1000.0, -8f, -8f, rotation15.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict15), "input_safe_code_left_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_left_player", LoadDict(animDict15), 1000.0, -8f, -8f, rotation15.Z + 180f, 1148846080, 0);
 											}
@@ -1074,8 +1074,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition16 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition16.X, offsetPosition16.Y, offsetPosition16.Z, 0.0, 0.0, rotation16.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition16.X, offsetPosition16.Y, offsetPosition16.Z, 0.0, 0.0, rotation16.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict16), 1000.0, -8f, -8f, rotation16.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict16), 1000.0, -8f, -8f, rotation16.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict16), 1000.0, -8f, -8f, rotation16.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict16), 1000.0, -8f, -8f, rotation16.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict16), "input_safe_code_left_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_left_player", LoadDict(animDict16), 1000.0, -8f, -8f, rotation16.Z + 180f, 1148846080, 0);
 											}
@@ -1132,8 +1132,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition17 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition17.X, offsetPosition17.Y, offsetPosition17.Z, 0.0, 0.0, rotation17.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition17.X, offsetPosition17.Y, offsetPosition17.Z, 0.0, 0.0, rotation17.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict17), 1000.0, -8f, -8f, rotation17.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict17), 1000.0, -8f, -8f, rotation17.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict17), 1000.0, -8f, -8f, rotation17.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict17), 1000.0, -8f, -8f, rotation17.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict17), "input_safe_code_right_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_right_player", LoadDict(animDict17), 1000.0, -8f, -8f, rotation17.Z + 180f, 1148846080, 0);
 											}
@@ -1146,8 +1146,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition18 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition18.X, offsetPosition18.Y, offsetPosition18.Z, 0.0, 0.0, rotation18.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition18.X, offsetPosition18.Y, offsetPosition18.Z, 0.0, 0.0, rotation18.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict18), 1000.0, -8f, -8f, rotation18.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict18), 1000.0, -8f, -8f, rotation18.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict18), 1000.0, -8f, -8f, rotation18.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict18), 1000.0, -8f, -8f, rotation18.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict18), "input_safe_code_right_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_right_player", LoadDict(animDict18), 1000.0, -8f, -8f, rotation18.Z + 180f, 1148846080, 0);
 											}
@@ -1330,7 +1330,7 @@ namespace GTAO_GeraldsStashHouses
 								GTA.Game.Player.Character.Weapons.Select(WeaponHash.Unarmed);
 								if (SafeValuables != null)
 								{
-									((PoolObject)SafeValuables).Delete();
+									SafeValuables.Delete();
 								}
 								string animDict19 = "anim@scripted@heist@ig15_safe_crack@male@";
 								LoadDict(animDict19);
@@ -1338,8 +1338,8 @@ namespace GTAO_GeraldsStashHouses
 								Vector3 offsetPosition19 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 								SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition19.X, offsetPosition19.Y, offsetPosition19.Z, 0.0, 0.0, rotation19.Z, 2);
 								Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition19.X, offsetPosition19.Y, offsetPosition19.Z, 0.0, 0.0, rotation19.Z, true);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "exit_safe", LoadDict(animDict19), 1000.0, -8f, -8f, rotation19.Z + 180f, 1148846080, 0);
-								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "exit_bag", LoadDict(animDict19), 1000.0, -8f, -8f, rotation19.Z + 180f, 1148846080, 0);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "exit_safe", LoadDict(animDict19), 1000.0, -8f, -8f, rotation19.Z + 180f, 1148846080, 0);
+								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "exit_bag", LoadDict(animDict19), 1000.0, -8f, -8f, rotation19.Z + 180f, 1148846080, 0);
 								Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict19), "exit_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 								Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "exit_player", LoadDict(animDict19), 1000.0, -8f, -8f, rotation19.Z + 180f, 1148846080, 0);
 								Script.Wait(1000);
@@ -1349,7 +1349,7 @@ namespace GTAO_GeraldsStashHouses
 								GTA.Game.Player.Character.Task.ClearAllImmediately();
 								if (bagProp != null)
 								{
-									((PoolObject)bagProp).Delete();
+									bagProp.Delete();
 									bagProp.MarkAsNoLongerNeeded();
 									bagProp = null;
 								}
@@ -1410,7 +1410,7 @@ namespace GTAO_GeraldsStashHouses
 											{
 												if (SafeValuables != null)
 												{
-													((PoolObject)SafeValuables).Delete();
+													SafeValuables.Delete();
 												}
 												SafeValuables = World.CreateProp(RequestModel("m23_2_prop_m32_cashwrapped_01a"), Safe.Position, new Vector3(0f, 0f, Safe.Heading), false, false);
 												GotIncorrectSafeCode = false;
@@ -1422,9 +1422,9 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition20 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition20.X, offsetPosition20.Y, offsetPosition20.Z, 0.0, 0.0, rotation20.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition20.X, offsetPosition20.Y, offsetPosition20.Z, 0.0, 0.0, rotation20.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "door_open_safe", LoadDict(animDict20), 1000.0, -8f, -8f, rotation20.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "door_open_bag", LoadDict(animDict20), 1000.0, -8f, -8f, rotation20.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)SafeValuables, SafeScene1, "door_open_cash_bond", LoadDict(animDict20), 1000.0, -8f, -8f, rotation20.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "door_open_safe", LoadDict(animDict20), 1000.0, -8f, -8f, rotation20.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "door_open_bag", LoadDict(animDict20), 1000.0, -8f, -8f, rotation20.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, SafeValuables, SafeScene1, "door_open_cash_bond", LoadDict(animDict20), 1000.0, -8f, -8f, rotation20.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict20), "door_open_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "door_open_player", LoadDict(animDict20), 1000.0, -8f, -8f, rotation20.Z + 180f, 1148846080, 0);
 											}
@@ -1439,8 +1439,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition21 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition21.X, offsetPosition21.Y, offsetPosition21.Z, 0.0, 0.0, rotation21.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition21.X, offsetPosition21.Y, offsetPosition21.Z, 0.0, 0.0, rotation21.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "fail_safe", LoadDict(animDict21), 1000.0, -8f, -8f, rotation21.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "fail_bag", LoadDict(animDict21), 1000.0, -8f, -8f, rotation21.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "fail_safe", LoadDict(animDict21), 1000.0, -8f, -8f, rotation21.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "fail_bag", LoadDict(animDict21), 1000.0, -8f, -8f, rotation21.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict21), "fail_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "fail_player", LoadDict(animDict21), 1000.0, -8f, -8f, rotation21.Z + 180f, 1148846080, 0);
 											}
@@ -1454,11 +1454,11 @@ namespace GTAO_GeraldsStashHouses
 												GotIncorrectSafeCode = false;
 												if (SafeValuables != null)
 												{
-													((PoolObject)SafeValuables).Delete();
+													SafeValuables.Delete();
 												}
 												if (bagProp != null)
 												{
-													((PoolObject)bagProp).Delete();
+													bagProp.Delete();
 													bagProp.MarkAsNoLongerNeeded();
 													bagProp = null;
 												}
@@ -1491,9 +1491,9 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition22 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition22.X, offsetPosition22.Y, offsetPosition22.Z, 0.0, 0.0, rotation22.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition22.X, offsetPosition22.Y, offsetPosition22.Z, 0.0, 0.0, rotation22.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "success_with_stack_bonds_safe", LoadDict(animDict22), 1000.0, -8f, -8f, rotation22.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "success_with_stack_bonds_bag", LoadDict(animDict22), 1000.0, -8f, -8f, rotation22.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)SafeValuables, SafeScene1, "success_with_stack_bonds_cash_bond", LoadDict(animDict22), 1000.0, -8f, -8f, rotation22.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "success_with_stack_bonds_safe", LoadDict(animDict22), 1000.0, -8f, -8f, rotation22.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "success_with_stack_bonds_bag", LoadDict(animDict22), 1000.0, -8f, -8f, rotation22.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, SafeValuables, SafeScene1, "success_with_stack_bonds_cash_bond", LoadDict(animDict22), 1000.0, -8f, -8f, rotation22.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict22), "success_with_stack_bonds_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "success_with_stack_bonds_player", LoadDict(animDict22), 1000.0, -8f, -8f, rotation22.Z + 180f, 1148846080, 0);
 												Crate_Valuables[CurrentLootTarget].IsRobbed = true;
@@ -1524,8 +1524,8 @@ namespace GTAO_GeraldsStashHouses
 											Vector3 offsetPosition23 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 											SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition23.X, offsetPosition23.Y, offsetPosition23.Z, 0.0, 0.0, rotation23.Z, 2);
 											Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition23.X, offsetPosition23.Y, offsetPosition23.Z, 0.0, 0.0, rotation23.Z, true);
-											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "idle_safe", LoadDict(animDict23), 1000.0, -8f, -8f, rotation23.Z + 180f, 1148846080, 0);
-											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "idle_bag", LoadDict(animDict23), 1000.0, -8f, -8f, rotation23.Z + 180f, 1148846080, 0);
+											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "idle_safe", LoadDict(animDict23), 1000.0, -8f, -8f, rotation23.Z + 180f, 1148846080, 0);
+											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "idle_bag", LoadDict(animDict23), 1000.0, -8f, -8f, rotation23.Z + 180f, 1148846080, 0);
 											Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict23), "idle_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 											Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "idle_player", LoadDict(animDict23), 1000.0, -8f, -8f, rotation23.Z + 180f, 1148846080, 0);
 										}
@@ -1581,8 +1581,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition24 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition24.X, offsetPosition24.Y, offsetPosition24.Z, 0.0, 0.0, rotation24.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition24.X, offsetPosition24.Y, offsetPosition24.Z, 0.0, 0.0, rotation24.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict24), 1000.0, -8f, -8f, rotation24.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict24), 1000.0, -8f, -8f, rotation24.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict24), 1000.0, -8f, -8f, rotation24.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict24), 1000.0, -8f, -8f, rotation24.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict24), "input_safe_code_left_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_left_player", LoadDict(animDict24), 1000.0, -8f, -8f, rotation24.Z + 180f, 1148846080, 0);
 											}
@@ -1595,8 +1595,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition25 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition25.X, offsetPosition25.Y, offsetPosition25.Z, 0.0, 0.0, rotation25.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition25.X, offsetPosition25.Y, offsetPosition25.Z, 0.0, 0.0, rotation25.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict25), 1000.0, -8f, -8f, rotation25.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict25), 1000.0, -8f, -8f, rotation25.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_left_safe", LoadDict(animDict25), 1000.0, -8f, -8f, rotation25.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_left_bag", LoadDict(animDict25), 1000.0, -8f, -8f, rotation25.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict25), "input_safe_code_left_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_left_player", LoadDict(animDict25), 1000.0, -8f, -8f, rotation25.Z + 180f, 1148846080, 0);
 											}
@@ -1653,8 +1653,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition26 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition26.X, offsetPosition26.Y, offsetPosition26.Z, 0.0, 0.0, rotation26.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition26.X, offsetPosition26.Y, offsetPosition26.Z, 0.0, 0.0, rotation26.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict26), 1000.0, -8f, -8f, rotation26.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict26), 1000.0, -8f, -8f, rotation26.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict26), 1000.0, -8f, -8f, rotation26.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict26), 1000.0, -8f, -8f, rotation26.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict26), "input_safe_code_right_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_right_player", LoadDict(animDict26), 1000.0, -8f, -8f, rotation26.Z + 180f, 1148846080, 0);
 											}
@@ -1667,8 +1667,8 @@ namespace GTAO_GeraldsStashHouses
 												Vector3 offsetPosition27 = Safe.GetOffsetPosition(new Vector3(0f, 0f, 0f));
 												SafeScene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, offsetPosition27.X, offsetPosition27.Y, offsetPosition27.Z, 0.0, 0.0, rotation27.Z, 2);
 												Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, offsetPosition27.X, offsetPosition27.Y, offsetPosition27.Z, 0.0, 0.0, rotation27.Z, true);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict27), 1000.0, -8f, -8f, rotation27.Z + 180f, 1148846080, 0);
-												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict27), 1000.0, -8f, -8f, rotation27.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "input_safe_code_right_safe", LoadDict(animDict27), 1000.0, -8f, -8f, rotation27.Z + 180f, 1148846080, 0);
+												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "input_safe_code_right_bag", LoadDict(animDict27), 1000.0, -8f, -8f, rotation27.Z + 180f, 1148846080, 0);
 												Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, SafeScene1, LoadDict(animDict27), "input_safe_code_right_player", 1000.0, -4.0, 128, 0, 1148846080, 0);
 												Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, SafeScene1, "input_safe_code_right_player", LoadDict(animDict27), 1000.0, -8f, -8f, rotation27.Z + 180f, 1148846080, 0);
 											}
@@ -1791,13 +1791,13 @@ namespace GTAO_GeraldsStashHouses
 							Scene1 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, PlayerLastLootProp.Position.X, PlayerLastLootProp.Position.Y, PlayerLastLootProp.Position.Z, 0.0, 0.0, PlayerCurrentLootBoxRotation, 2);
 							Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, Scene1, "anim@heists@ornate_bank@grab_cash", "grab", 1000.0, -4.0, 128, 0, 1148846080, 0);
 							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, Scene1, "grab", LoadDict("anim@heists@ornate_bank@grab_cash"), 1000.0, -8f, -8f, PlayerCurrentLootBoxRotation + 180f, 1148846080, 0);
-							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, Scene1, "bag_grab", LoadDict("anim@heists@ornate_bank@grab_cash"), 1000.0, -8f, -8f, PlayerCurrentLootBoxRotation + 180f, 1148846080, 0);
+							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, Scene1, "bag_grab", LoadDict("anim@heists@ornate_bank@grab_cash"), 1000.0, -8f, -8f, PlayerCurrentLootBoxRotation + 180f, 1148846080, 0);
 							PlayingAnim = true;
-							Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (Entity)MoneyProp, (Entity)GTA.Game.Player.Character, GTA.Game.Player.Character.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
-							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)MoneyProp, Scene1, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
+							Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, MoneyProp, GTA.Game.Player.Character, GTA.Game.Player.Character.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, MoneyProp, Scene1, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
 							SetRob = false;
 							InitialAnimDone = false;
-							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)PlayerLastLootProp, Scene1, "cart_cash_dissapear", LoadDict("anim@heists@ornate_bank@grab_cash"), 16f, -16f, 0, 1148846080);
+							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, PlayerLastLootProp, Scene1, "cart_cash_dissapear", LoadDict("anim@heists@ornate_bank@grab_cash"), 16f, -16f, 0, 1148846080);
 							Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, Scene1, CashGrabLastSavePlace);
 							Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, Scene1, 1f);
 							PlayerGrabLootDelayStop += 100f;
@@ -1850,8 +1850,8 @@ namespace GTAO_GeraldsStashHouses
 						{
 							float cashCount = CashCount;
 							CashCount = cashCount + 1f;
-							Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (Entity)MoneyProp, (Entity)GTA.Game.Player.Character, GTA.Game.Player.Character.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
-							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)MoneyProp, Scene1, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
+							Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, MoneyProp, GTA.Game.Player.Character, GTA.Game.Player.Character.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, MoneyProp, Scene1, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
 						}
 						if (CashCount == 40f && MoneyProp != null)
 						{
@@ -1882,8 +1882,8 @@ namespace GTAO_GeraldsStashHouses
 								model2.Request(250);
 							}
 							model2.MarkAsNoLongerNeeded();
-							Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (Entity)MoneyProp, (Entity)GTA.Game.Player.Character, GTA.Game.Player.Character.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
-							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)MoneyProp, Scene1, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
+							Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, MoneyProp, GTA.Game.Player.Character, GTA.Game.Player.Character.Bones[Bone.PHLeftHand].Index, 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, MoneyProp, Scene1, "cash_grab_trolley", "anim@heists@ornate_bank@cash_trolley", 1f, -1f, 0, 1148846080);
 							MoneyProp.IsVisible = true;
 							CashCount = 0f;
 						}
@@ -1894,11 +1894,11 @@ namespace GTAO_GeraldsStashHouses
 						{
 							if (MoneyProp != null)
 							{
-								((PoolObject)MoneyProp).Delete();
+								MoneyProp.Delete();
 							}
 							if (bagProp != null)
 							{
-								((PoolObject)bagProp).Delete();
+								bagProp.Delete();
 							}
 							Ped character7 = GTA.Game.Player.Character;
 							SetBagOn();
@@ -1916,7 +1916,7 @@ namespace GTAO_GeraldsStashHouses
 							IdleScene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, PlayerLastLootProp.Position.X, PlayerLastLootProp.Position.Y, PlayerLastLootProp.Position.Z, 0.0, 0.0, PlayerCurrentLootBoxRotation, 2);
 							Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, GTA.Game.Player.Character, IdleScene, "anim@heists@ornate_bank@grab_cash", "grab_idle", 1000.0, -4.0, 128, 0, 1148846080, 0);
 							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, GTA.Game.Player.Character, IdleScene, "grab_idle", LoadDict("anim@heists@ornate_bank@grab_cash"), 1000.0, -8f, -8f, PlayerCurrentLootBoxRotation + 180f, 1148846080, 0);
-							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity)bagProp, IdleScene, "bag_grab_idle", LoadDict("anim@heists@ornate_bank@grab_cash"), 1000.0, -8f, -8f, PlayerCurrentLootBoxRotation + 180f, 1148846080, 0);
+							Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, IdleScene, "bag_grab_idle", LoadDict("anim@heists@ornate_bank@grab_cash"), 1000.0, -8f, -8f, PlayerCurrentLootBoxRotation + 180f, 1148846080, 0);
 						}
 					}
 				}

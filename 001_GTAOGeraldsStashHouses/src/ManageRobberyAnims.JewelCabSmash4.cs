@@ -248,13 +248,13 @@ namespace GTAO_GeraldsStashHouses
                             glassrootb.IsVisible = true;
                             glass.IsVisible = false;
 
-                            Prop Glassp1jewelsmashbit1 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, (int)Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_02_glass"), 0, 0, 0);
+                            Prop Glassp1jewelsmashbit1 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_02_glass"), 0, 0, 0);
                             if (Glassp1jewelsmashbit1 != null)
                             {
                                 Glassp1jewelsmashbit1.Opacity = 0;
                             }
 
-                            Prop Glassp1jewelsmashbit2 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, (int)Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_04_glass"), 0, 0, 0);
+                            Prop Glassp1jewelsmashbit2 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_04_glass"), 0, 0, 0);
                             if (Glassp1jewelsmashbit2 != null)
                             {
                                 Glassp1jewelsmashbit2.Opacity = 0;
@@ -453,13 +453,13 @@ namespace GTAO_GeraldsStashHouses
                             glassrootb.IsVisible = true;
                             glass.IsVisible = false;
 
-                            Prop Glassp1jewelsmashbit1h = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, (int)Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_02_glass"), 0, 0, 0);
+                            Prop Glassp1jewelsmashbit1h = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_02_glass"), 0, 0, 0);
                             if (Glassp1jewelsmashbit1h != null)
                             {
                                 Glassp1jewelsmashbit1h.Opacity = 0;
                             }
 
-                            Prop Glassp1jewelsmashbit2h = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, (int)Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_04_glass"), 0, 0, 0);
+                            Prop Glassp1jewelsmashbit2h = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_04_glass"), 0, 0, 0);
                             if (Glassp1jewelsmashbit2h != null)
                             {
                                 Glassp1jewelsmashbit2h.Opacity = 0;
@@ -676,13 +676,13 @@ namespace GTAO_GeraldsStashHouses
                             glassrootb.IsVisible = true;
                             glass.IsVisible = false;
 
-                            Prop Glassp1jewelsmashbit1h2 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, (int)Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_02_glass"), 0, 0, 0);
+                            Prop Glassp1jewelsmashbit1h2 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_02_glass"), 0, 0, 0);
                             if (Glassp1jewelsmashbit1h2 != null)
                             {
                                 Glassp1jewelsmashbit1h2.Opacity = 0;
                             }
 
-                            Prop Glassp1jewelsmashbit2h2 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, (int)Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_04_glass"), 0, 0, 0);
+                            Prop Glassp1jewelsmashbit2h2 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_04_glass"), 0, 0, 0);
                             if (Glassp1jewelsmashbit2h2 != null)
                             {
                                 Glassp1jewelsmashbit2h2.Opacity = 0;
@@ -894,13 +894,13 @@ namespace GTAO_GeraldsStashHouses
                             glassrootb.IsVisible = true;
                             glass.IsVisible = false;
 
-                            Prop Glassp1jewelsmashbit1h3 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, (int)Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_02_glass"), 0, 0, 0);
+                            Prop Glassp1jewelsmashbit1h3 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_02_glass"), 0, 0, 0);
                             if (Glassp1jewelsmashbit1h3 != null)
                             {
                                 Glassp1jewelsmashbit1h3.Opacity = 0;
                             }
 
-                            Prop Glassp1jewelsmashbit2h3 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, (int)Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_04_glass"), 0, 0, 0);
+                            Prop Glassp1jewelsmashbit2h3 = Function.Call<Prop>(Hash.GET_CLOSEST_OBJECT_OF_TYPE, glass.Position.X, glass.Position.Y, glass.Position.Z, 10f, Function.Call<int>(Hash.GET_HASH_KEY, "p_counter_04_glass"), 0, 0, 0);
                             if (Glassp1jewelsmashbit2h3 != null)
                             {
                                 Glassp1jewelsmashbit2h3.Opacity = 0;

@@ -201,7 +201,7 @@ namespace GTAO_GeraldsStashHouses
                     Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Scene1,
                         "anim@scripted@heist@ig1_table_grab@cash@male@", "enter", 1000f, -4f, 128, 0, 1148846080, 0);
 
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) Game.Player.Character, Scene1, "enter",
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Game.Player.Character, Scene1, "enter",
                         LoadDict("anim@scripted@heist@ig1_table_grab@cash@male@"), 1000f, -8f, -8f, Rot.Z + 180,
                         1148846080, 0);
 
@@ -244,14 +244,14 @@ namespace GTAO_GeraldsStashHouses
                     Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, Scene1, P.Position.X, P.Position.Y,
                         P.Position.Z, 0, 0, Rot.Z, true);
 
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) bagProp, Scene1, "enter_bag",
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, Scene1, "enter_bag",
                         LoadDict("anim@scripted@heist@ig1_table_grab@gold@male@"), 1000f, -8f, -8f, Rot.Z + 180,
                         1148846080, 0);
 
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, (Entity) Game.Player.Character, Scene1,
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Scene1,
                         "anim@scripted@heist@ig1_table_grab@gold@male@", "enter", 1000f, -4f, 128, 0, 1148846080, 0);
 
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) Game.Player.Character, Scene1, "enter",
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Game.Player.Character, Scene1, "enter",
                         LoadDict("anim@scripted@heist@ig1_table_grab@gold@male@"), 1000f, -8f, -8f, Rot.Z + 180,
                         1148846080, 0);
 
@@ -293,14 +293,14 @@ namespace GTAO_GeraldsStashHouses
                     Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, Scene1, P.Position.X,
                         P.Position.Y, P.Position.Z, 0, 0, Rot.Z, true);
 
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) bagProp, Scene1, "enter_bag",
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, Scene1, "enter_bag",
                         LoadDict("anim@scripted@heist@ig1_table_grab@gold@male@"), 1000f, -8f, -8f, Rot.Z + 180,
                         1148846080, 0);
 
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, (Entity) Game.Player.Character, Scene1,
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Scene1,
                         "anim@scripted@heist@ig1_table_grab@gold@male@", "enter", 1000f, -4f, 128, 0, 1148846080, 0);
 
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) Game.Player.Character, Scene1, "enter",
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Game.Player.Character, Scene1, "enter",
                         LoadDict("anim@scripted@heist@ig1_table_grab@gold@male@"), 1000f, -8f, -8f, Rot.Z + 180,
                         1148846080, 0);
 
@@ -422,7 +422,7 @@ namespace GTAO_GeraldsStashHouses
                     Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, Scene1, P.Position.X,
                         P.Position.Y, P.Position.Z, 0, 0, Rot.Z - 180, true);
 
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, (Entity) Game.Player.Character, Scene1,
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Scene1,
                         "anim@scripted@player@mission@tunf_conv_ig1_monyplate@male@", "action", 0, 0, 0, 0, 1148846080,
                         0);
 
@@ -473,10 +473,10 @@ namespace GTAO_GeraldsStashHouses
                         OffsetPosition.Y, OffsetPosition.Z, 0, 0, Rot.Z - 180, 2);
 
 
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, (Entity) Game.Player.Character, Scene1,
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Scene1,
                         LoadDict("anim@GangOps@VAN@DRIVE_GRAB@"), "grab_drive", 1000f, -4f, 128, 0, 1148846080, 0);
 
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) Game.Player.Character, Scene1, "grab_drive",
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Game.Player.Character, Scene1, "grab_drive",
                         LoadDict("anim@GangOps@VAN@DRIVE_GRAB@"), 1f, -1f, 0, 1148846080);
                     Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, MoneyProp, Scene1, "drive_grab_drive",
                         LoadDict("anim@GangOps@VAN@DRIVE_GRAB@"), 1f, -1f, 0, 1148846080);
@@ -560,18 +560,18 @@ namespace GTAO_GeraldsStashHouses
 
                     Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, Scene1,
                         Function.Call<int>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, Scene1));
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, (Entity) Game.Player.Character, Scene1,
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Scene1,
                         LoadDict("anim@scripted@player@fix_club_ig1_hdd_remove@male@"), "action", 16f, -16f, 0,
                         1148846080);
 
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) Game.Player.Character, Scene1, "action",
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Game.Player.Character, Scene1, "action",
                         LoadDict("anim@scripted@player@fix_club_ig1_hdd_remove@male@"), 16f, -16f, 0, 1148846080);
 
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) MoneyProp, Scene1, "action_drive",
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, MoneyProp, Scene1, "action_drive",
                         LoadDict("anim@scripted@player@fix_club_ig1_hdd_remove@male@"), 16f, -16f, 0, 1148846080);
 
 
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) P, Scene1, "action_Server",
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, P, Scene1, "action_Server",
                         LoadDict("anim@scripted@player@fix_club_ig1_hdd_remove@male@"), 16f, -16f, 0, 1148846080);
 
 
@@ -646,16 +646,16 @@ namespace GTAO_GeraldsStashHouses
 
 
 
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) Safe, SafeScene1, "enter_safe",
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "enter_safe",
                             LoadDict(Dict), 1000f, -8f, -8f, SafePos.Z + 180, 1148846080, 0);
 
                         Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "enter_bag", LoadDict(Dict),
                             1000f, -8f, -8f, SafePos.Z + 180, 1148846080, 0);
 
-                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, (Entity) Game.Player.Character,
+                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character,
                             SafeScene1, LoadDict(Dict), "enter_player", 1000f, -4f, 128, 0, 1148846080, 0);
 
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) Game.Player.Character, SafeScene1,
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Game.Player.Character, SafeScene1,
                             "enter_player", LoadDict(Dict), 1000f, -8f, -8f, SafePos.Z + 180, 1148846080, 0);
 
 
@@ -731,16 +731,16 @@ namespace GTAO_GeraldsStashHouses
                         Function.Call(Hash.SET_SYNCHRONIZED_SCENE_ORIGIN, SafeScene1, OffsetPos.X,
                             OffsetPos.Y, OffsetPos.Z, 0, 0, SafePos.Z, true);
 
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) Safe, SafeScene1, "enter_safe",
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "enter_safe",
                             LoadDict(Dict), 1000f, -8f, -8f, SafePos.Z + 180, 1148846080, 0);
 
                         Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "enter_bag", LoadDict(Dict),
                             1000f, -8f, -8f, SafePos.Z + 180, 1148846080, 0);
 
-                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, (Entity) Game.Player.Character,
+                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character,
                             SafeScene1, LoadDict(Dict), "enter_player", 1000f, -4f, 128, 0, 1148846080, 0);
 
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) Game.Player.Character, SafeScene1,
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Game.Player.Character, SafeScene1,
                             "enter_player", LoadDict(Dict), 1000f, -8f, -8f, SafePos.Z + 180, 1148846080, 0);
 
 
@@ -815,17 +815,17 @@ namespace GTAO_GeraldsStashHouses
                             OffsetPos.Y, OffsetPos.Z, 0, 0, SafePos.Z, true);
 
 
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) Safe, SafeScene1, "enter_safe",
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Safe, SafeScene1, "enter_safe",
                             LoadDict(Dict), 1000f, -8f, -8f, SafePos.Z + 180, 1148846080, 0);
 
 
                         Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagProp, SafeScene1, "enter_bag", LoadDict(Dict),
                             1000f, -8f, -8f, SafePos.Z + 180, 1148846080, 0);
 
-                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, (Entity) Game.Player.Character,
+                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character,
                             SafeScene1, LoadDict(Dict), "enter_player", 1000f, -4f, 128, 0, 1148846080, 0);
 
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, (Entity) Game.Player.Character, SafeScene1,
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Game.Player.Character, SafeScene1,
                             "enter_player", LoadDict(Dict), 1000f, -8f, -8f, SafePos.Z + 180, 1148846080, 0);
 
 

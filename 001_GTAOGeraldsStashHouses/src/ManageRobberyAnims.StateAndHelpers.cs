@@ -552,14 +552,11 @@ namespace GTAO_GeraldsStashHouses
 
         private static float progresswidth(float percent)
         {
-            var width = 0.08f * percent;
-            return (float)width;
+            return 0.08f * percent;
         }
         private static float progressxcoord(float percent)
         {
-            var xcoord = 0.04f * percent;
-            var fin = 0.9f + xcoord;
-            return (float)fin;
+            return 0.9f + 0.04f * percent;
         }
 
         private static void drawSprite2(String textureDict, String textureName, float screenX, float screenY, float width, float height, int r, int g, int b, int alpha)
@@ -699,10 +696,7 @@ namespace GTAO_GeraldsStashHouses
 
         public static float GetDistance(Vector3 _1, Vector3 _2)
         {
-            float remendousMaths = Function.Call<float>(Hash.VDIST2, _1.X, _1.Y, _1.Z, _2.X, _2.Y, _2.Z);
-            remendousMaths = (float)Math.Sqrt(remendousMaths);
-
-            return (float)remendousMaths;
+            return (float)Math.Sqrt(Function.Call<float>(Hash.VDIST2, _1.X, _1.Y, _1.Z, _2.X, _2.Y, _2.Z));
         }
 
         public static void AddCash(Ped Ped, int min, int max)

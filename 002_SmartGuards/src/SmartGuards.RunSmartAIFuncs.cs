@@ -623,7 +623,7 @@ namespace SmartAIGuards
 
                                                             if (Mod_Difficulty < 90)
                                                             {
-                                                                Function.Call(Hash.DISABLE_VEHICLE_WEAPON, true, (int)Function.Call<int>(Hash.GET_HASH_KEY, "VEHICLE_WEAPON_PLAYER_LAZER"), AI_Entry.AIPed.CurrentVehicle, AI_Entry.AIPed);
+                                                                Function.Call(Hash.DISABLE_VEHICLE_WEAPON, true, Function.Call<int>(Hash.GET_HASH_KEY, "VEHICLE_WEAPON_PLAYER_LAZER"), AI_Entry.AIPed.CurrentVehicle, AI_Entry.AIPed);
                                                                 Function.Call(Hash.SET_CURRENT_PED_VEHICLE_WEAPON, AI_Entry.AIPed, VehicleWeaponHash.PlaneRocket);
                                                             }
                                                             Function.Call(Hash.SET_VEHICLE_SHOOT_AT_TARGET, AI_Entry.AIPed, Settings.AI_Target, posP.X, posP.Y, posP.Z);
@@ -643,7 +643,7 @@ namespace SmartAIGuards
                                                         {
                                                             if (Mod_Difficulty < 90)
                                                             {
-                                                                Function.Call(Hash.DISABLE_VEHICLE_WEAPON, true, (int)Function.Call<int>(Hash.GET_HASH_KEY, "VEHICLE_WEAPON_PLAYER_LAZER"), AI_Entry.LastVehicle, AI_Entry.AIPed);
+                                                                Function.Call(Hash.DISABLE_VEHICLE_WEAPON, true, Function.Call<int>(Hash.GET_HASH_KEY, "VEHICLE_WEAPON_PLAYER_LAZER"), AI_Entry.LastVehicle, AI_Entry.AIPed);
                                                                 Function.Call(Hash.SET_CURRENT_PED_VEHICLE_WEAPON, AI_Entry.AIPed, VehicleWeaponHash.PlaneRocket);
                                                             }
                                          
@@ -666,7 +666,7 @@ namespace SmartAIGuards
                                                         {
                                                             if (Mod_Difficulty < 90)
                                                             {
-                                                                Function.Call(Hash.DISABLE_VEHICLE_WEAPON, true, (int)Function.Call<int>(Hash.GET_HASH_KEY, "VEHICLE_WEAPON_PLAYER_LAZER"), AI_Entry.AIPed.CurrentVehicle, AI_Entry.AIPed);
+                                                                Function.Call(Hash.DISABLE_VEHICLE_WEAPON, true, Function.Call<int>(Hash.GET_HASH_KEY, "VEHICLE_WEAPON_PLAYER_LAZER"), AI_Entry.AIPed.CurrentVehicle, AI_Entry.AIPed);
                                                                 Function.Call(Hash.SET_CURRENT_PED_VEHICLE_WEAPON, AI_Entry.AIPed, VehicleWeaponHash.PlaneRocket);
                                                             }
 
@@ -805,7 +805,7 @@ namespace SmartAIGuards
                                     else
                                     {
 
-                                        if (Settings.IngorePlayer == false || Game.Player.IsTargeting((Entity)AI_Entry.AIPed) == true)
+                                        if (Settings.IngorePlayer == false || Game.Player.IsTargeting(AI_Entry.AIPed) == true)
                                         {
                                             if (Settings.ArrestInsteadOfShoot == true)
                                             {
@@ -856,7 +856,7 @@ namespace SmartAIGuards
                             {
                                 if (AI_Entry.AIPed.IsAlive && AI_Entry.AIPed.IsInCombatAgainst(Game.Player.Character) == false)
                                 {
-                                    if (Game.Player.IsTargeting((Entity)AI_Entry.AIPed))
+                                    if (Game.Player.IsTargeting(AI_Entry.AIPed))
                                     {
                                         Settings.HasTargettedAI = true;
                                     }
@@ -1159,7 +1159,7 @@ namespace SmartAIGuards
                                         {
                                             if (GetDistance_VDIST2(Settings.AI_Target.Position, LoS.HitPosition, "<", Settings.HitRadius))
                                             {
-                                                if (!Settings.IngorePlayer || Game.Player.IsTargeting((Entity)AI_Entry.AIPed))
+                                                if (!Settings.IngorePlayer || Game.Player.IsTargeting(AI_Entry.AIPed))
                                                 {
                                                     if (GetDistance_VDIST2(AI_Entry.AIPed.Position, Settings.AI_Target.Position, "<", Settings.Radius))
                                                     {
@@ -1234,7 +1234,7 @@ namespace SmartAIGuards
                                                                                                 {
                                                                                                     if(NearbyGuard.AIPed.IsInCombatAgainst(Game.Player.Character) == false)
                                                                                                     {
-                                                                                                        if( (Settings.IngorePlayer == false && Settings.ArrestInsteadOfShoot == false) || Game.Player.IsTargeting((Entity)NearbyGuard.AIPed) == true)
+                                                                                                        if( (Settings.IngorePlayer == false && Settings.ArrestInsteadOfShoot == false) || Game.Player.IsTargeting(NearbyGuard.AIPed) == true)
                                                                                                         {
                                                                                                             NearbyGuard.HasSeenPlayer = true;
                                                                                                             NearbyGuard.AIPed.Task.ClearAllImmediately();
